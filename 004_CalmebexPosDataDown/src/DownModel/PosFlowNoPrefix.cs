@@ -1,0 +1,19 @@
+namespace Calmebex.PosDataDown.DownModel
+{
+    internal class PosFlowNoPrefix
+    {
+        public int ID { get; set; }
+
+        public int FlowNoConfigID { get; set; }
+
+        public int PrefixCode { get; set; }
+
+        public int PrefixType { get; set; }
+
+        public string PrefixLen { get; set; }
+
+        public string PrefixVal { get; set; }
+
+        public int IsEnabled { get; set; }
+    }
+}
