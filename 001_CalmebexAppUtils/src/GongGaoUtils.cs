@@ -2,12 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Threading;
 using LitJson;
-using ZalneVio;
-using Calmebex.PosModel;
-using System.Data.SqlClient;
 using Calmebex.AppUtils.Logging;
-using AppUtils;
-using ZalneVio.Controls;
 
 namespace Calmebex.AppUtils
 {

@@ -10,9 +10,7 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using ZalneVio.Controls;
-using Calmebex.PosModel;
 using Calmebex.AppUtils.Logging;
-using AppUtils;
 namespace Calmebex.AppUtils
 {
     /// <summary>
