@@ -54,13 +54,14 @@ namespace Calmebex.AppUtils
         }
 
         /// <summary>
-        /// 用行的值填充实体的字段
+        /// 用行的值填充实体的字段和属性
         /// </summary>
         public static void ConvertFields(this DataRow row, object model)
         {
             var provider = new DataRowValueProvider(row);
             foreach (FieldInfo f in model.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                 new FieldInfoBinder(f).BindValue(model, provider.GetValue(f.Name));
+            row.ConvertProperties(model);
         }
 
         /// <summary>

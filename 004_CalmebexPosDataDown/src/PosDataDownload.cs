@@ -116,8 +116,8 @@ namespace Calmebex.PosDataDown
             if (tableName == "Ptype") { return ToTb<DownModel.Ptype>(json); }
             else if (tableName == "Ac_Currency") { return ToTb<DownModel.Ac_Currency>(json); }
             else if (tableName == "Ac_Items") { return ToTb<DownModel.Ac_Items>(json); }
-            else if (tableName == "PosFlowNoConfig") { return ToTb<DownModel.PosFlowNoConfig>(json); }
-            else if (tableName == "PosFlowNoPrefix") { return ToTb<DownModel.PosFlowNoPrefix>(json); }
+            else if (tableName == "PosFlowNoConfig") { return ToTb<PosModel.PosFlowNoConfig>(json); }
+            else if (tableName == "PosFlowNoPrefix") { return ToTb<PosModel.PosFlowNoPrefix>(json); }
             else if (tableName == "LoginUser") { return ToTb<DownModel.PosLoginUser>(json); }
             else if (tableName == "DigitConfiguration") { return ToTb<DownModel.DigitConfiguration>(json); }
             else if (tableName == "PType_Units_Ext") { return ToTb<DownModel.PType_Units_Ext>(json); }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using System.Net;
-using Calmebex.PosLiveUpdate.Model;
 using System.ComponentModel;
 using ICSharpCode.SharpZipLib.Zip;
 

@@ -1,4 +1,4 @@
-namespace Calmebex.PosDataDown.DownModel
+namespace Calmebex.PosModel
 {
     public class PosFlowNoConfig
     {

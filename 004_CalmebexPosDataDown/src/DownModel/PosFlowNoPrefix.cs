@@ -1,6 +1,6 @@
-namespace Calmebex.PosDataDown.DownModel
+namespace Calmebex.PosModel
 {
-    internal class PosFlowNoPrefix
+    public class PosFlowNoPrefix
     {
         public int ID { get; set; }
 

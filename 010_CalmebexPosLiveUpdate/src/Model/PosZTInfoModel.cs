@@ -1,6 +1,6 @@
 using System;
 
-namespace Calmebex.PosLiveUpdate.Model
+namespace Calmebex.PosModel
 {
     public class PosZTInfoModel
     {

@@ -1,0 +1,9 @@
+namespace Calmebex.PosModel
+{
+    /// <summary>
+    /// 日结记录
+    /// </summary>
+    public class DayBanalcesModel
+    {
+    }
+}
