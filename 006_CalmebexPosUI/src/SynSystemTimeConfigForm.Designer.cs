@@ -292,24 +292,24 @@ namespace Calmebex.PosUI
 
         #endregion
 
-        private Pos.Controls.GroupBoxPos gbSynTime;
-        private Pos.Controls.LabelPos labelPos4;
-        private Pos.Controls.TextBoxPos txtMinute;
-        private Pos.Controls.LabelPos labelPos3;
-        private Pos.Controls.TextBoxPos txtHour;
-        private Pos.Controls.LabelPos labelPos2;
-        private Pos.Controls.ComboBoxPos cbbDay;
-        private Pos.Controls.LabelPos labelPos1;
-        private Pos.Controls.CheckBoxPos cbIsUse;
-        private Pos.Controls.LabelPos labelPos5;
-        private Pos.Controls.LabelPos labelPos6;
-        private Pos.Controls.ButtonPos btnUpdate;
-        private Pos.Controls.TextBoxPos txtServiceURL;
-        private Pos.Controls.LabelPos labelPos7;
-        private Pos.Controls.LabelPos lblNextUpdateTime;
-        private Pos.Controls.LabelPos lblTip;
+        private ZalneVio.Controls.GroupBoxPos gbSynTime;
+        private ZalneVio.Controls.LabelPos labelPos4;
+        private ZalneVio.Controls.TextBoxPos txtMinute;
+        private ZalneVio.Controls.LabelPos labelPos3;
+        private ZalneVio.Controls.TextBoxPos txtHour;
+        private ZalneVio.Controls.LabelPos labelPos2;
+        private ZalneVio.Controls.ComboBoxPos cbbDay;
+        private ZalneVio.Controls.LabelPos labelPos1;
+        private ZalneVio.Controls.CheckBoxPos cbIsUse;
+        private ZalneVio.Controls.LabelPos labelPos5;
+        private ZalneVio.Controls.LabelPos labelPos6;
+        private ZalneVio.Controls.ButtonPos btnUpdate;
+        private ZalneVio.Controls.TextBoxPos txtServiceURL;
+        private ZalneVio.Controls.LabelPos labelPos7;
+        private ZalneVio.Controls.LabelPos lblNextUpdateTime;
+        private ZalneVio.Controls.LabelPos lblTip;
         private System.Windows.Forms.ProgressBar BarSynTime;
         private System.ComponentModel.BackgroundWorker backgroundWorker1;
-        private Pos.Controls.LabelPos lblMsg;
+        private ZalneVio.Controls.LabelPos lblMsg;
     }
 }

@@ -285,22 +285,22 @@ namespace Calmebex.PosUI.Balance
 
         #endregion
 
-        private Pos.Controls.LabelPos LabelTitle;
+        private ZalneVio.Controls.LabelPos LabelTitle;
         private System.Windows.Forms.Button BtnConfirm;
         private System.Windows.Forms.Button BtnCancel;
-        private Pos.Controls.PanelPos panelPos2;
-        private Pos.Controls.PanelPos panelPos4;
-        private Pos.Controls.TextBoxPos total_fee;
-        private Pos.Controls.LabelPos labelPos3;
-        private Pos.Controls.PanelPos panelPos3;
-        private Pos.Controls.LabelPos labelPos2;
+        private ZalneVio.Controls.PanelPos panelPos2;
+        private ZalneVio.Controls.PanelPos panelPos4;
+        private ZalneVio.Controls.TextBoxPos total_fee;
+        private ZalneVio.Controls.LabelPos labelPos3;
+        private ZalneVio.Controls.PanelPos panelPos3;
+        private ZalneVio.Controls.LabelPos labelPos2;
         private System.Windows.Forms.Timer timer1;
-        private Pos.Controls.LabelPos LabelState;
-        private Pos.Controls.LabelPos LabelStateTip;
-        private Pos.Controls.PanelPos panelPos1;
-        private Pos.Controls.TextBoxPos WIDrefund_amount;
-        private Pos.Controls.LabelPos labelPos4;
-        private Pos.Controls.TextBoxPos WIDout_trade_no;
+        private ZalneVio.Controls.LabelPos LabelState;
+        private ZalneVio.Controls.LabelPos LabelStateTip;
+        private ZalneVio.Controls.PanelPos panelPos1;
+        private ZalneVio.Controls.TextBoxPos WIDrefund_amount;
+        private ZalneVio.Controls.LabelPos labelPos4;
+        private ZalneVio.Controls.TextBoxPos WIDout_trade_no;
 
     }
 }

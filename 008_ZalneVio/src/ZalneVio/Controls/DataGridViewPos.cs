@@ -333,6 +333,13 @@ namespace ZalneVio.Controls
             // if none has been computed yet.
             FireEvent(eventArgs);
         }
+        /// <summary>
+        /// 重新计算并触发每个合计列的合计值（手工填完行之后调用）
+        /// </summary>
+        public void ResetSummaryList()
+        {
+            ControlListSetValue();
+        }
 
 
         private SummaryValueHander ar;
