@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Common;
-using ZedGraph;
 
 namespace Galbenia.Web.Script.UI {
 	/// <summary>
