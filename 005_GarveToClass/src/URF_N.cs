@@ -548,7 +548,7 @@ namespace GarveTo.Class
 
                     // Encoding.Default gives one byte per hex character. For example, "1A2B"
                     // becomes 4 bytes.
-                    byte[] data_Ascll = System.Text.Encoding.Default.GetBytes(VipCode);
+                    byte[] data_Ascll = System.Text.Encoding.Default.GetBytes(VipCode.PadRight(16, '\0'));
                     byte[] data = new byte[data_Ascll.Length];
                     a_hex(data_Ascll, data, data_Ascll.Length);
                     // Writes to block 13 (sector 3 * 4 + 1), which lies inside the sector Auth
