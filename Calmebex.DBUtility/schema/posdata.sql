@@ -524,6 +524,8 @@ CREATE TABLE PosComSysdata (
   InputCardPassword INT DEFAULT(0),
   DefaultPrint int DEFAULT 1
 );
+-- 本机外设设置（会员卡读卡器、电子秤串口、条码输入方式），由 CommonUtilsService 按名称存取
+CREATE TABLE PosLocalConfig ( ConfigName varchar(50) PRIMARY KEY NOT NULL, ConfigValue int );
 
 -- ===== 价格规则、促销规则 =====
 CREATE TABLE PriceBillIndex (

@@ -276,10 +276,11 @@ namespace Calmebex.Enums
         None = 0
     }
 
+    /// <summary>录入方式：1 为编码条码（PtypeManager.GetPtypeWithFilter 按 1 查条码）</summary>
     public enum InputCodeType
     {
-        BarCode,
-        Price
+        Price = 0,
+        BarCode = 1
     }
 
     /// <summary>顾客显示屏显示的内容</summary>

@@ -4,8 +4,6 @@ using Calmebex.PosDAL.IDAL;
 using Calmebex.PosModel;
 using Calmebex.AppUtils;
 using System.Data.Common;
-using System.Data.SQLite;
-using Calmebex.PosModel.Sale;
 namespace Calmebex.PosDAL.Sqllit
 {
     public class DigitConfigService : IDigitConfigService

@@ -1,4 +1,5 @@
 using Calmebex.AppUtils;
+using Logging = Calmebex.AppUtils.Logging;
 using Calmebex.DBUtility;
 using Calmebex.PosDAL.IDAL;
 using System;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Calmebex.PosDAL.IDAL;
 using Calmebex.AppUtils;
+using Logging = Calmebex.AppUtils.Logging;
 using System.Data;
 using Calmebex.PosModel.Coupon;
 using Calmebex.Enums;

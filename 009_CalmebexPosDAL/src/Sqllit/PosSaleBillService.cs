@@ -417,7 +417,7 @@ namespace Calmebex.PosDAL.Sqllit
                     bill.BillTime.ToString("yyyy-MM-dd"), account.Rate, account.ATotal, account.VipCardID,account.VipTotal);
                 db.AddParameter("@comment", account.Comment);
                 db.AddParameter("@yhType", account.yhType);
-                db.AddParameter("@CouponCode", account.CouponCode);
+                db.AddParameter("@CouponCode", account.CouponCode ?? string.Empty);
                 db.AddParameter("@CentToMoney", account.CentToMoney);
 
                 int effectRow = db.ExecuteNonQuerySQL(sql);
@@ -1061,6 +1061,8 @@ namespace Calmebex.PosDAL.Sqllit
 
                     db.AddParameter("@startday", startDate);
                     db.AddParameter("@endday", endDate);
+                    db.AddParameter("@custompay1", getCustomPayName("998"));
+                    db.AddParameter("@custompay2", getCustomPayName("999"));
 
                     int l2 = db.ExecuteNonQuerySQL(insertTemp.ToString());
 

@@ -15,7 +15,7 @@ namespace Calmebex.PosDAL.Sqllit
     /// <summary>
     /// 结账对象，数据库存取执行类
     /// </summary>
-    class PosZTInfo_SqlLite : IPosZTInfo
+    class PosZTInfo : IPosZTInfo
     {
         #region 结帐记录和结帐对象公用属性
 
