@@ -1001,6 +1001,106 @@ namespace Calmebex.PosDataDown
             result["ID"] = "ID";
             return result;
         }
+
+        /// <summary>
+        /// 商品多单位多条码
+        /// </summary>
+        internal Dictionary<Object, Object> PType_Units_EntryCode_ExtSyncFields()
+        {
+            Dictionary<Object, Object> result = new Dictionary<object, object>();
+            result["ptypeid"] = "ptypeid";
+            result["EntryCode"] = "EntryCode";
+            result["UnitsID"] = "UnitsID";
+            result["IsDefaultEntryCode"] = "IsDefaultEntryCode";
+            return result;
+        }
+        internal Dictionary<Object, Object> PType_Units_EntryCode_ExtSyncWhereFields()
+        {
+            Dictionary<Object, Object> result = new Dictionary<object, object>();
+            result["EntryCode"] = "EntryCode";
+            return result;
+        }
+
+        /// <summary>
+        /// 商品多条码
+        /// </summary>
+        internal Dictionary<Object, Object> PType_EntryCode_ExtSyncFields()
+        {
+            Dictionary<Object, Object> result = new Dictionary<object, object>();
+            result["ptypeid"] = "ptypeid";
+            result["EntryCode"] = "EntryCode";
+            result["IsDefaultEntryCode"] = "IsDefaultEntryCode";
+            return result;
+        }
+        internal Dictionary<Object, Object> PType_EntryCode_ExtSyncWhereFields()
+        {
+            Dictionary<Object, Object> result = new Dictionary<object, object>();
+            result["EntryCode"] = "EntryCode";
+            return result;
+        }
+
+        /// <summary>
+        /// 商品库存成本：每个商品在每个仓库一行
+        /// </summary>
+        internal Dictionary<Object, Object> GoodsStocksSyncFields()
+        {
+            Dictionary<Object, Object> result = new Dictionary<object, object>();
+            result["PTypeID"] = "PTypeID";
+            result["KTypeID"] = "KTypeID";
+            result["PID"] = "PID";
+            result["KID"] = "KID";
+            result["avgcostprice"] = "avgcostprice";
+            return result;
+        }
+        internal Dictionary<Object, Object> GoodsStocksSyncWhereFields()
+        {
+            Dictionary<Object, Object> result = new Dictionary<object, object>();
+            result["PID"] = "PID";
+            result["KID"] = "KID";
+            return result;
+        }
+
+        /// <summary>
+        /// 结算方式
+        /// </summary>
+        internal Dictionary<Object, Object> POSPayTypeSyncFields()
+        {
+            Dictionary<Object, Object> result = new Dictionary<object, object>();
+            result["ID"] = "ID";
+            result["UserCode"] = "UserCode";
+            result["FullName"] = "FullName";
+            result["Priority"] = "Priority";
+            result["Shortcutkey"] = "Shortcutkey";
+            result["AtypeProject"] = "AtypeProject";
+            result["IsDown"] = "IsDown";
+            return result;
+        }
+        internal Dictionary<Object, Object> POSPayTypeSyncWhereFields()
+        {
+            Dictionary<Object, Object> result = new Dictionary<object, object>();
+            result["ID"] = "ID";
+            return result;
+        }
+
+        /// <summary>
+        /// 前台界面列设置
+        /// </summary>
+        internal Dictionary<Object, Object> PosColumnConfigSyncFields()
+        {
+            Dictionary<Object, Object> result = new Dictionary<object, object>();
+            result["ID"] = "ID";
+            result["ETypeID"] = "ETypeID";
+            result["PosID"] = "PosID";
+            result["ColumnName"] = "ColumnName";
+            result["Display"] = "Display";
+            return result;
+        }
+        internal Dictionary<Object, Object> PosColumnConfigSyncWhereFields()
+        {
+            Dictionary<Object, Object> result = new Dictionary<object, object>();
+            result["ID"] = "ID";
+            return result;
+        }
         #endregion
 
     }

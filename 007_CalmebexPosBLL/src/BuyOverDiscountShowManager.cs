@@ -10,7 +10,7 @@ namespace Calmebex.PosBLL
 {
     public class BuyOverDiscountShowManager
     {
-        private static IBuyOverDiscountShowService Service = DALFactory.AbstractDALFactory<IBuyOverDiscountShowService>.ChooseFactory();
+        private static IBuyOverDiscountShowService Service = PosDAL.DALFactory.AbstractDALFactory<IBuyOverDiscountShowService>.ChooseFactory();
 
         public static DataRow GetPromoIndexData(string promoid)
         {

@@ -1,10 +1,8 @@
 using Calmebex.AppUtils;
 using Calmebex.AppUtils.Logging;
-using Calmebex.POS.DAL;
 using Calmebex.PosDAL;
 using Calmebex.PosDAL.IDAL;
 using Calmebex.PosModel;
-using Calmebex.PosModel.Tower;
 using LitJson;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,3 @@
-using Calmebex.POS.DAL;
 using System;
 using Calmebex.PosDAL.IDAL;
 using Calmebex.PosDAL;
@@ -24,17 +23,17 @@ namespace Calmebex.PosBLL
             return DigitConfig.FormattingData(GetConvertData(convertdata), DigitType.Qty);
         }
 
-        public static decimal ToPrice(Object convertdata)
+        public static decimal ToPrice(this Object convertdata)
         {
             return DigitConfig.FormattingData(GetConvertData(convertdata), DigitType.Price);
         }
 
-        public static decimal ToTotal(Object convertdata)
+        public static decimal ToTotal(this Object convertdata)
         {
             return DigitConfig.FormattingData(GetConvertData(convertdata), DigitType.Total);
         }
 
-        public static decimal ToDiscount(Object convertdata)
+        public static decimal ToDiscount(this Object convertdata)
         {
             return DigitConfig.FormattingData(GetConvertData(convertdata), DigitType.Discount);
         }
@@ -128,7 +127,7 @@ namespace Calmebex.PosBLL
         /// <summary>
         /// 根据数据类型取数范围格式化value并转换为String返回
         /// </summary>
-        public static string ToTotalText(decimal v)
+        public static string ToTotalText(this decimal v)
         {
             return ToText(v, DigitType.Total);
         }

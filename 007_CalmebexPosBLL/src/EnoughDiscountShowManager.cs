@@ -10,7 +10,7 @@ namespace Calmebex.PosBLL
 {
     public class EnoughDiscountShowManager
     {
-        private static IEnoughDiscountShowService Service = DALFactory.AbstractDALFactory<IEnoughDiscountShowService>.ChooseFactory();
+        private static IEnoughDiscountShowService Service = PosDAL.DALFactory.AbstractDALFactory<IEnoughDiscountShowService>.ChooseFactory();
 
         public static DataRow GetPromoIndexData(string promoid)
         {

@@ -4,6 +4,7 @@ using Calmebex.PosModel;
 using Calmebex.PosDAL.IDAL;
 using Calmebex.PosDAL;
 using Calmebex.PosDAL.DALFactory;
+using Calmebex.AppUtils;
 
 namespace Calmebex.PosBLL
 {

@@ -9,7 +9,7 @@ namespace Calmebex.PosBLL
 {
     public class PosCashDetailManager
     {
-        private static IPosCashDetailService posCashDetailService = DALFactory.AbstractDALFactory<IPosCashDetailService>.ChooseFactory();
+        private static IPosCashDetailService posCashDetailService = PosDAL.DALFactory.AbstractDALFactory<IPosCashDetailService>.ChooseFactory();
         public static void AddPosCashDetail(PosCashDetail posCashDetail)
         {
             // The amount is rounded with DigitUtils.ToTotal before it is stored.

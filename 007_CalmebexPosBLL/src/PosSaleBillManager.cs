@@ -7,7 +7,6 @@ using Calmebex.PosModel;
 using Calmebex.AppUtils;
 using LitJson;
 using Calmebex.Enums;
-using Calmebex.AppUtils.WebControlUtil;
 using Calmebex.PosDAL.DALFactory;
 using Calmebex.PosDAL.IDAL;
 using Calmebex.AppUtils.Logging;

@@ -13,7 +13,7 @@ namespace Calmebex.PosBLL
         /// <summary>
         /// Chosen once by the DAL factory; every method here passes through to it.
         /// </summary>
-        private static IPromoService promoService = DALFactory.AbstractDALFactory<IPromoService>.ChooseFactory();
+        private static IPromoService promoService = PosDAL.DALFactory.AbstractDALFactory<IPromoService>.ChooseFactory();
 
         public static Dictionary<string, object> GetPromoPtypeQty(string promoid)
         {

@@ -13,7 +13,7 @@ namespace Calmebex.PosBLL
         /// <summary>
         /// Service is picked once by the DAL factory when the class is first used.
         /// </summary>
-        private static IProxyConfigService  Service = DALFactory.AbstractDALFactory<IProxyConfigService>.ChooseFactory();
+        private static IProxyConfigService  Service = PosDAL.DALFactory.AbstractDALFactory<IProxyConfigService>.ChooseFactory();
         /// <summary>
         /// 保存代理设置
         /// </summary>

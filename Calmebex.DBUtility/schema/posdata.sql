@@ -423,7 +423,7 @@ CREATE TABLE POSPayType (
   IsDown INT
 );
 CREATE TABLE PosColumnConfig ( ID INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL, ETypeID varchar(50), PosID INT, ColumnName VARCHAR(200) NOT NULL, Display int );
-CREATE TABLE PosFlowNoConfig ( id int identity(1,1), poscode varchar(200), isdiy int, FlowNoLen int, splitsign int, FlowNoStartVal int );
+CREATE TABLE PosFlowNoConfig ( id int identity(1,1), poscode varchar(200), isdiy int, FlowNoLen int, splitsign varchar(10), FlowNoStartVal int );
 CREATE TABLE PosFlowNoPrefix ( id int identity(1,1), FlowNoConfigID varchar(200), PrefixCode int, PrefixType int, PrefixLen int, PrefixVal varchar(20), IsEnabled int );
 CREATE TABLE PosMonthEndConfig ( posid int, year int, month int, enddate datetime, endtime datetime );
 CREATE TABLE PayConfigInfo (

@@ -21,5 +21,14 @@ namespace Calmebex.PosDAL.IDAL
         int GetPosUpdateNumber();
         void InitPosVerNum();
 
+        /// <summary>
+        /// Runs the given update script on the master database and reports whether it succeeded.
+        /// </summary>
+        bool UpdateMasterSql(string updateSql);
+        /// <summary>
+        /// Sets the POS version and version suffix kept in the master database.
+        /// </summary>
+        bool UpdateDBVersion(string newPosVersion, string newPosVersionSuffix);
+
     }
 }

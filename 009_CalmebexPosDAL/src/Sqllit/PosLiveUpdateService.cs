@@ -145,5 +145,37 @@ namespace Calmebex.PosDAL.Sqllit
                 }
             }
         }
+
+        public bool UpdateMasterSql(string updateSql)
+        {
+            using (DBHelper dbHelper = new DBHelper(Settings.MasterConnectionString))
+            {
+                dbHelper.BeginTransaction();
+                try
+                {
+                    dbHelper.Command.CommandText = updateSql;
+                    dbHelper.Command.ExecuteNonQuery();
+                    dbHelper.CommitTransaction();
+                    return true;
+                }
+                catch (Exception)
+                {
+                    dbHelper.RollbackTransaction();
+                    return false;
+                }
+            }
+        }
+
+        public bool UpdateDBVersion(string newPosVersion, string newPosVersionSuffix)
+        {
+            using (DBHelper dbHelper = new DBHelper(Settings.MasterConnectionString))
+            {
+                dbHelper.AddParameter("@version", newPosVersion);
+                int rows = dbHelper.ExecuteNonQuerySQL("UPDATE PosVersionData SET SubValue = @version WHERE SubName= 'PosVersion'");
+                dbHelper.AddParameter("@suffix", newPosVersionSuffix);
+                rows += dbHelper.ExecuteNonQuerySQL("UPDATE PosVersionData SET SubValue = @suffix WHERE SubName= 'PosVersionSuffix'");
+                return rows == 2;
+            }
+        }
     }
 }

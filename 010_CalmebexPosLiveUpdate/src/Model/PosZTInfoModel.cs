@@ -21,5 +21,7 @@ namespace Calmebex.PosModel
         public bool IsSelect { get; set; }
 
         public DateTime CreateTime { get; set; }
+
+        public int IsNewUpdate { get; set; }
     }
 }

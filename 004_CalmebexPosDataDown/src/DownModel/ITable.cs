@@ -1,0 +1,9 @@
+namespace Calmebex.PosDataDown.DownModel
+{
+    /// <summary>
+    /// 下载的数据表行模型
+    /// </summary>
+    internal interface ITable
+    {
+    }
+}

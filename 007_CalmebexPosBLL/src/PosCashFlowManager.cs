@@ -1,0 +1,30 @@
+using Calmebex.PosModel;
+using Calmebex.PosDAL.IDAL;
+using Calmebex.PosDAL.DALFactory;
+
+namespace Calmebex.PosBLL
+{
+    /// <summary>
+    /// 钱箱现金（PosCashFlow）
+    /// </summary>
+    public static class PosCashFlowManager
+    {
+        private static IPosCashFlowService service = AbstractDALFactory<IPosCashFlowService>.ChooseFactory();
+
+        /// <summary>
+        /// 钱箱现金合计
+        /// </summary>
+        public static decimal GetPosCashFlowTotal()
+        {
+            return service.GetPosCashFlowTotal();
+        }
+
+        /// <summary>
+        /// 当前钱箱现金
+        /// </summary>
+        public static PosCashFlow GetCurrentPosCash()
+        {
+            return service.GetCurrentPosCash();
+        }
+    }
+}
