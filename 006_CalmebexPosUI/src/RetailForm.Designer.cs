@@ -3197,27 +3197,27 @@ namespace Calmebex.PosUI
         internal LabelPos lblstypecZyeMoney;
         private Button ToolUpdateP;
         private Button ToolOpenMoneyBox;
-        private LabelPos PreferenceMoney;
+        internal LabelPos PreferenceMoney;
         private LabelPos labelPos15;
-        private LabelPos lblTotalQty;
+        internal LabelPos lblTotalQty;
         private LabelPos labelPos18;
         private Button ToolSalesman;
         private Button ToolMore;
-        private LabelPos lbMoling;
-        private LabelPos lbmolingshow;
+        internal LabelPos lbMoling;
+        internal LabelPos lbmolingshow;
         private Button ToolBack;
         private Button ToolUserCodeInput;
         private Button ToolCancel;
         private Label lbl_text;
-        private TextBoxPos txbInput;
+        internal TextBoxPos txbInput;
         private PictureBoxPos ToolKeyBoard;
-        private LabelPos TotalInMoney;
-        private LabelPos CashMoney;
-        private LabelPos lblTip;
+        internal LabelPos TotalInMoney;
+        internal LabelPos CashMoney;
+        internal LabelPos lblTip;
         private LabelPos labelPos3;
-        private LabelPos lblUpBillCode;
+        internal LabelPos lblUpBillCode;
         private LabelPos labelPos7;
-        private LabelPos lblStatus;
+        internal LabelPos lblStatus;
         private Panel InputPanel;
         internal LabelPos LbTipStatus;
         private LabelPos labelPos14;
@@ -3228,9 +3228,9 @@ namespace Calmebex.PosUI
         private LabelPos lblPOSCode;
         private LabelPos lblCashier;
         internal LabelPos VipCardCode;
-        private LabelPos lblVipCardInfo;
+        internal LabelPos lblVipCardInfo;
         private LabelPos HangCount;
-        private LabelPos CouponNote;
+        internal LabelPos CouponNote;
         private LabelPos lblInputCodeType;
         private PosLabelEx LblDateTime;
 
@@ -3286,7 +3286,7 @@ namespace Calmebex.PosUI
         private PanelPos ShowPTypePanel;
         
         #region Pos商品列表改为DataGridView
-        private DataGridViewPos dgvMain;
+        internal DataGridViewPos dgvMain;
         private DataGridViewTextBoxColumn pid;
         private DataGridViewTextBoxColumn ifserial;
         private DataGridViewTextBoxColumn tax;
