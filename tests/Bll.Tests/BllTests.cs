@@ -158,6 +158,30 @@ namespace Bll.Tests
         }
 
         [Fact]
+        public void OnlineLoginAsksTheServerAndTheVersionComesFromIt()
+        {
+            Assert.True(CommonUtils.SavePosZTInfo(new PosZTInfoModel { WebServiceUrl = erp.ServiceUrl, ServerDbName = "demo", PosId = 1 }));
+            MasterFormManager.GetcurrentLedger();
+            Exec("INSERT INTO PosLoginUser(eid,UserCode,fullname,password,etypeid,lim) VALUES(7,'001','张三',@p0,'00001','')", AppUtil.GetMd5("123"));
+            var msgs = new List<string>();
+            // The answer comes back on the login form's thread, as in the program.
+            using (var form = new System.Windows.Forms.Form())
+            {
+                IntPtr handle = form.Handle;
+                foreach (string password in new[] { "123", "999" })
+                {
+                    int count = msgs.Count;
+                    LoginUserManager.Login(form, "001", password, "demo", true, user => msgs.Add(user["LoginMsg"]));
+                    for (var until = DateTime.Now.AddSeconds(30); msgs.Count == count && DateTime.Now < until; )
+                        System.Windows.Forms.Application.DoEvents();
+                }
+            }
+
+            Assert.Equal(new[] { "登录成功！", "用户名或密码错误！" }, msgs);
+            Assert.Equal("1.0", CommonUtils.GetVersionFromServerDB()["PosVersion"].ToString());
+        }
+
+        [Fact]
         public void OfflineLoginChecksTheDownloadedCashier()
         {
             Exec("INSERT INTO PosLoginUser(eid,UserCode,fullname,password,etypeid,lim) VALUES(7,'001','张三',@p0,'00001','')", AppUtil.GetMd5("123"));

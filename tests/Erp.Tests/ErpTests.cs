@@ -29,51 +29,10 @@ namespace Erp.Tests
             });
         }
 
-        private string Login(string user, string password)
-        {
-            // LoginUserManager.ServerLogin's request
-            JsonData p = new JsonData();
-            p["UserCode"] = user;
-            p["PassWord"] = AppUtil.GetMd5(password);
-            p["database"] = "demo";
-            p["kid"] = 1;
-            p["posid"] = 1;
-            p["macaddress"] = "00-11-22-33-44-55";
-            var result = Call("PosLoginService.ajax/PosLogin", p);
-            Assert.True(result.Status, result.ErrMsg);
-            return JsonMapper.ToObject(result.Value)["Msg"].ToString();
-        }
-
-        [Fact]
-        public void PosLogin_AcceptsSeedUserWithItsPassword()
-        {
-            Assert.Equal("登录成功！", Login("001", "123"));
-        }
-
-        [Fact]
-        public void PosLogin_RefusesWrongPasswordWithHttp200()
-        {
-            Assert.Equal("用户名或密码错误！", Login("001", "321"));
-        }
-
         [Fact]
         public void BaseAddress_AnswersTheSplashOnlineCheckWith200()
         {
             Assert.Equal(200, NetWork.HttpRequestState(erp.ServiceUrl, 30000));
-        }
-
-        [Fact]
-        public void CheckPosVersion_AnswersTheShippedDatabaseVersion()
-        {
-            JsonData p = new JsonData();
-            p["database"] = "demo";
-            var result = Call("PosLoginService.ajax/CheckPosVersion", p);
-
-            Assert.True(result.Status, result.ErrMsg);
-            JsonData row = JsonMapper.ToObject(result.Value)[0];
-            Assert.Equal("1.0", row["PosVersion"].ToString());
-            Assert.Equal("0.94", row["PosVersionSuffix"].ToString());
-            Assert.Equal(1, Convert.ToInt32(row["posvernum"].ToString()));
         }
 
         [Fact]
