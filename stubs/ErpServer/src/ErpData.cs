@@ -114,6 +114,7 @@ namespace GalbeniaServer.Pos
         public int packId;
         public List<UploadedBill> bills = new List<UploadedBill>();
         public List<JObject> depositBills = new List<JObject>();
+        public List<JObject> transferApplies = new List<JObject>();
         public List<JObject> centToMoneyBills = new List<JObject>();
         public List<Dictionary<string, object>> smsOutbox = new List<Dictionary<string, object>>();
         public Dictionary<int, List<int>> picsDownloaded = new Dictionary<int, List<int>>();

@@ -136,5 +136,25 @@ namespace GalbeniaServer.Pos
                     }).ToList();
             }
         }
+
+        /// <summary>
+        /// 调货申请：paramjson 为 {ptypeid,qty,outkid,inkid,sid,posid}，记入状态（transferApplies）。
+        /// </summary>
+        [WebMethod]
+        public bool SaveTransferGoodsApply(string database, int eid, string paramjson)
+        {
+            lock (Erp.Lock)
+            {
+                ErpData d = Erp.Open(database);
+                JObject apply = JObject.Parse(paramjson);
+                if (Erp.ToInt(apply["qty"]) <= 0 || Erp.ToInt(apply["outkid"]) == Erp.ToInt(apply["inkid"]))
+                    return false;
+                apply["eid"] = eid;
+                apply["date"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                d.transferApplies.Add(apply);
+                Erp.Save();
+                return true;
+            }
+        }
     }
 }
