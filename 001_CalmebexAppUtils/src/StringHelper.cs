@@ -14,13 +14,13 @@ namespace Calmebex.AppUtils
     public static class StringHelper
     {
         /// <summary>
-        /// 行转字典（列名 → 值）
+        /// 行转字典（小写列名 → 值；调用方一律按小写列名取值，如 "calculatestyle"、"billcode"）
         /// </summary>
         public static Dictionary<string, object> ConvertDataRow2Dic(this DataRow row)
         {
             var dic = new Dictionary<string, object>();
             foreach (DataColumn col in row.Table.Columns)
-                dic[col.ColumnName] = row[col];
+                dic[col.ColumnName.ToLower()] = row[col];
             return dic;
         }
 

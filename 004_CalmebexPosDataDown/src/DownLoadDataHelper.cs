@@ -811,6 +811,11 @@ namespace Calmebex.PosDataDown
             result["EndTime"] = "EndTime";
             result["PriceDay"] = "PriceDay";
             result["GiftsType"] = "GiftsType";
+            //促销周期（GetPromoList 按 PromoType 过滤）
+            result["PromoType"] = "PromoType";
+            result["PriceMonthDay"] = "PriceMonthDay";
+            result["PriceMonthWeek"] = "PriceMonthWeek";
+            result["PriceMonthWeekType"] = "PriceMonthWeekType";
             return result;
         }
 

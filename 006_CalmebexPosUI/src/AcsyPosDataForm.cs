@@ -22,6 +22,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
+using Logging = Calmebex.AppUtils.Logging;
 
 namespace Calmebex.PosUI
 {

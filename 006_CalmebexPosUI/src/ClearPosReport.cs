@@ -5,7 +5,6 @@ using Calmebex.PosSkin;
 using Calmebex.PosBLL;
 using Calmebex.PosModel;
 using ZalneVio.Controls.TouchScreenControl;
-using Enums;
 namespace Calmebex.PosUI
 {
     public partial class ClearPosReport : SkinForm

@@ -6,10 +6,7 @@ using Calmebex.PosBLL;
 
 using Calmebex.PosModel;
 using Calmebex.PosModel.Coupon;
-using Calmebex.PosModel.Enums;
-using Calmebex.PosModel.Statistics;
 using LitJson;
-using Calmebex.PosBLL.CommonService;
 using Calmebex.PosUI.UIHelper;
 using Calmebex.AppUtils;
 using Calmebex.MessageBoxForm;

@@ -3,18 +3,11 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Calmebex.PosSkin;
-using Calmebex.Common;
 using System.Collections.Generic;
 using Calmebex.PosModel;
 using Calmebex.PosBLL;
 using ZalneVio.Controls;
-using Calmebex.PosDataDown.DownLoad;
 using Calmebex.PosUI.Properties;
-using ZalneVio.Controls.DataExport;
-using ZalneVio.Controls.TreeViewCategroy;
-using Peripheral.Charge;
-using Peripheral.Common;
-using Peripheral.CustomPay;
 #endregion
 
 namespace Calmebex.PosUI
@@ -2033,7 +2026,7 @@ namespace Calmebex.PosUI
             ShowInTaskbar = false;
             ShowTitle = true;
             StartPosition = FormStartPosition.CenterScreen;
-            Load += new System.EventHandler(this.DayBanalcesDetails_Load);
+            Shown += new System.EventHandler(this.DayBanalcesDetails_Load);
             KeyDown += new System.Windows.Forms.KeyEventHandler(this.DayBanalcesDetails_KeyDown);
             panelPos3.ResumeLayout(false);
             panelPos3.PerformLayout();

@@ -16,7 +16,6 @@ namespace Calmebex.PosUI
 {
     public partial class DayBanalcesDetails : SkinForm
     {
-        private System.ComponentModel.IContainer components = null;
         public bool isExportButtonVisible = false;
         public DayBanalcesDetails()
         {
@@ -246,7 +245,6 @@ namespace Calmebex.PosUI
             dataGridPtype.DataSource = dtnew;
         }
 
-        delegate void updateDG(DataTable args);
         private void ControlDataBinder()
         {
             try
@@ -296,20 +294,20 @@ namespace Calmebex.PosUI
                             couponlist.ForEach(item =>
                             {
                                 var row = this.GridCoupon.Rows[this.GridCoupon.Rows.Add()];
-                                row.Cells["ysckd"].Value = item.ysckd;
-                                row.Cells["couponType"].Value = item.CouponName;
-                                row.Cells["couponQty"].Value = item.Qty;
+                                row.Cells["cbillcode"].Value = item.cbillcode;
+                                row.Cells["cbilldate"].Value = item.cbilldate;
+                                row.Cells["cbilltime"].Value = item.cbilltime;
                                 row.Cells["ccashtotal"].Value = item.ccashtotal;
                                 row.Cells["cbanktotal"].Value = item.cbanktotal;
                                 row.Cells["calipaytotal"].Value = item.calipaytotal;
                                 row.Cells["cwxtotal"].Value = item.cwxtotal;
                                 row.Cells["cpremoney"].Value = item.cpremoney;
                                 row.Cells["cprefrencemoney"].Value = item.cprefrencemoney;
-                                row.Cells["couponMoney"].Value = item.TotalMoney;
+                                row.Cells["couponMoney"].Value = item.couponMoney;
                                 row.Cells["cchangemoney"].Value = item.cchangemoney;
-                                row.Cells["CustomPay1Money"].Value = item.CustomPay1Money;
-                                row.Cells["CustomPay2Money"].Value = item.CustomPay2Money;
-                                row.Cells["CouponType"].Value = item.CouponType;
+                                row.Cells["CustomPay1"].Value = item.custompay1money;
+                                row.Cells["CustomPay2"].Value = item.custompay2money;
+                                row.Cells["callinpaymoney"].Value = item.callinpaymoney;
                                 row.Tag = item;
                             });
                         }

@@ -253,10 +253,9 @@ namespace Calmebex.PosUI
             switch (grid.Name)
             {
                 case "dgvMain":
-                    // This reads the state by name for the null test and by column 14 for the
-                    // value, and doModifyGoods writes the mark through the same column 14. An
+                    // This reads the state column, where doModifyGoods writes the mark. An
                     // empty state or "0" counts as not corrected.
-                    if (rowData.Cells["state"].Value == null || rowData.Cells[14].Value.ToString() == "0")
+                    if (rowData.Cells["state"].Value == null || rowData.Cells["state"].Value.ToString() == "0")
                         isModify = false;
                     break;
                 case "dgvPay":
@@ -442,7 +441,7 @@ namespace Calmebex.PosUI
             insertRow.Cells["itemid"].Value = modifyRow.Cells["itemid"].Value;
             insertRow.Cells["iscombined"].Value = modifyRow.Cells["iscombined"].Value;
 
-            mainForm.dgvMain.Rows[RetailVar.modifyIndex].Cells[14].Value = string.Format("G-{0}-{1}", RetailVar.modifyIndex, "2");
+            mainForm.dgvMain.Rows[RetailVar.modifyIndex].Cells["state"].Value = string.Format("G-{0}-{1}", RetailVar.modifyIndex, "2");
         }
         #endregion
 

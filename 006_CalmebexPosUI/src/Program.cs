@@ -6,10 +6,9 @@ using Calmebex.PosUI.UIHelper;
 using Calmebex.PosBLL;
 using Calmebex.Enums;
 using Calmebex.AppUtils.Logging ;
-using Calmebex.AppUtils.Encryption;
 using System.IO;
+using System.Globalization;
 using Calmebex.MessageBoxForm;
-using Calmebex.AppUtils.Xml;
 using Calmebex.AppUtils;
 using Calmebex.AppUtils.Hook;
 namespace Calmebex.PosUI
@@ -30,6 +29,28 @@ namespace Calmebex.PosUI
         }
 
         /// <summary>
+        /// 本程序的时间格式：通用日期格式为 yyyy-MM-dd HH:mm:ss（数据层用 DateTime.ToString() 写时间，用 SQLite 的 date() 比较）
+        /// </summary>
+        static void SetDateTimeFormat()
+        {
+            CultureInfo culture;
+            try
+            {
+                culture = (CultureInfo)new CultureInfo("zh-CN").Clone();
+            }
+            catch (CultureNotFoundException)
+            {
+                culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            }
+            culture.DateTimeFormat.DateSeparator = "-";
+            culture.DateTimeFormat.TimeSeparator = ":";
+            culture.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
+            culture.DateTimeFormat.LongTimePattern = "HH:mm:ss";
+            Thread.CurrentThread.CurrentCulture = culture;
+            CultureInfo.DefaultThreadCurrentCulture = culture;
+        }
+
+        /// <summary>
         /// 应用程序的主入口点
         /// </summary>
         [STAThread]
@@ -37,7 +58,7 @@ namespace Calmebex.PosUI
         {
             try
             {
-
+                SetDateTimeFormat();
                 Log.Info("应用程序日志：程序启动");
 
                 PosLiveUpdateManager.InitPosVerNum();//初始化Pos版本信息
@@ -57,6 +78,7 @@ namespace Calmebex.PosUI
                 // The mutex is named after the product name, so any later launch of the same
                 // product gets newInstance false while this one runs.
                 Mutex mutexPos = new Mutex(true, Application.ProductName, out newInstance);
+                if (newInstance) newInstance = SingleInstanceLock.Acquire(Application.ProductName);
 
                 if (!newInstance) //当前程序已运行
                 {

@@ -5,13 +5,9 @@ using System.ComponentModel;
 using System.Security.Permissions;
 using Calmebex.PosBLL;
 using Calmebex.PosModel;
-using Calmebex.PosUI.CommonUI;
 using ZalneVio.Controls;
-using Calmebex.PosBLL.Query;
-using Calmebex.PeripheralInterface;
 using Calmebex.PosUI.Properties;
 using Calmebex.PosUI.UIHelper;
-using Calmebex.PosBLL.RetailTradeForSync;
 using Calmebex.Peripheral;
 
 namespace Calmebex.PosUI

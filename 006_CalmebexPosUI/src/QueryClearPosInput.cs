@@ -5,13 +5,9 @@ using System.Collections.Generic;
 using Calmebex.PosBLL;
 using Calmebex.PosModel;
 using Calmebex.PosSkin;
-using Calmebex.PosUI.CommonUI;
 using ZalneVio.Controls;
-using Calmebex.PosBLL.Query;
-using Calmebex.PeripheralInterface;
 using Calmebex.PosUI.Properties;
 using Calmebex.PosUI.UIHelper;
-using Calmebex.PosBLL.RetailTradeForSync;
 using Calmebex.Peripheral;
 using Calmebex.PosUI.Touch.VKeyBoard;
 

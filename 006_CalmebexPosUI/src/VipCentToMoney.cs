@@ -8,6 +8,7 @@ using Calmebex.PosBLL;
 using Calmebex.PosSkin;
 using LitJson;
 using Calmebex.PosUI.Touch.VKeyBoard;
+using Calmebex.Peripheral;
 using System.Text.RegularExpressions;
 using Calmebex.PosUI.Print;
 

@@ -92,5 +92,21 @@ namespace Calmebex.PosBLL
         {
             ztInfoService.WriteLastClearTime();
         }
+
+        /// <summary>
+        /// 操作员（系统管理员）原密码是否正确
+        /// </summary>
+        public static bool ValidatePassword(Operator _operator)
+        {
+            return ztInfoService.ValidatePassword(_operator);
+        }
+
+        /// <summary>
+        /// 修改操作员（系统管理员）密码
+        /// </summary>
+        public static void ModflyPassword(Operator _operator)
+        {
+            ztInfoService.ModflyPassword(_operator);
+        }
     }
 }

@@ -26,5 +26,13 @@ namespace Calmebex.PosBLL
         {
             return service.GetCurrentPosCash();
         }
+
+        /// <summary>
+        /// 当天钱箱现金加上一笔（入款为正、出款为负），当天还没有记录时新增一条
+        /// </summary>
+        public static void AddPosCashFlow(PosCashFlow posCashFlow)
+        {
+            service.AddPosCashFlow(posCashFlow);
+        }
     }
 }

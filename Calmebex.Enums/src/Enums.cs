@@ -280,7 +280,9 @@ namespace Calmebex.Enums
     public enum InputCodeType
     {
         Price = 0,
-        BarCode = 1
+        BarCode = 1,
+        /// <summary>商品编码录入（编码条码切换的另一种方式，按 1 以外的方式查商品）</summary>
+        UserCode = 2
     }
 
     /// <summary>顾客显示屏显示的内容</summary>

@@ -59,6 +59,18 @@ namespace Calmebex.PosSkin
             }
         }
 
+        private Size _closeBoxSize = new Size(40, 20);
+
+        /// <summary>
+        /// 关闭按钮的大小（设计器设置；本窗体的标题栏不画系统按钮）
+        /// </summary>
+        [Category("Skin"), Description("关闭按钮的大小")]
+        public Size CloseBoxSize
+        {
+            get { return _closeBoxSize; }
+            set { _closeBoxSize = value; }
+        }
+
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);

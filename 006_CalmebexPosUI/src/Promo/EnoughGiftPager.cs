@@ -2,31 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Calmebex.PosBLL;
-using Calmebex.PosBLL.Scales;
-using Calmebex.PosControls.Base;
-using Calmebex.PosContext;
-using Calmebex.ExceptionProcess;
 using Calmebex.PosModel;
-using Calmebex.PosControls.CodeSelector;
-using Calmebex.Peripheral.Printer;
-using Calmebex.PosModel.BusData;
-using Calmebex.PosContext.Message;
-using Calmebex.PosBLL.Busines;
-using Calmebex.PosBLL.Busines.RetailAction.Recall;
-using Calmebex.PosBLL.Busines.CheckOutAction;
-using Calmebex.PosDAL.Busines;
-using Calmebex.Peripheral.MSR;
-using Calmebex.Peripheral.Secrity;
-using Calmebex.PosBLL.Busines.RetailAction;
-using Calmebex.Peripheral.Visor;
 using System.Collections;
 using Calmebex.MessageBoxForm;
 using Newtonsoft.Json;
 using System.Resources;
 using LitJson;
-using Calmebex.PayModeUI.VirtualCurrencyPayment;
-using Calmebex.Promo;
-using Calmebex.Promo.Pager;
 
 namespace Calmebex.PosUI.Promo
 {
@@ -165,7 +146,7 @@ namespace Calmebex.PosUI.Promo
                     dgvrow.Cells["ifserial"].Value = goods["ifserial"];
                     dgvrow.Cells["billcomment"].Value = "促销赠品";
                     dgvrow.Cells["usercode"].Value = goods["usercode"];
-                    dgvrow.Cells["tax"].Value = 2;
+                    dgvrow.Cells["promotype"].Value = 2;
                     // After Add the grid always has at least one row. The gift takes its
                     // salesperson from the first line of the sale.
                     if (retailForm.dgvMain.Rows.Count > 0)

@@ -5,8 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Calmebex.AppUtils;
 using Calmebex.PosBLL;
-using DBUtility;
-using PosModel;
 
 namespace Calmebex.PosUI.Promo
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Calmebex.PosBLL;
 using Calmebex.PosModel;
-using Calmebex.Check;
 using Calmebex.Enums;
 
 namespace Calmebex.PosUI.UIHelper
@@ -77,6 +76,9 @@ namespace Calmebex.PosUI.UIHelper
             if (clearForm.DialogResult == DialogResult.OK)
             {
                 retailForm.lblTip.Text = "交班已完成，请开始新的交易";
+                //交班后回到登录界面，由下一位收银员登录
+                RetailVar.SetRetailCurrState(RetailState.ShiftTurn);
+                retailForm.Close();
             }
             else
             {

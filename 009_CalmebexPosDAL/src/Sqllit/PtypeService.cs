@@ -198,7 +198,8 @@ namespace Calmebex.PosDAL.Sqllit
         }
 
         /// <summary>
-        /// 售价检查所需的数据：本机的检查开关，该单位的最高/最低售价和最近进价，该仓库按单位折算的平均成本价；没有该商品单位时为 null
+        /// 售价检查所需的数据：该单位的最高/最低售价和最近进价，该仓库按单位折算的平均成本价，
+        /// 以及售价越过各价格（价格不为0时）的标记（1为越过）；没有该商品单位时为 null
         /// </summary>
         public DataRow JudgePricePermit(string pid, string kid, string unitid, decimal saleprice)
         {
@@ -208,17 +209,19 @@ namespace Calmebex.PosDAL.Sqllit
                 db.AddParameter("@kid", kid);
                 db.AddParameter("@unitid", unitid);
                 db.AddParameter("@saleprice", saleprice);
-                return db.ExecuteFirstRowSQL(@"SELECT p.pid,p.fullname,ext.unitsid,ext.UnitsName,ext.rate,@saleprice AS saleprice,
-                        ifnull(pp.retailprice,0) AS retailprice,ifnull(pp.topsaleprice,0) AS topsaleprice,ifnull(pp.lowsaleprice,0) AS lowsaleprice,
-                        ifnull(pp.recamgstypebuyprice,0) AS recamgstypebuyprice,
-                        ifnull((SELECT gs.avgcostprice FROM GoodsStocks gs WHERE gs.pid=p.pid AND gs.kid=@kid LIMIT 1),0)*ifnull(ext.rate,1) AS avgcostprice,
-                        ifnull(c.lowlowestsaleprice,0) AS lowlowestsaleprice,ifnull(c.lowlastbuyprice,0) AS lowlastbuyprice,
-                        ifnull(c.highhighestsaleprice,0) AS highhighestsaleprice,ifnull(c.lowavgcostprice,0) AS lowavgcostprice
+                return db.ExecuteFirstRowSQL(@"SELECT t.*,
+                        CASE WHEN t.lowsaleprice<>0 AND t.saleprice<t.lowsaleprice THEN 1 ELSE 0 END AS lowlowestsaleprice,
+                        CASE WHEN t.recamgstypebuyprice<>0 AND t.saleprice<t.recamgstypebuyprice THEN 1 ELSE 0 END AS lowlastbuyprice,
+                        CASE WHEN t.topsaleprice<>0 AND t.saleprice>t.topsaleprice THEN 1 ELSE 0 END AS highhighestsaleprice,
+                        CASE WHEN t.avgcostprice<>0 AND t.saleprice<t.avgcostprice THEN 1 ELSE 0 END AS lowavgcostprice
+                    FROM (SELECT p.pid,p.fullname,ext.unitsid,ext.UnitsName,ext.rate,CAST(@saleprice AS REAL) AS saleprice,
+                        CAST(ifnull(pp.retailprice,0) AS REAL) AS retailprice,CAST(ifnull(pp.topsaleprice,0) AS REAL) AS topsaleprice,
+                        CAST(ifnull(pp.lowsaleprice,0) AS REAL) AS lowsaleprice,CAST(ifnull(pp.recamgstypebuyprice,0) AS REAL) AS recamgstypebuyprice,
+                        CAST(ifnull((SELECT gs.avgcostprice FROM GoodsStocks gs WHERE gs.pid=p.pid AND gs.kid=@kid LIMIT 1),0)*ifnull(ext.rate,1) AS REAL) AS avgcostprice
                     FROM ptype p
                     INNER JOIN ptype_units_ext ext ON ext.pid=p.pid AND ext.unitsid=@unitid
                     LEFT JOIN ptype_price pp ON pp.pid=p.pid AND pp.unitid=ext.unitsid
-                    LEFT JOIN (SELECT * FROM PosConfigInfo LIMIT 1) c ON 1=1
-                    WHERE p.pid=@pid");
+                    WHERE p.pid=@pid) t");
             }
         }
 

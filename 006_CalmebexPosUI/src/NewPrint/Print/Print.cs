@@ -1,7 +1,6 @@
 using System;
 using Calmebex.PosUI.NewPrint.Print.entity;
 using Galbenia.Web.Ajax;
-using Calmebex.PosUI.Printer;
 using Calmebex.Printer;
 using Calmebex.PosModel;
 using Calmebex.PosBLL;

@@ -1,3 +1,5 @@
+using Calmebex.Printer;
+
 namespace Calmebex.PosUI.NewPrint.Print
 {
     public class PrintUtils
