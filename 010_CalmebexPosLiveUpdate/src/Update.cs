@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.ComponentModel;
 using ICSharpCode.SharpZipLib.Zip;
+using Calmebex.PosBLL;
 
 namespace Calmebex.PosLiveUpdate {
     public class Update {
@@ -223,8 +224,8 @@ namespace Calmebex.PosLiveUpdate {
                 long totalSize = GetZipFilesSize(zipFilePath, unZipDir);
 
                 string unZipRoot = Path.GetFullPath(unZipDir);
-                if (!unZipRoot.EndsWith("\\"))
-                    unZipRoot += "\\";
+                if (!unZipRoot.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                    unZipRoot += Path.DirectorySeparatorChar;
 
                 using (ZipInputStream s = new ZipInputStream(File.OpenRead(zipFilePath))) {
 

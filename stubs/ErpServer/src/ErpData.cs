@@ -127,6 +127,7 @@ namespace GalbeniaServer.Pos
     {
         public static readonly object Lock = new object();
         private static ErpData data;
+        private static DateTime stamp;   // 读入或保存时文件的修改时间；文件被外部改写（make-update.sh）后重新读入
 
         public static string AppDir
         {
@@ -140,10 +141,11 @@ namespace GalbeniaServer.Pos
         /// </summary>
         public static ErpData Open(string database)
         {
-            if (data == null)
+            string path = File.Exists(StatePath) ? StatePath : Path.Combine(AppDir, "App_Data", "ErpSeed.json");
+            if (data == null || File.GetLastWriteTimeUtc(path) != stamp)
             {
-                string path = File.Exists(StatePath) ? StatePath : Path.Combine(AppDir, "App_Data", "ErpSeed.json");
                 data = JsonConvert.DeserializeObject<ErpData>(File.ReadAllText(path, Encoding.UTF8));
+                stamp = File.GetLastWriteTimeUtc(path);
             }
             if (!string.Equals(database, data.database, StringComparison.OrdinalIgnoreCase))
                 throw new InvalidOperationException("账套不存在：" + database);
@@ -153,6 +155,7 @@ namespace GalbeniaServer.Pos
         public static void Save()
         {
             File.WriteAllText(StatePath, JsonConvert.SerializeObject(data, Formatting.Indented), Encoding.UTF8);
+            stamp = File.GetLastWriteTimeUtc(StatePath);
         }
 
         public static string Md5(string text)
