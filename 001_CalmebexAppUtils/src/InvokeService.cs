@@ -62,10 +62,12 @@ namespace Calmebex.AppUtils
                 {
                     stream.Write(bytesToPost, 0, bytesToPost.Length);
                 }
-                var response = (HttpWebResponse)request.GetResponse();
-                var respReader = new StreamReader(response.GetResponseStream(), Encoding.Default);
+                using (var response = (HttpWebResponse)request.GetResponse())
+                using (var respReader = new StreamReader(response.GetResponseStream(), Encoding.Default))
+                {
                 string respContent = respReader.ReadToEnd();
                 return respContent;
+                }
             }
             catch (Exception)
             {

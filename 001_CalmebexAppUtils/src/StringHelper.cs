@@ -25,13 +25,15 @@ namespace Calmebex.AppUtils
         }
 
         /// <summary>
-        /// 表转字典：每行第一列为键、第二列为值
+        /// 名值表转字典：SubName/SubValue 两列（没有时取第一、二列）
         /// </summary>
         public static IDictionary<string, object> DataTableToDictionary(this DataTable table)
         {
             var dic = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            int key = table.Columns.Contains("SubName") ? table.Columns.IndexOf("SubName") : 0;
+            int value = table.Columns.Contains("SubValue") ? table.Columns.IndexOf("SubValue") : 1;
             foreach (DataRow row in table.Rows)
-                dic[Convert.ToString(row[0])] = row[1];
+                dic[Convert.ToString(row[key])] = row[value];
             return dic;
         }
 

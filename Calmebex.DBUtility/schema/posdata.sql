@@ -524,6 +524,11 @@ CREATE TABLE PosComSysdata (
   InputCardPassword INT DEFAULT(0),
   DefaultPrint int DEFAULT 1
 );
+-- 出厂的常规设置（一行；NormalConfigForm 读出并保存，PosComSysdataCache 读取）
+INSERT INTO PosComSysdata (PromptMoney, MAXHangBillCount, ForceInOutMoney, AllowModifyQty, IfLogBill, IfLogCash, PromptDelayDays,
+  HideDayBalanceTotal, NotShowClearposMoney, AllowTransferGoods, PtypeCount, showyuandan, IsOpenBox, IfAutoClear, ForceScanCode,
+  UseScoreNotScore, InputCardPassword, DefaultPrint)
+VALUES (1000, 5, 0, 1, 0, 0, 15, 0, 0, 1, 50, 0, 0, 0, 1, 0, 0, 1);
 -- 本机外设设置（会员卡读卡器、电子秤串口、条码输入方式），由 CommonUtilsService 按名称存取
 CREATE TABLE PosLocalConfig ( ConfigName varchar(50) PRIMARY KEY NOT NULL, ConfigValue int );
 

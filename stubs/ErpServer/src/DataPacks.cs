@@ -1,7 +1,9 @@
 // Stand-in for the shop's ERP server (GalbeniaServer): the master-data download. CompressAllData writes one pack
-// per table under PosData/{database}/Public/All/{posid}/{table}.rar — a gzip of a BinaryFormatter-serialized
-// DataTable whose columns are the source columns of 004 DownLoadDataHelper's *SyncFields maps (for the four tables
-// without a map, the columns of Calmebex.DBUtility/schema/posdata.sql) — and the host serves them as files.
+// per table under PosData/{database}/Public/All/{posid}/{table}.rar (the promotion packs, which the till does not
+// count as public, under PosData/{database}/{sid}/All/{posid}/) — a gzip of a BinaryFormatter-serialized DataTable
+// whose columns are the source columns of 004 DownLoadDataHelper's *SyncFields maps (for the four tables without a
+// map, the columns of Calmebex.DBUtility/schema/posdata.sql; the promotion packs also carry the KConfig column by
+// which the till keeps only the rules of its stock) — and the host serves them as files.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -39,6 +41,12 @@ namespace GalbeniaServer.Pos
             { "GoodsStocks", "PTypeID,KTypeID,PID,KID,avgcostprice" },
             { "POSPayType", "ID,UserCode,FullName,Priority,Shortcutkey,AtypeProject,IsDown" },
             { "BType", "bid,usercode,fullname,btypeid" },
+            { "PromoRule_Detail_KConfig", "PromoRuleID,Kid" },
+            { "PromoRule", "ID,BillCode,FullName,PromoStylePtype,PromoStyleDiscount,VipConfig,EConfig,PConfig,CalculateStyle,BindType,ReachCondition,AccumulatedProfits,DoubleDiscount,StartDate,EndDate,StartTime,EndTime,PriceDay,GiftsType,PromoType,PriceMonthDay,PriceMonthWeek,PriceMonthWeekType,KConfig" },
+            { "PromoRule_Detail_EConfig", "ID,PromoRuleID,Eid,KConfig" },
+            { "PromoRule_Detail_PConfig", "ID,PromoRuleID,Pid,KConfig" },
+            { "PromoRule_Detail_VipConfig", "ID,PromoRuleID,VipTypeID,KConfig" },
+            { "PromoRule_Detail_PromotConfig", "ID,PromoRuleID,PromoStylePtype,PromoStyleDiscount,BuyTotal,BuyQty,DisCount,Pid,Qty,OtherTotal,GiftTypeID,CardTypeID,Bindpid,InDatesNum,KConfig" },
         };
 
         /// <summary>
@@ -57,7 +65,7 @@ namespace GalbeniaServer.Pos
                     return d.goods.Select(g => Erp.Row("Pid", g.pid, "UserCode", g.usercode, "FullName", g.fullname, "Name", g.name, "PyCode", g.pycode,
                         "EntryCode", g.units[0].barcode, "Standard", g.standard, "customitemid", "", "customitemfrom", "", "customitemname", "", "deleted", 0,
                         "recprice", g.units[0].retailPrice, "ifusegoodsnum", 0, "ifserial", g.ifserial, "iscombinationproduct", 0, "parentfullname", "",
-                        "type", g.type, "isservice", 0, "isscaleweight", 0, "ScaleWeightType", 0, "baseUnitId", g.units[0].id, "comment", "", "plucode", ""));
+                        "type", g.type, "isservice", 0, "isscaleweight", g.isscaleweight, "ScaleWeightType", 0, "baseUnitId", g.units[0].id, "comment", "", "plucode", g.plucode));
                 case "PType_Units_Ext":
                     return d.goods.SelectMany(g => g.units.Select(u => Erp.Row("PID", g.pid, "UnitsID", u.id, "FullName", u.name, "Rate", u.rate,
                         "RateType", 0, "EntryCode", u.barcode, "IsDefaultUnit", u == g.units[0] ? 1 : 0)));
@@ -92,7 +100,7 @@ namespace GalbeniaServer.Pos
         }
 
         /// <summary>
-        /// 写一个数据包：列类型取自第一个非空值。
+        /// 写一个数据包：列类型取自第一个非空值（有带小数的值时为 decimal）。
         /// </summary>
         internal static void Write(ErpData d, string table, string path)
         {
@@ -100,9 +108,10 @@ namespace GalbeniaServer.Pos
             DataTable dt = new DataTable(table);
             foreach (string name in Columns[table].Split(','))
             {
-                object sample = rows.Select(r => r.ContainsKey(name) ? r[name] : null).FirstOrDefault(v => v != null);
-                Type type = sample is int || sample is long ? typeof(int)
-                    : sample is decimal || sample is double ? typeof(decimal)
+                List<object> values = rows.Select(r => r.ContainsKey(name) ? r[name] : null).Where(v => v != null).ToList();
+                object sample = values.FirstOrDefault();
+                Type type = values.Any(v => v is decimal || v is double) ? typeof(decimal)
+                    : sample is int || sample is long ? typeof(int)
                     : sample is bool ? typeof(bool) : typeof(string);
                 dt.Columns.Add(name, type);
             }
@@ -123,8 +132,17 @@ namespace GalbeniaServer.Pos
         {
             "LoginUser", "Employee", "DigitConfiguration", "POSPtypeShortCutConfig", "Ac_Currency", "Ac_Items", "PosFlowNoConfig",
             "PosFlowNoPrefix", "PType_Units_Ext", "Sysdata", "Ptype", "Ptype_Price", "WeighBeamConfig", "PType_EntryCode",
-            "PType_Units_EntryCode_Ext", "PType_EntryCode_Ext", "GoodsStocks", "POSPayType"
+            "PType_Units_EntryCode_Ext", "PType_EntryCode_Ext", "GoodsStocks", "POSPayType", "PromoRule_Detail_KConfig", "PromoRule",
+            "PromoRule_Detail_EConfig", "PromoRule_Detail_PConfig", "PromoRule_Detail_VipConfig", "PromoRule_Detail_PromotConfig"
         };
+
+        /// <summary>
+        /// 前台不算公共表（不在 AcsyPosDataForm.PublicTableList 中）的数据包：放在分支机构（sid）的目录下。
+        /// </summary>
+        internal static bool IsStoreTable(string table)
+        {
+            return table.StartsWith("PromoRule");
+        }
 
         internal static string PackDir(ErpData d, string folder)
         {
@@ -149,7 +167,8 @@ namespace GalbeniaServer.Pos
                 ErpData d = Erp.Open(database);
                 foreach (PosRow pos in d.poses.Where(p => posid == 0 ? p.kid == kid : p.posid == posid))
                     foreach (string table in DataPacks.AllTables)
-                        DataPacks.Write(d, table, Path.Combine(DataPacks.PackDir(d, "Public"), "All", pos.posid.ToString(), table + ".rar"));
+                        DataPacks.Write(d, table, Path.Combine(DataPacks.PackDir(d, DataPacks.IsStoreTable(table) ? d.Stock(pos.kid).sid.ToString() : "Public"),
+                            "All", pos.posid.ToString(), table + ".rar"));
                 d.packId++;
                 Erp.Save();
                 return true;

@@ -46,7 +46,8 @@ namespace GalbeniaServer.Pos
 
     public class Goods
     {
-        public int pid, ifserial;
+        public int pid, ifserial, isscaleweight;
+        public int? plucode;
         public string usercode, fullname, name, pycode, standard, type, picture;
         public List<Unit> units = new List<Unit>();
         public Dictionary<int, decimal> stock = new Dictionary<int, decimal>();
@@ -81,7 +82,10 @@ namespace GalbeniaServer.Pos
         public int ctypeid, state;   // state: 0 未使用, 1 已使用
     }
 
-    public class Announcement { public int id; public string title, content, sendtime, FullName; public List<int> posids = new List<int>(), sentTo = new List<int>(); }
+    /// <summary>
+    /// 公告；没有 sendtime 时发送时间为下发时的 ageDays 天前（种子里的公告因此总是新近的）。
+    /// </summary>
+    public class Announcement { public int id, ageDays; public string title, content, sendtime, FullName; public List<int> posids = new List<int>(), sentTo = new List<int>(); }
 
     public class UploadedBill { public string guid; public int posid, posBillNumberId, billType; public string billCode; public JObject bill; }
 

@@ -37,7 +37,8 @@ namespace GalbeniaServer.Pos
                 list.ForEach(a => a.sentTo.Add(posid));
                 if (list.Count > 0)
                     Erp.Save();
-                return list.Select(a => Erp.Row("title", a.title, "content", a.content, "sendtime", a.sendtime, "FullName", a.FullName)).ToList();
+                return list.Select(a => Erp.Row("title", a.title, "content", a.content,
+                    "sendtime", a.sendtime ?? DateTime.Now.AddDays(-a.ageDays).ToString("yyyy-MM-dd HH:mm:ss"), "FullName", a.FullName)).ToList();
             }
         }
     }
