@@ -93,7 +93,7 @@ namespace Calmebex.PosUI
             {
                 //日期开头自动文件备份数据，提示为自动备份
                 //判断目录是否在，如果存在则返回
-                string backuPdir = "DataBase\\"+DateTime.Now.ToString("yyyyMMddHHmmss");
+                string backuPdir = "DataBase/"+DateTime.Now.ToString("yyyyMMddHHmmss");
                 // A folder with the same second stamp means a backup already ran this second, so
                 // it is treated as a failure rather than overwritten.
                 if (System.IO.Directory.Exists(backuPdir))
@@ -104,8 +104,8 @@ namespace Calmebex.PosUI
 
                 // File.Copy throws if a source file is missing, which ends in the catch and
                 // returns false.
-                System.IO.File.Copy("posdata.s3db", string.Format("{0}\\posdata.s3db", backuPdir));
-                System.IO.File.Copy("data\\DownData.ini", string.Format("{0}\\DownData.ini", backuPdir));
+                System.IO.File.Copy("posdata.s3db", string.Format("{0}/posdata.s3db", backuPdir));
+                System.IO.File.Copy("data/DownData.ini", string.Format("{0}/DownData.ini", backuPdir));
 
                 //备份信息
                 BackUpFile upfile = new BackUpFile();
@@ -120,7 +120,7 @@ namespace Calmebex.PosUI
                     binFormatter.Serialize(ms, upfile);
                     fileContent = ms.ToArray();
                 }
-                FileStream fs = new FileStream(string.Format("{0}\\BackUpInfo",backuPdir), FileMode.Create, FileAccess.Write);
+                FileStream fs = new FileStream(string.Format("{0}/BackUpInfo",backuPdir), FileMode.Create, FileAccess.Write);
                 fs.Write(fileContent, 0, fileContent.Length);
                 fs.Flush();
                 fs.Close();

@@ -345,12 +345,13 @@ namespace Calmebex.PosUI
             this.tableLayoutPanelPos1.RowStyles.Add(new RowStyle(SizeType.Percent, 10.9978f));
             this.tableLayoutPanelPos1.RowStyles.Add(new RowStyle(SizeType.Percent, 10.9978f));
             this.tableLayoutPanelPos1.RowStyles.Add(new RowStyle(SizeType.Percent, 10.9978f));
-            this.tableLayoutPanelPos1.RowStyles.Add(new RowStyle(SizeType.Absolute, 20f));
-            this.tableLayoutPanelPos1.RowStyles.Add(new RowStyle(SizeType.Absolute, 20f));
-            this.tableLayoutPanelPos1.RowStyles.Add(new RowStyle(SizeType.Absolute, 20f));
-            this.tableLayoutPanelPos1.RowStyles.Add(new RowStyle(SizeType.Absolute, 20f));
-            this.tableLayoutPanelPos1.RowStyles.Add(new RowStyle(SizeType.Absolute, 20f));
-            this.tableLayoutPanelPos1.RowStyles.Add(new RowStyle(SizeType.Absolute, 20f));
+            // 22 rather than 20: under Mono a label 14px high (20 less its margins) draws no text at all.
+            this.tableLayoutPanelPos1.RowStyles.Add(new RowStyle(SizeType.Absolute, 22f));
+            this.tableLayoutPanelPos1.RowStyles.Add(new RowStyle(SizeType.Absolute, 22f));
+            this.tableLayoutPanelPos1.RowStyles.Add(new RowStyle(SizeType.Absolute, 22f));
+            this.tableLayoutPanelPos1.RowStyles.Add(new RowStyle(SizeType.Absolute, 22f));
+            this.tableLayoutPanelPos1.RowStyles.Add(new RowStyle(SizeType.Absolute, 22f));
+            this.tableLayoutPanelPos1.RowStyles.Add(new RowStyle(SizeType.Absolute, 22f));
             this.tableLayoutPanelPos1.Size = new Size(0x280, 0x144);
             this.tableLayoutPanelPos1.TabIndex = 5;
             this.btnElectronicScale.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;

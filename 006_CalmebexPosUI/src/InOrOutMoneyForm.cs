@@ -2,7 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Calmebex.Enums;
+using Calmebex.AppUtils.Logging;
+using Calmebex.MessageBoxForm;
 using Calmebex.PosBLL;
 using Calmebex.PosModel;
 using Calmebex.PosSkin;
@@ -80,22 +81,28 @@ namespace Calmebex.PosUI
             PosCashFlowManager.AddPosCashFlow(new PosCashFlow() { CashTotal = total });
             isOk = true;
 
-            PosInOrOutMoneyPrint print = new PosInOrOutMoneyPrint();
-            print.GetData(new Dictionary<string, string>()
+            //打印出入款小票、开钱箱；打印机出错时出入款已经保存，只作提示
+            try
             {
-                { "usercode", row[0].ToString() },
-                { "fullname", row[1].ToString() },
-                { "kind", moneyKind },
-                { "time", time },
-                { "posnumber", row[4].ToString() },
-                { "posname", row[5].ToString() },
-                { "total", amount.ToString("0.00") },
-                { "comment", txtComment.Text.Trim() }
-            });
-            print.PosPrint(true);
-
-            //出入款完成，回到空单
-            RetailVar.SetRetailCurrState(RetailState.EmptyBill);
+                PosInOrOutMoneyPrint print = new PosInOrOutMoneyPrint();
+                print.GetData(new Dictionary<string, string>()
+                {
+                    { "usercode", row[0].ToString() },
+                    { "fullname", row[1].ToString() },
+                    { "kind", moneyKind },
+                    { "time", time },
+                    { "posnumber", row[4].ToString() },
+                    { "posname", row[5].ToString() },
+                    { "total", amount.ToString("0.00") },
+                    { "comment", txtComment.Text.Trim() }
+                });
+                print.PosPrint(true);
+            }
+            catch (Exception ex)
+            {
+                Log.Error("出入款小票打印失败", ex);
+                ExtMessageBox.Show("小票打印出现异常：" + ex.Message, "打印提示");
+            }
             this.DialogResult = DialogResult.OK;
         }
 

@@ -57,6 +57,8 @@ namespace Calmebex.PosUI
         public Login()
         { 
             InitializeComponent();
+            // 没有窗口管理器（Xvfb）时最大化不起作用：窗体直接占满屏幕，登录面板才在屏幕中间
+            this.Bounds = System.Windows.Forms.Screen.GetBounds(this);
             // This centres panel1 on the screen, raised 30 pixels above the middle.
             panel1.SetBounds(System.Windows.Forms.Screen.GetBounds(this).Width / 2 - panel1.Width / 2, System.Windows.Forms.Screen.GetBounds(this).Height / 2 - panel1.Height / 2 - 30, panel1.Width, panel1.Height,
             BoundsSpecified.Location);

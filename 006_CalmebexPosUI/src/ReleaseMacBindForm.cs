@@ -243,8 +243,8 @@ namespace Calmebex.PosUI
         private void RestoreNewDataBase()
         {
             string startPath = AppDomain.CurrentDomain.BaseDirectory + "data";
-            string newDataPath = string.Format("{0}\\posdata.s3db", startPath);
-            string newMasterFormPath = string.Format("{0}\\masterForm", startPath);
+            string newDataPath = string.Format("{0}/posdata.s3db", startPath);
+            string newMasterFormPath = string.Format("{0}/masterForm", startPath);
             // Both copies overwrite the live files with the defaults stored under data. Exceptions
             // are not caught here and surface on the background thread.
             File.Copy(newDataPath, AppDomain.CurrentDomain.BaseDirectory + "posdata.s3db", true);
@@ -294,7 +294,7 @@ namespace Calmebex.PosUI
                 // The folder name is precise to the second. A second backup within the same second
                 // finds the folder already present and fails. The path is relative to the current
                 // directory, not the application's base directory.
-                string distabase = @"DataBase\" + DateTime.Now.ToString("yyyyMMddHHmmss");
+                string distabase = @"DataBase/" + DateTime.Now.ToString("yyyyMMddHHmmss");
 
                 if (Directory.Exists(distabase))//已经备份过
                     return false;
@@ -303,8 +303,8 @@ namespace Calmebex.PosUI
 
                 // File.Copy without overwrite throws if the target exists, which is caught and
                 // reported as a failed backup.
-                File.Copy("posdata.s3db", string.Format("{0}\\posdata.s3db", distabase));//备份数据库
-                File.Copy(@"data\DownData.ini", string.Format("{0}\\DownData.ini", distabase));//备份下载数据时间
+                File.Copy("posdata.s3db", string.Format("{0}/posdata.s3db", distabase));//备份数据库
+                File.Copy(@"data/DownData.ini", string.Format("{0}/DownData.ini", distabase));//备份下载数据时间
 
                 #region 备份文件记录
                 BackUpFile file = new BackUpFile();
@@ -323,7 +323,7 @@ namespace Calmebex.PosUI
                     buffer = stream.ToArray();
                 }
 
-                FileStream stream1 = new FileStream(string.Format("{0}\\BackUpInfo", distabase), FileMode.Create, FileAccess.Write);
+                FileStream stream1 = new FileStream(string.Format("{0}/BackUpInfo", distabase), FileMode.Create, FileAccess.Write);
                 stream1.Write(buffer, 0, buffer.Length);
                 stream1.Flush();
                 stream1.Close();

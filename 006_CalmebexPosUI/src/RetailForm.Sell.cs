@@ -179,13 +179,38 @@ namespace Calmebex.PosUI
         internal bool DoSellEnter()
         {
             if (RetailVar.RetailCurrState == RetailState.修改数量)
+            {
                 EditBillClass.EditGoodsCount();
+                if (RetailVar.RetailCurrState != RetailState.修改数量)
+                    SetInputDisplay("商品编码：");
+            }
             else if (RetailVar.RetailCurrState == RetailState.选中已经添加的商品)
+            {
+                int count = dgvMain.Rows.Count;
                 EditBillClass.DoEditDataAfterEnterCount();
+                if (dgvMain.Rows.Count > count)
+                    FillReversalRow(dgvMain.Rows[dgvMain.Rows.Count - 1], RetailVar.modifyRow);
+            }
             else
                 return false;
             AfterGridEdit();
             return true;
+        }
+
+        /// <summary>
+        /// 更正生成的冲减行只带了数量、价格等列，其余列（赠品标记、商品编号、业务员、批次等）取原行的，
+        /// 结算检查和保存时每行都有这些值；序列号不带过去
+        /// </summary>
+        private void FillReversalRow(DataGridViewRow row, DataGridViewRow source)
+        {
+            foreach (DataGridViewColumn column in dgvMain.Columns)
+            {
+                if (row.Cells[column.Index].Value != null || column.Name == "serial" || column.Name == "oldserial" || column.Name == "id")
+                    continue;
+                row.Cells[column.Index].Value = source.Cells[column.Index].Value;
+            }
+            EditBillClass.UpdateMainFormGridRowIndex();
+            lblTip.Text = string.Format("{0} 已更正{1}", row.Cells["fullname"].Value, DigitUtils.ToQtyText(-DigitUtils.ToQty(row.Cells["qty"].Value)));
         }
 
         /// <summary>
@@ -200,6 +225,15 @@ namespace Calmebex.PosUI
             SetInputDisplay("数量：");
             SetLblTip("请输入数量，按回车确认");
             txbInput.Focus();
+        }
+
+        /// <summary>
+        /// 双击明细行：修改该行数量
+        /// </summary>
+        partial void Do_dgvMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0)
+                Do_btnQty();
         }
 
         /// <summary>
@@ -294,19 +328,29 @@ namespace Calmebex.PosUI
         }
 
         /// <summary>
-        /// 返回：退出修改数量、更正、交易查询状态
+        /// 返回（Esc）：退出修改数量、更正、交易查询、出入款金额录入，其它状态清空输入框
         /// </summary>
         partial void Do_ToolCancel()
         {
-            if (RetailVar.RetailCurrState == RetailState.修改数量)
+            switch (RetailVar.RetailCurrState)
             {
-                RetailVar.SetRetailCurrState(RetailVar.PreviousState);
-                RetailVar.Steps = RetailVar.PreviousSteps;
+                case RetailState.修改数量:
+                    RetailVar.SetRetailCurrState(RetailVar.PreviousState);
+                    RetailVar.Steps = RetailVar.PreviousSteps;
+                    SetInputDisplay("商品编码：");
+                    break;
+                case RetailState.选中已经添加的商品:
+                    RetailVar.SetRetailCurrState(RetailState.Write);
+                    SetInputDisplay("商品编码：");
+                    break;
+                case RetailState.QuerySale:
+                    NewBill();
+                    break;
+                case RetailState.ReceiptMoney:
+                case RetailState.Paid:
+                    RefreshUI();
+                    break;
             }
-            else if (RetailVar.RetailCurrState == RetailState.选中已经添加的商品)
-                RetailVar.SetRetailCurrState(RetailState.Write);
-            else if (RetailVar.RetailCurrState == RetailState.QuerySale)
-                NewBill();
             ClearInputText();
         }
 

@@ -372,7 +372,10 @@ namespace Calmebex.PosUI
                 Logging.Log.Error("零售页面功能执行出错", ex);
                 lblTip.Text = ex.Message;
             }
-            if (!IsDisposed && !LockFormPanel.Visible && txbInput.CanFocus)
+            if (IsDisposed) return;
+            //对话框用 Dispose() 关闭时（如商品选择按 Esc），Mono 不把零售页面恢复为可用
+            if (!Enabled) Enabled = true;
+            if (!LockFormPanel.Visible && txbInput.CanFocus)
                 txbInput.Focus();
         }
         #endregion
@@ -404,6 +407,10 @@ namespace Calmebex.PosUI
                 using (PtypeSelector selector = new PtypeSelector())
                 {
                     selector.BingGrid(Convert.ToInt32(control.Tag));
+                    //商品面板上的是一个单位（销售单位）的商品：只取这个单位
+                    DataRow[] tile = PtypeInfoControl.PtypeSource.Select("pid=" + Convert.ToInt32(control.Tag));
+                    if (tile.Length > 0 && selector.cellCollection.Count > 1)
+                        selector.cellCollection.RemoveAll(cells => Convert.ToString(cells["UnitsId"].Value) != Convert.ToString(tile[0]["unitsid"]));
                     AddPtype(selector);
                 }
             });
@@ -443,7 +450,7 @@ namespace Calmebex.PosUI
 
         #region 其它窗体调用的方法
         /// <summary>
-        /// 明细改变后：重算合计，空单时回到空单状态，刷新客显
+        /// 明细改变后：重算合计，空单时回到空单状态，刷新客显，保存当前单据（异常退出后恢复用）
         /// </summary>
         internal void DoChangeGrid()
         {
@@ -451,6 +458,7 @@ namespace Calmebex.PosUI
             if (dgvMain.Rows.Count == 0 && RetailVar.RetailCurrState == RetailState.Write)
                 RetailVar.SetRetailCurrState(RetailState.Empty);
             RetailVar.perInterface.PosScreenOut(ScreenAType.AllPrice, TotalInMoney.Text);
+            DataToFile.SaveFileData(this);
         }
 
         /// <summary>
@@ -575,6 +583,23 @@ namespace Calmebex.PosUI
         }
         #endregion
 
+        /// <summary>
+        /// 前台界面列设置（数据下载的 PosColumnConfig，没有本机的时用 PosID 为 -1 的）：Display 为 0 的列不显示；
+        /// 设了职员（ETypeID）的只用于该收银员
+        /// </summary>
+        private void ApplyColumnConfig()
+        {
+            DataTable config = PosConfigInfo.GetPosColumnConfig();
+            if (config == null) return;
+            foreach (DataRow row in config.Rows)
+            {
+                string etype = Convert.ToString(row["ETypeID"]);
+                string column = Convert.ToString(row["ColumnName"]);
+                if ((!string.IsNullOrEmpty(etype) && etype != UserInfo.EtypeID) || !dgvMain.Columns.Contains(column)) continue;
+                dgvMain.Columns[column].Visible = Convert.ToInt32(row["Display"]) == 1;
+            }
+        }
+
         #region 数据下载
         private void DataDown()
         {
@@ -594,6 +619,7 @@ namespace Calmebex.PosUI
             lblCashier.Text = UserInfo.FullName;
             LblDateTime.Text = DateTime.Now.ToString("yyyy-MM-dd");
             vKeyboard1.Target = txbInput;
+            ApplyColumnConfig();
 
             DoBalance.NewDoBalance(this);
             EditBillClass.NewEditBillClass(this);
@@ -604,6 +630,7 @@ namespace Calmebex.PosUI
             Calculator.NewCalculator(this);
             retailHelper = new RetailHelper(this);
             retailHelper.RegisterControlEvent();
+            InitInputCodeType();
 
             NewBill();
             retailHelper.ShowExceptionData();
@@ -625,6 +652,16 @@ namespace Calmebex.PosUI
             txbInput.Focus();
         }
 
+        /// <summary>
+        /// 显示后成为活动窗体、输入框得到焦点（登录窗体隐藏后，没有窗口管理器时不会自动激活）
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            Activate();
+            txbInput.Focus();
+        }
+
         private void RetailForm_Activated(object sender, EventArgs e)
         {
             Calmebex.AppUtils.Hook.Hook.SetPosWindowId(this.Text);
@@ -635,7 +672,7 @@ namespace Calmebex.PosUI
         /// </summary>
         private void RetailForm_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode != Keys.Enter || LockFormPanel.Visible || !txbInput.Focused) return;
+            if (e.KeyCode != Keys.Enter || LockFormPanel.Visible) return;
             e.Handled = true;
             string text = txbInput.Text.Trim();
             //修改数量、更正的回车
@@ -782,10 +819,11 @@ namespace Calmebex.PosUI
             switch (dgvMain.Columns[e.ColumnIndex].Name)
             {
                 case "formatfullname":
+                    //名称，赠品、促销时第二行显示
+                    string note = Convert.ToString(row.Cells["showgift"].Value);
+                    string promo = Convert.ToString(row.Cells["showpromoname"].Value);
+                    if (!string.IsNullOrEmpty(promo) && promo != "无") note += promo;
                     string name = Convert.ToString(row.Cells["fullname"].Value);
-                    string standard = Convert.ToString(row.Cells["standard"].Value);
-                    if (!string.IsNullOrEmpty(standard)) name += " " + standard;
-                    string note = Convert.ToString(row.Cells["showgift"].Value) + Convert.ToString(row.Cells["showpromoname"].Value);
                     e.Value = string.IsNullOrEmpty(note) ? name : name + "\r\n" + note;
                     e.FormattingApplied = true;
                     break;

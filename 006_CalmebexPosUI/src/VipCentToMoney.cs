@@ -10,7 +10,6 @@ using LitJson;
 using Calmebex.PosUI.Touch.VKeyBoard;
 using Calmebex.Peripheral;
 using System.Text.RegularExpressions;
-using Calmebex.PosUI.Print;
 
 namespace Calmebex.PosUI
 {

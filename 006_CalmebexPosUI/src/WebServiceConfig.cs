@@ -8,6 +8,7 @@ using Calmebex.Enums;
 using Calmebex.MessageBoxForm;
 using Calmebex.PosBLL;
 using Calmebex.PosModel;
+using Calmebex.PosDataDown;
 using Calmebex.PosSkin;
 using Calmebex.PosUI.Properties;
 using Calmebex.PosUI.Touch.VKeyBoard;
@@ -62,6 +63,7 @@ namespace Calmebex.PosUI
                 return;
             }
 
+            PosConfigInfoMD posConfig;
             Cursor = Cursors.WaitCursor;
             try
             {
@@ -73,11 +75,13 @@ namespace Calmebex.PosUI
                     return;
                 }
                 NetWork.SystemNetWorkStatus = NetWorkStatus.Success;
+                //账套里要有这台POS机；它的设置（门店、仓库）先用上，第一次数据下载按它的仓库打包
                 JsonData data = new JsonData();
                 data["database"] = database;
+                data["PosID"] = posId;
                 HttpRequestResult<string, string> result = InvokeService.ServiceRequest<string>(new ServiceRequestParams
                 {
-                    Address = url + "GalbeniaServer/GalbeniaServer.Pos.PosLoginService.ajax/CheckPosStart",
+                    Address = url + "GalbeniaServer/GalbeniaServer.Pos.PosLoginService.ajax/GetPosCofigInfo",
                     MethodParams = data
                 });
                 if (!result.Status)
@@ -85,6 +89,12 @@ namespace Calmebex.PosUI
                     ShowMsg(string.Format("服务器上没有账套【{0}】！", database), txtDataBase);
                     return;
                 }
+                if (string.IsNullOrEmpty(result.Value) || result.Value == "null")
+                {
+                    ShowMsg(string.Format("账套【{0}】中没有{1}号POS机！", database, posId), txtPosId);
+                    return;
+                }
+                posConfig = JsonMapper.ToObject<PosConfigInfoMD>(result.Value);
 
                 bool saved = CommonUtils.SavePosZTInfo(new PosZTInfoModel
                 {
@@ -108,6 +118,10 @@ namespace Calmebex.PosUI
                 Cursor = Cursors.Default;
             }
             MasterFormManager.GetcurrentLedger();
+            PosConfigInfo.SetPosConfig(posConfig);
+            //与数据下载一样写入本地 PosConfigInfo，重启后仍按这台POS机的仓库下载
+            var helper = new DownLoadDataHelper();
+            SyncModelManager.SysncPosData(new SyncModel { Dt = new List<PosConfigInfoMD> { posConfig }.ConvertToDataTable(), TableName = "PosConfigInfo", SyncFields = helper.GetSyncFields("PosConfigInfo"), SyncWhereFields = helper.GetSyncWhereFields("PosConfigInfo") });
             DialogResult = DialogResult.OK;
             Close();
         }

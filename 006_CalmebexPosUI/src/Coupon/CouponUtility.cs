@@ -71,6 +71,8 @@ namespace Calmebex.PosUI.Coupon
             else
                 DoDiscount(retail, info.couponvalue);
             AddCouponCode(retail, info);
+            EditBillClass.ReCalMoney(1);
+            UIHelper.Calculator.DoCaculatePreMoney();
             retail.DoChangeGrid();
             retail.lblTip.Text = string.Format("优惠券【{0}】录入成功", info.code);
         }
@@ -178,17 +180,16 @@ namespace Calmebex.PosUI.Coupon
                 decimal retailprice = DigitUtils.ToPrice(p["retailprice"]);
                 int index = retail.dgvMain.Rows.Add();
                 DataGridViewRow row = retail.dgvMain.Rows[index];
-                row.Cells["rowIndex"].Value = index + 1;
-                row.Cells["pid"].Value = p["pid"];
-                row.Cells["tax"].Value = p["tax"];
-                row.Cells["fullname"].Value = p["fullname"];
-                row.Cells["name"].Value = p["name"];
-                row.Cells["standard"].Value = p["standard"];
-                row.Cells["type"].Value = p["type"];
+                row.Cells["pid"].Value = Convert.ToInt32(p["pid"]);
+                row.Cells["tax"].Value = DigitUtils.ToTax(p["tax"]);
+                row.Cells["fullname"].Value = Convert.ToString(p["fullname"]);
+                row.Cells["name"].Value = Convert.ToString(p["name"]);
+                row.Cells["standard"].Value = Convert.ToString(p["standard"]);
+                row.Cells["type"].Value = Convert.ToString(p["type"]);
                 row.Cells["itemname"].Value = "";
-                row.Cells["unitname"].Value = p["unitsname"];
-                row.Cells["unitid"].Value = p["unitsid"];
-                row.Cells["unitrate"].Value = p["rate"];
+                row.Cells["unitname"].Value = Convert.ToString(p["unitsname"]);
+                row.Cells["unitid"].Value = Convert.ToInt32(p["unitsid"]);
+                row.Cells["unitrate"].Value = Convert.ToDecimal(p["rate"]);
                 row.Cells["retailprice"].Value = retailprice;
                 row.Cells["discount"].Value = DigitUtils.ToDiscount(0);
                 row.Cells["price"].Value = DigitUtils.ToPrice(0);
@@ -199,13 +200,19 @@ namespace Calmebex.PosUI.Coupon
                 row.Cells["itemid"].Value = 0;
                 row.Cells["iscombined"].Value = 0;
                 row.Cells["id"].Value = 0;
-                row.Cells["barcode"].Value = p["EntryCode"];
+                row.Cells["barcode"].Value = Convert.ToString(p["EntryCode"]);
                 row.Cells["isgift"].Value = 0;
-                row.Cells["ifserial"].Value = p["ifserial"];
-                row.Cells["ifusegoodsnum"].Value = p["ifusegoodsnum"];
-                row.Cells["isservice"].Value = p["isservice"];
-                row.Cells["iscombinationproduct"].Value = p["iscombinationproduct"];
-                row.Cells["usercode"].Value = p["usercode"];
+                row.Cells["ifserial"].Value = Convert.ToInt32(p["ifserial"]);
+                row.Cells["ifusegoodsnum"].Value = Convert.ToInt32(p["ifusegoodsnum"]);
+                row.Cells["isservice"].Value = Convert.ToInt32(p["isservice"]);
+                row.Cells["iscombinationproduct"].Value = Convert.ToInt32(p["iscombinationproduct"]);
+                row.Cells["serial"].Value = string.Empty;
+                row.Cells["goodsnumber"].Value = string.Empty;
+                row.Cells["producedate"].Value = string.Empty;
+                row.Cells["validdate"].Value = string.Empty;
+                row.Cells["goodscostprice"].Value = 0m;
+                row.Cells["pricesource"].Value = string.Empty;
+                row.Cells["usercode"].Value = Convert.ToString(p["usercode"]);
                 row.Cells["promotype"].Value = 0;
                 row.Cells["showpromoname"].Value = "无";
                 row.Cells["billcomment"].Value = "优惠券兑换";
@@ -217,6 +224,7 @@ namespace Calmebex.PosUI.Coupon
                     row.Cells["saleeusercode"].Value = retail.dgvMain.Rows[0].Cells["saleeusercode"].Value;
                 }
             }
+            EditBillClass.UpdateMainFormGridRowIndex();
             return true;
         }
     }

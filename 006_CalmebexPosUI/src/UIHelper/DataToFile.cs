@@ -113,6 +113,7 @@ namespace Calmebex.PosUI.UIHelper
                         }
                     }
                 }
+                EditBillClass.UpdateMainFormGridRowIndex();
                 form.DoChangeGrid();
                 form.lblTip.Text = "已恢复上次未完成的交易";
             }

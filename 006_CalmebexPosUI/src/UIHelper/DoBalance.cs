@@ -14,7 +14,7 @@ using Calmebex.AppUtils;
 using Calmebex.AppUtils.Logging;
 using ZalneVio.Controls;
 using Calmebex.PosUI.Coupon;
-using Calmebex.PosControls_Touch.Menu;
+using DALFactory = Calmebex.PosDAL.DALFactory;
 using Calmebex.PosUI.Promo;
 using Newtonsoft.Json.Linq;
 using LitJson;

@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using Calmebex.AppUtils;
+using Calmebex.AppUtils.Logging;
 using Calmebex.Enums;
 using Calmebex.MessageBoxForm;
 using Calmebex.PosBLL;
 using Calmebex.PosModel;
 using Calmebex.PosSkin;
+using Calmebex.PosUI.NewPrint.Print;
 using Calmebex.PosUI.Touch.VKeyBoard;
 using LitJson;
 using ZalneVio.Controls;
@@ -79,7 +81,7 @@ namespace Calmebex.PosUI.Vip
             };
             VipCardChargeIndexManager.Add(bill);
 
-            PrintBill.PrintVipChargeBill(new Dictionary<string, object>
+            Print(new Dictionary<string, object>
             {
                 {"billcode", bill.BillNumberID},
                 {"vipcardcode", vipinfo.VipCardCode},
@@ -99,6 +101,24 @@ namespace Calmebex.PosUI.Vip
             });
             ExtMessageBox.Show(string.Format("充值成功，卡余额：{0}", (vipinfo.czYeMoney + money).ToString("0.00")));
             this.DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// 打印充值小票，打印出错只提示
+        /// </summary>
+        private static void Print(Dictionary<string, object> bill)
+        {
+            try
+            {
+                VipChargePrint print = new VipChargePrint();
+                print.GetData(bill);
+                print.PosPrint(false);
+            }
+            catch (Exception ex)
+            {
+                Log.Error("会员卡充值小票打印失败", ex);
+                ExtMessageBox.Show("小票打印出现异常：" + ex.Message, "打印提示");
+            }
         }
 
         /// <summary>

@@ -95,9 +95,18 @@ namespace Calmebex.PosDAL.Sqllit
             }
         }
 
+        /// <summary>
+        /// 零售界面的商品面板：每个商品一行（销售单位，没有时基本单位），另有上级分类（没有时为“其他”，
+        /// 与 PtypeManager.QueryCategory 加的“其他”类别对应）和删除标记
+        /// </summary>
         public DataSet GetPtypeDataSet(string preprice)
         {
-            return QueryPtype(preprice, string.Empty, null, null);
+            using (DBHelper db = new DBHelper(Settings.DbConnectionString))
+            {
+                return db.ExecuteDataSet(string.Format(PtypeColumns.Replace("SELECT 0 AS Selected,",
+                    "SELECT 0 AS Selected,CASE WHEN ifnull(p.parentfullname,'')='' THEN '其他' ELSE p.parentfullname END AS parentfullname,ifnull(p.deleted,0) AS deleted,"),
+                    PriceColumn(preprice)) + " AND ext.unitsid=ifnull(nullif(p.SaleUnitId,0),p.baseUnitId) " + OrderBy);
+            }
         }
 
         /// <summary>

@@ -49,6 +49,12 @@ namespace Calmebex.PosUI.Touch.VKeyBoard
                         popup.Hide();
                 };
             }
+            // 窗体隐藏时（如登录后登录窗体隐藏）输入框没有失去焦点的事件，键盘也要隐藏
+            form.VisibleChanged += (sender, e) =>
+            {
+                if (!form.Visible && popup != null && !popup.IsDisposed)
+                    popup.Hide();
+            };
             form.FormClosed += (sender, e) =>
             {
                 if (popup != null)

@@ -1,0 +1,109 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Calmebex.PosBLL;
+using Calmebex.PosUI;
+using Xunit;
+using ZalneVio.Controls;
+using ZalneVio.Controls.TouchScreenControl;
+
+namespace Ui.Tests
+{
+    /// <summary>
+    /// The start chain as a cashier goes through it on a new till: first-run setup, login screen with the data
+    /// download (F3), login, sale screen with the downloaded goods on its goods panel.
+    /// </summary>
+    public class StartChainTests : IClassFixture<Erp.Tests.ErpFixture>
+    {
+        private readonly Erp.Tests.ErpFixture erp;
+
+        public StartChainTests(Erp.Tests.ErpFixture erp)
+        {
+            this.erp = erp;
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            File.Copy(Path.Combine(dir, "factory", "posdata.s3db"), Path.Combine(dir, "posdata.s3db"), true);
+            File.Copy(Path.Combine(dir, "factory", "masterForm"), Path.Combine(dir, "masterForm"), true);
+            foreach (string file in new[] { "RetailData.xml", "keys", "SynSystemTime.ini", Path.Combine("data", "DownData.ini") })
+                File.Delete(Path.Combine(dir, file));
+            if (Directory.Exists(Path.Combine(dir, "data", "downloaddata")))
+                Directory.Delete(Path.Combine(dir, "data", "downloaddata"), true);
+            // as Program.Main sets it: the general date format is yyyy-MM-dd HH:mm:ss
+            CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            culture.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
+            culture.DateTimeFormat.LongTimePattern = "HH:mm:ss";
+            Thread.CurrentThread.CurrentCulture = culture;
+            CultureInfo.DefaultThreadCurrentCulture = culture;
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        /// <summary>Pumps the message loop until done() or the time is up.</summary>
+        private static void WaitFor(Func<bool> done, int seconds, string what)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done())
+            {
+                if (DateTime.Now > end) throw new TimeoutException(what);
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        [Fact]
+        public void FirstRunSetup_Download_Login_SaleScreenShowsTheDownloadedGoods()
+        {
+            PosLiveUpdateManager.InitPosVerNum();
+            Assert.True(CommonUtils.CheckFisrtTime());
+
+            using (WebServiceConfig setup = new WebServiceConfig())
+            {
+                setup.Show();
+                setup.Controls["txtUrl"].Text = erp.ServiceUrl;
+                setup.Controls["txtDataBase"].Text = "demo";
+                setup.Controls["txtPosId"].Text = "1";
+                ((Button)setup.Controls["btnOk"]).PerformClick();
+                Assert.Equal(DialogResult.OK, setup.DialogResult);
+            }
+            Assert.False(CommonUtils.CheckFisrtTime());
+            Assert.Equal(erp.ServiceUrl, MasterFormManager.ServiceUrl);
+            Assert.Equal("demo", MasterFormManager.DataBase);
+            Assert.Equal(1, MasterFormManager.PosId);
+
+            Login login = new Login(true);
+            RetailForm retail = null;
+            try
+            {
+                login.Show();
+                WaitFor(() => login.Visible, 10, "login shown");
+
+                // 数据下载
+                Field<ButtonPos>(login, "btnPosDown").PerformClick();
+                WaitFor(() => login.posDownIsSuccess, 180, "data download");
+
+                Field<TextBoxPos>(login, "UserName").Text = "001";
+                Field<TextBoxPos>(login, "PassWord").Text = "123";
+                Field<ButtonPos>(login, "btnLogin").PerformClick();
+                WaitFor(() => (retail = Application.OpenForms.OfType<RetailForm>().FirstOrDefault()) != null && retail.Visible, 60, "sale screen");
+                Assert.True(login.LoginSuccess);
+                Assert.Equal("001", UserInfo.UserCode);
+
+                PtypeInfoControl panel = Field<PtypeInfoControl>(retail, "PtypeInfoControl");
+                WaitFor(() => panel.Controls.Find("p0", true).OfType<PTypeControl>().Any(), 10, "goods tiles");
+                Assert.True(panel.PtypeSource.Rows.Count > 0);
+                Assert.True(panel.PtypeCategorySource.Rows.Count > 0);
+            }
+            finally
+            {
+                if (retail != null) retail.Dispose();
+                login.Dispose();
+            }
+        }
+    }
+}
