@@ -466,7 +466,7 @@ namespace Calmebex.PosUI
                 // The login mode follows the current network status. DoLogining is the callback
                 // that receives the result.
                 LoginUserManager.Login(this, userName, passWord, MasterFormManager.DataBase,
-                    isOffLine, DoLogining);
+                    !isOffLine, DoLogining);
             }
         }
         private void DoLogining(Dictionary<string, string> User)

@@ -148,28 +148,46 @@ namespace Calmebex.Enums
         balancepaystyle = 17
     }
 
+    /// <summary>
+    /// 零售界面的状态；文本显示在状态栏（LbTipStatus）
+    /// </summary>
     public enum RetailState
     {
+        [EnumDescription("空单")]
         初始状态 = 0,
         Empty = 初始状态,
         EmptyBill = 初始状态,
+        [EnumDescription("消费")]
         消费状态,
         Write = 消费状态,
+        [EnumDescription("退货")]
         退货状态,
         BuyBack = 退货状态,
+        [EnumDescription("更正")]
         更正状态,
+        [EnumDescription("修改数量")]
         修改数量,
         IsQty = 修改数量,
+        [EnumDescription("选中商品")]
         选中已经添加的商品,
+        [EnumDescription("手工录入")]
         WriteHard,
+        [EnumDescription("促销")]
         Promo,
+        [EnumDescription("读卡")]
         ReadCard,
+        [EnumDescription("交易查询")]
         QuerySale,
+        [EnumDescription("入款")]
         ReceiptMoney,
+        [EnumDescription("结算")]
         Balance,
+        [EnumDescription("出款")]
         Paid,
         OrderNoPaper,
+        [EnumDescription("交班")]
         ShiftTurn,
+        [EnumDescription("等待交班")]
         IsWaitShiftTurn,
         IsTotalMoney,
         IsCash,
