@@ -68,13 +68,13 @@ namespace Calmebex.PosUI
             if (keys == Keys.Up)
             {
                 if (rowIndex <= 0) return;
-                dgvPos.Rows[rowIndex - 1].Cells[name].Selected = true;
+                dgvPos.CurrentCell = dgvPos.Rows[rowIndex - 1].Cells[name];
                 dgvPos.Rows[rowIndex - 1].Selected=true;
             }
             if (keys == Keys.Down)
             {
                 if (rowIndex >= dgvPos.Rows.Count - 1) return;
-                dgvPos.Rows[rowIndex + 1].Cells[name].Selected = true;
+                dgvPos.CurrentCell = dgvPos.Rows[rowIndex + 1].Cells[name];
                 dgvPos.Rows[rowIndex + 1].Selected = true;
             }
         }
