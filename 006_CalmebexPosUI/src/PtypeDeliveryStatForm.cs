@@ -286,6 +286,7 @@ namespace Calmebex.PosUI
                     if (dt.Columns.Contains("BackTotal")) dt.Columns.Remove("BackTotal");
                     if (dt.Columns.Contains("OnWayTotal")) dt.Columns.Remove("OnWayTotal");
                 }
+                dataGridViewPos1.DataSource = null; //Mono 不随数据表删列重新绑定：先解绑再绑定
                 dataGridViewPos1.DataSource = dt;
             }
             // The export helper takes an array of grids; only this one is passed.
