@@ -32,6 +32,40 @@ namespace GalbeniaServer.Pos
         }
 
         /// <summary>
+        /// 会员卡类型（办卡时选）：折扣类型 10 为卡类型折扣；种子里没有的赠送积分、有效期按 0 分、1 年答。
+        /// </summary>
+        [WebMethod]
+        public List<Dictionary<string, object>> GetVipCardTypeList(string database)
+        {
+            lock (Erp.Lock)
+            {
+                return Erp.Open(database).vipCardTypes.Select(t => Erp.Row("vipcardtypeid", t.id.ToString(), "vipcardtypename", t.fullname,
+                    "discounttype", "10", "cardtypediscount", t.discount.ToString(), "ifjf", t.isJf ? "1" : "0", "givecent", "0",
+                    "validtype", "0", "validate", "1")).ToList();
+            }
+        }
+
+        /// <summary>
+        /// 积分转储值查询：本收银机在日期段内（卡号为空时所有卡）的转储值单。
+        /// </summary>
+        [WebMethod]
+        public List<Dictionary<string, object>> GetVipCentToMoneyList(string database, int posid, string startdate, string enddate, string vipcardcode)
+        {
+            lock (Erp.Lock)
+            {
+                DateTime from = DateTime.Parse(startdate).Date, to = DateTime.Parse(enddate).Date;
+                string[] fields = { "billcode", "billdate", "vipcardcode", "bname", "beforeyecent", "changecent", "afteryecent",
+                    "beforeczmoney", "changemoney", "afterczmoney", "efullname", "comment" };
+                return Erp.Open(database).centToMoneyBills.Where(b =>
+                {
+                    DateTime date;
+                    return (int)b["posid"] == posid && DateTime.TryParse((string)b["billdate"], out date) && date.Date >= from && date.Date <= to
+                        && (string.IsNullOrEmpty(vipcardcode) || (string)b["vipcardcode"] == vipcardcode);
+                }).Select(b => fields.ToDictionary(f => f, f => (object)(string)b[f])).ToList();
+            }
+        }
+
+        /// <summary>
         /// 按卡标识（或卡号）取会员卡，值都是文本；找不到时 type 为 error。
         /// </summary>
         [WebMethod]
