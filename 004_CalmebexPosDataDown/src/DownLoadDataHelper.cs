@@ -480,6 +480,8 @@ namespace Calmebex.PosDataDown
             result["posnotposting"] = "posnotposting";
             result["alipayid"] = "alipayid";
             result["wxpayid"] = "wxpayid";
+            result["allinpayid"] = "allinpayid";
+            result["JFPayId"] = "JFPayId";
             // This key is already assigned above. A second assignment to the same key overwrites
             // the first with the same value, so the map keeps one entry.
             result["enablemultipleaccounts"] = "enablemultipleaccounts";

@@ -305,7 +305,8 @@ namespace Calmebex.PosUI
             RetailState state = RetailVar.RetailCurrState;
             RetailVar.PreviousSteps = RetailVar.Steps;
             RetailVar.SetRetailCurrState(RetailState.修改数量);
-            txbInput.Text = weight.ToString();
+            // 重量按数量的小数位数取整（数量录入只收这么多位小数）
+            txbInput.Text = DigitUtils.ToQty(weight).ToString();
             EditBillClass.EditGoodsCount();
             if (RetailVar.RetailCurrState == RetailState.修改数量)
             {

@@ -117,8 +117,8 @@ namespace Calmebex.PosUI
             Add(keys, "btnVipCentToMoneyQuery", "积分转储值查询", Keys.None);
             Add(keys, "btnPosPeripheral", "POS外设配置", Keys.None);
             Add(keys, "btnVipCardSet", "读卡器设置", Keys.None);
-            Add(keys, "btnElecScaleConfig", "电子秤传输", Keys.None);
-            Add(keys, "btnElectronicScale", "通讯称配置", Keys.None);
+            Add(keys, "btnElecScaleConfig", "通讯称配置", Keys.None);
+            Add(keys, "btnElectronicScale", "电子秤传输", Keys.None);
             return keys;
         }
 

@@ -164,7 +164,6 @@ namespace Calmebex.PosUI
             PromoName = string.Empty;
             PromotionMsg = string.Empty;
             BillDescription = string.Empty;
-            IgnoreOutMoneyAlert = false;
             modifyIndex = 0;
             modifyCount = null;
             modifyRow = null;

@@ -73,7 +73,8 @@ namespace Calmebex.PosUI.UIHelper
             return new SynConfigINI
             {
                 IsUse = get("IsUse"),
-                Day = get("Day"),
+                // 还没有设置时隔1天：时间同步页上先勾选启用，再选天数
+                Day = values.ContainsKey("Day") ? values["Day"] : "1",
                 Hour = get("Hour"),
                 Minute = get("Minute"),
                 LastUpdateYear = get("LastUpdateYear"),

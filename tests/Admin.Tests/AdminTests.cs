@@ -1,0 +1,253 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Calmebex.AppUtils;
+using Calmebex.DBUtility;
+using Calmebex.PosBLL;
+using Calmebex.PosUI;
+using Calmebex.PosUI.UIHelper;
+using Xunit;
+using ZalneVio.Controls;
+
+namespace Admin.Tests
+{
+    /// <summary>
+    /// The administrator's console as the administrator reaches it: F2 at the login, user PosMaster.
+    /// </summary>
+    [Collection("till")]
+    public class AdminTests
+    {
+        private readonly Till till;
+
+        public AdminTests(Till till)
+        {
+            this.till = till;
+        }
+
+        /// <summary>The login screen with the administrator's panel (F2) and the password typed.</summary>
+        private Login AdminLogin(string password)
+        {
+            till.Reset();
+            Login login = new Login();
+            login.Show();
+            Till.WaitFor(() => login.Visible, 10, "login shown");
+            Till.Key(login, Keys.F2);
+            Till.Find<TextBoxPos>(login, "PassWord").Text = password;
+            return login;
+        }
+
+        /// <summary>The console, logged in from the login screen.</summary>
+        private static MainForm Console(Login login)
+        {
+            Till.Find<Button>(login, "btnmasterlogin").PerformClick();
+            MainForm main = Application.OpenForms.OfType<MainForm>().FirstOrDefault();
+            Assert.True(main != null && main.Visible, "administrator's console");
+            return main;
+        }
+
+        [Fact]
+        public void AdministratorLogin_RefusesAWrongPassword_TheRightOneOpensTheConsole()
+        {
+            using (Login login = AdminLogin("000000"))
+            using (Cashier admin = new Cashier().Message())
+            {
+                Assert.Equal("PosMaster", Till.Find<TextBoxPos>(login, "UserName").Text);
+                Till.Find<Button>(login, "btnmasterlogin").PerformClick();
+                admin.Wait();
+                Assert.Equal(new[] { "密码错误，请重新输入！" }, admin.Messages);
+                Assert.Empty(Application.OpenForms.OfType<MainForm>());
+
+                Till.Find<TextBoxPos>(login, "PassWord").Text = "123456";
+                using (MainForm main = Console(login))
+                {
+                    Assert.False(login.Visible);
+                    main.Close();
+                    Assert.True(login.Visible);
+                }
+            }
+        }
+
+        [Fact]
+        public void AdministratorPassword_WrongOldOneIsRefused_AfterTheChangeTheNewOneLogsIn()
+        {
+            using (Login login = AdminLogin(""))
+            using (Cashier admin = new Cashier())
+            {
+                admin.On<AdminPassWordForm>(f =>
+                {
+                    foreach (string old in new[] { "999999", "123456" })
+                    {
+                        Till.Find<TextBoxPos>(f, "txtOld").Text = old;
+                        Till.Find<TextBoxPos>(f, "txtNew").Text = "654321";
+                        Till.Find<TextBoxPos>(f, "txtConfirm").Text = "654321";
+                        Till.Find<ButtonPos>(f, "btnOk").PerformClick();
+                    }
+                }).Message().Message();
+                Till.Key(login, Keys.F4);
+                admin.Wait();
+                Assert.Equal(new[] { "原密码错误，请重新输入！", "密码修改成功！" }, admin.Messages);
+            }
+            Assert.Equal("2", LoginUserManager.LoginMaster("PosMaster", "654321")["Msg"]);
+            Assert.Equal("1", LoginUserManager.LoginMaster("PosMaster", "123456")["Msg"]);
+        }
+
+        [Fact]
+        public void SystemSettings_AreSaved_TheNewFunctionKeyIsShownInHelpAndLocksTheSaleScreen()
+        {
+            using (Login login = AdminLogin("123456"))
+            using (MainForm main = Console(login))
+            using (Cashier admin = new Cashier())
+            {
+                admin.On<SystemConfigForm>(f =>
+                {
+                    Till.Find<TextBoxPos>(f, "txtHandBill").Text = "9";
+                    // 快捷键设置：锁屏 gets Scroll Lock instead of Pause (focus on its key button, press the key)
+                    Till.Find<Button>(f, "btnHotKey").PerformClick();
+                    Till.Key(Till.Find<ButtonHot>(f, "LockForm"), Keys.Scroll);
+                    // 时间同步：every 3 days at 08:30, and a sync now from the server's time
+                    Till.Find<Button>(f, "btnSynTime").PerformClick();
+                    Form time = Till.Find<Form>(f, "SynSystemTimeConfigForm");
+                    Till.Find<CheckBoxPos>(time, "cbIsUse").Checked = true;
+                    Till.Find<ComboBoxPos>(time, "cbbDay").SelectedItem = "3";
+                    Till.Find<TextBoxPos>(time, "txtHour").Text = "08";
+                    Till.Find<TextBoxPos>(time, "txtMinute").Text = "30";
+                    Till.Find<Button>(time, "btnUpdate").PerformClick();
+                    Till.WaitFor(() => Till.Find<Label>(time, "lblMsg").Text == "同步完成", 30, "time sync");
+                    Till.Find<Button>(f, "btnSave").PerformClick();
+                    f.Close();
+                }).Message();
+                Till.Key(main, Keys.F1);
+                admin.Wait();
+                Assert.Equal(new[] { "保存成功！" }, admin.Messages);
+            }
+            Assert.Equal(9, PosComSysdataManager.GetNormalConfigInfo().MAXHangBillCount);
+            Assert.True(File.Exists(Path.Combine(till.Dir, RetailHotKey.FileName)));
+            SynConfigINI ini = SynSystemTimeClass.LoadConfigInfo();
+            Assert.Equal(new[] { "1", "3", "08", "30", DateTime.Now.Year.ToString() }, new[] { ini.IsUse, ini.Day, ini.Hour, ini.Minute, ini.LastUpdateYear });
+
+            using (RetailForm retail = till.SaleScreen(false))
+            using (Cashier cashier = new Cashier())
+            {
+                string shown = null;
+                cashier.On<HelpForm>(f => { shown = Till.Find<Label>(f, "LockForm").Text; f.Close(); });
+                Till.Key(retail, Keys.F1);
+                cashier.Wait();
+                Assert.Equal("锁屏<Scroll>", shown);
+
+                Control lockPanel = Till.Find<Control>(retail, "LockFormPanel");
+                Till.Key(retail, Keys.Pause);
+                Assert.False(lockPanel.Visible);
+                Till.Key(retail, Keys.Scroll);
+                Assert.True(lockPanel.Visible);
+            }
+        }
+
+        [Fact]
+        public void DataCleanup_WritesABackupThenRemovesOnlyUploadedDataOlderThanTheDaysGiven()
+        {
+            string old = DateTime.Now.AddDays(-40).ToString("yyyy-MM-dd HH:mm:ss"), recent = DateTime.Now.AddDays(-10).ToString("yyyy-MM-dd HH:mm:ss");
+            using (Login login = AdminLogin("123456"))
+            {
+                using (DBHelper db = new DBHelper(Settings.DbConnectionString))
+                {
+                    // bills 901 old and uploaded, 902 old and not uploaded, 903 recent and uploaded; one line each
+                    foreach (object[] bill in new[] { new object[] { 901, old, 1 }, new object[] { 902, old, 0 }, new object[] { 903, recent, 1 } })
+                    {
+                        db.AddParameter("@id", bill[0]);
+                        db.AddParameter("@time", bill[1]);
+                        db.AddParameter("@up", bill[2]);
+                        db.ExecuteNonQuerySQL("INSERT INTO PosSaleBillIndex(PosBillNumberID, billtype, billtime, IsUpLoad) VALUES(@id, 305, @time, @up); INSERT INTO PosSaleBill(billnumberid, pid, qty) VALUES(@id, 1, 1)");
+                    }
+                    foreach (string day in new[] { old, recent })
+                    {
+                        db.AddParameter("@day", day);
+                        db.ExecuteNonQuerySQL("INSERT INTO PosCashFlow(FlowDate, CashTotal) VALUES(@day, 10)");
+                    }
+                }
+                using (MainForm main = Console(login))
+                using (Cashier admin = new Cashier())
+                {
+                    admin.On<DataClearFrm>(f =>
+                    {
+                        Till.Find<TextBoxPos>(f, "txtbeforedays").Text = "30";
+                        Till.Find<ButtonPos>(f, "btnOk").PerformClick();
+                    }).Message(DialogResult.OK).Message();
+                    Till.Key(main, Keys.F2);
+                    admin.Wait();
+                    Assert.Equal("数据清理成功！", admin.Messages.Last());
+                    Assert.StartsWith("上次数据清理：" + DateTime.Now.ToString("yyyy-MM-dd"), Till.Find<Label>(main, "lblLastClear").Text);
+                }
+            }
+            string backup = Directory.GetDirectories(Path.Combine(till.Dir, "DataBase")).Single();
+            Assert.Equal(new[] { "BackUpInfo", "DownData.ini", "posdata.s3db" }, Directory.GetFiles(backup).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+            using (DBHelper db = new DBHelper(Settings.DbConnectionString))
+            {
+                Assert.Equal(new long[] { 902, 903 }, db.ExecuteDataTable("SELECT PosBillNumberID FROM PosSaleBillIndex WHERE PosBillNumberID > 900 ORDER BY 1").Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r[0])));
+                Assert.Equal(new long[] { 902, 903 }, db.ExecuteDataTable("SELECT billnumberid FROM PosSaleBill WHERE billnumberid > 900 ORDER BY 1").Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r[0])));
+                Assert.Equal(recent, db.ExecuteFirstRowSQL("SELECT group_concat(FlowDate) FROM PosCashFlow WHERE CashTotal = 10")[0]);
+            }
+        }
+
+        [Fact]
+        public void ReleasingTheBinding_FreesThePosOnTheServer_RestoresTheFactoryDatabases_AndRestartsTheTill()
+        {
+            string other = "00-11-22-33-44-55";
+            Assert.Equal("false", till.Ask("PosLoginService.ajax/PosDogValidate", "posid", "1", "database", "demo", "macaddress", other));
+            // the restart starts Pos_Touch.exe from the program folder: here a script that only leaves a mark
+            string exe = Path.Combine(till.Dir, "Pos_Touch.exe"), mark = exe + ".restarted";
+            File.Move(exe, exe + ".real");
+            try
+            {
+                File.WriteAllText(exe, "#!/bin/sh\ntouch \"$0.restarted\"\n");
+                System.Diagnostics.Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
+                string said = null;
+                Exception error = null;
+                // releasing ends the message loop of its thread (Application.ExitThread): the console runs on its own
+                Thread ui = new Thread(() =>
+                {
+                    try
+                    {
+                        using (Login login = AdminLogin("123456"))
+                        using (MainForm main = Console(login))
+                        using (Cashier admin = new Cashier())
+                        {
+                            admin.On<SystemConfigForm>(f =>
+                            {
+                                Till.Find<Button>(f, "btnRelease").PerformClick();
+                                Till.Find<ButtonPos>(f, "btnReleaseBind").PerformClick();
+                            })
+                            // 是否解除绑定？ is Windows Forms' own message box (under Mono its MessageBoxForm): 是
+                            .On(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = DialogResult.Yes)
+                            .Message();
+                            Till.Key(main, Keys.F1);
+                            admin.Wait(60);
+                            said = admin.Messages.Single();
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        error = ex;
+                    }
+                });
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+                ui.Join();
+                if (error != null) throw new Exception("console thread", error);
+                Assert.Equal("解绑成功：系统将会重新启动！", said);
+                Till.WaitFor(() => File.Exists(mark), 10, "restart");
+            }
+            finally
+            {
+                File.Delete(exe);
+                File.Delete(mark);
+                File.Move(exe + ".real", exe);
+            }
+            Assert.Equal("true", till.Ask("PosLoginService.ajax/PosDogValidate", "posid", "1", "database", "demo", "macaddress", other));
+            Assert.True(CommonUtils.CheckFisrtTime());
+            Assert.True(File.Exists(Path.Combine(Directory.GetDirectories(Path.Combine(till.Dir, "DataBase")).Single(), "posdata.s3db")));
+        }
+    }
+}
