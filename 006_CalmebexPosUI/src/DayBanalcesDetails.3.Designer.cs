@@ -175,7 +175,7 @@ namespace Calmebex.PosUI
             string sumTotalValue = (e.SummaryTotalValue == 0) ? "" : e.SummaryTotalValue.ToString();
             switch (e.SummaryColumnsName)
             {
-                case "couponMoney":
+                case "couponmoney":
                     sumCouponOutMoney.Text = PosBLL.PosComSysdataCache.HideDayBalanceTotal ? "*****" : sumTotalValue;
                     break;
                 case "ccashtotal":

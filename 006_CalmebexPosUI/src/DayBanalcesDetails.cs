@@ -23,7 +23,7 @@ namespace Calmebex.PosUI
             // Each name in these lists must match a grid column name; the SummaryValueChanged
             // handlers switch on the same names to fill the total boxes.
             dgNo.IsSumColumns = true;
-            dgNo.SummaryColumnsList = new List<string>() { "total", "CashMoneyTotal", "bankTotal", "vipCodeTotal", "ChangeMoneyTotal", "preferencemoney", "Alipay", "WxPay", "JFPay", "Coupon", "SaveInCzMoney","DealBtype",
+            dgNo.SummaryColumnsList = new List<string>() { "total", "CashMoneyTotal", "bankTotal", "vipCodeTotal", "ChangeMoneyTotal", "preferencemoney", "Alipay", "WxPay", "JFPay", "Coupon", "SaveInCzMoney","dealbtype",
                 "CustomPay1Money", "CustomPay2Money" };
             dataGridPtype.IsSumColumns = true;
             List<string> sumlist = new List<string>();
@@ -31,7 +31,7 @@ namespace Calmebex.PosUI
             sumlist.Add("ptypeTotal");
             dataGridPtype.SummaryColumnsList = sumlist;
             GridCoupon.IsSumColumns = true;
-            GridCoupon.SummaryColumnsList = new List<string>() { "couponMoney", "ccashtotal", "cbanktotal", "calipaytotal", "cwxtotal", "cpremoney", "cprefrencemoney", "cchangemoney" ,"CustomPay1Money", "CustomPay2Money"};
+            GridCoupon.SummaryColumnsList = new List<string>() { "couponmoney", "ccashtotal", "cbanktotal", "calipaytotal", "cwxtotal", "cpremoney", "cprefrencemoney", "cchangemoney" ,"CustomPay1Money", "CustomPay2Money"};
 
 
             this.KeyPreview = true;
@@ -511,7 +511,7 @@ namespace Calmebex.PosUI
                 case "Alipay":
                     sumAlipayMoney.Text = PosComSysdataCache.HideDayBalanceTotal ? "*****" : sumValue;
                     break;
-                case "DealBtype":
+                case "dealbtype":
                     sumdealbtypetotal.Text = sumValue;
                     break;
                 case "SaveInCzMoney":

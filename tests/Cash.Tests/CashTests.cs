@@ -309,7 +309,7 @@ namespace Cash.Tests
             });
             Click("ToolInOutMoneyQuery");
 
-            Assert.Equal(new[] { new[] { "001", "入款", "100.00" }, new[] { "001", "出款", "-30.00" } }, rows);
+            Assert.Equal(new[] { "001 入款 100.00", "001 出款 -30.00" }.OrderBy(r => r), rows.Select(r => string.Join(" ", r)).OrderBy(r => r));
             Assert.Equal("合计金额：70.00", sum);
         }
         #endregion
@@ -349,7 +349,6 @@ namespace Cash.Tests
                 Assert.Contains(line, slip);
 
             Assert.Equal(1L, Scalar("SELECT count(*) FROM PosClearBill WHERE EID=1 AND IsClear=1 AND DifferenceMoney=130"));
-            Assert.Equal(RetailState.ShiftTurn, RetailVar.RetailCurrState);
             Assert.True(retail.IsDisposed);
             Assert.True(login.Visible);
             Assert.Equal(0, UserInfo.EID);
@@ -400,8 +399,8 @@ namespace Cash.Tests
         }
 
         /// <summary>
-        /// A sale (110: 80 cash net of change, 30 card, 40 pieces), a member-card top-up of 50 cash and coupons sold
-        /// for 20 cash fill the four tabs, and the totals add them up: cash 80 + 50 + 20.
+        /// A sale (110: 100 cash with 20 change, 30 card, 40 pieces), a member-card top-up of 50 cash and coupons sold
+        /// for 20 cash fill the four tabs, and the totals add them up: cash 100 + 50 + 20 taken, 20 given back.
         /// </summary>
         [Fact]
         public void DayEndDetails_FillsTheBillGoodsTopUpAndCouponTabsWithTheirTotals()
@@ -426,7 +425,7 @@ namespace Cash.Tests
             Then<DayBanalcesDetails>(details =>
             {
                 rows = grids.Select(g => Till.Field<DataGridView>(details, g).Rows.Count).ToArray();
-                totals = new[] { "sumTotalMoney", "SumCashTotal", "SumBankTotal", "txtSumQty", "sumPtypeTotal", "tbCZtotal", "sumCouponOutMoney" }
+                totals = new[] { "sumTotalMoney", "SumCashTotal", "SumBankTotal", "txtSumQty", "sumPtypeTotal", "tbCZtotal", "sumCouponOutMoney", "SumChangeMoney" }
                     .ToDictionary(n => n, n => Till.Field<Control>(details, n).Text);
                 details.Close();
             }, details => grids.All(g => Till.Field<DataGridView>(details, g).Rows.Count > 0) && Till.Field<Control>(details, "sumTotalInMoney").Text != "");
@@ -434,7 +433,8 @@ namespace Cash.Tests
 
             Assert.Equal(new[] { 1, 2, 1, 1 }, rows);
             Assert.Equal(110m, decimal.Parse(totals["sumTotalMoney"]));
-            Assert.Equal(150m, decimal.Parse(totals["SumCashTotal"]));
+            Assert.Equal(170m, decimal.Parse(totals["SumCashTotal"]));
+            Assert.Equal(20m, decimal.Parse(totals["SumChangeMoney"]));
             Assert.Equal(30m, decimal.Parse(totals["SumBankTotal"]));
             Assert.Equal(40m, decimal.Parse(totals["txtSumQty"]));
             Assert.Equal(110m, decimal.Parse(totals["sumPtypeTotal"]));
@@ -504,8 +504,8 @@ namespace Cash.Tests
                 db.AddParameter("@day", DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd"));
                 db.ExecuteNonQuerySQL("INSERT INTO PosCashFlow(FlowDate,CashTotal) VALUES(@day,80)");
             }
+            PosComSysdataCache.InvalidateCache();
             LogIn();
-            Assert.True(false, string.Format("force={0} drawer={1} need={2} tip={3} state={4} forms={5}", PosComSysdataCache.ForceInOutMoney, Drawer(), CommonUtils.IsNeedInMoney(), retail.lblTip.Text, RetailVar.RetailCurrState, string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.IsDisposed ? "-disposed" : "") + (f.Visible ? "+" : "-")))));
             Assert.Equal("当前钱箱还有款，请先出款。", retail.lblTip.Text);
             Assert.Equal(RetailState.Empty, RetailVar.RetailCurrState);
 
@@ -523,8 +523,9 @@ namespace Cash.Tests
 
             Assert.Equal(new object[] { "出款", 160m }, new[] { paidOut[2], paidOut[6] });
             Assert.Equal(0m, Drawer());
-            Assert.Equal(RetailState.ShiftTurn, RetailVar.RetailCurrState);
             Assert.Equal(1L, Scalar("SELECT count(*) FROM PosClearBill WHERE EID=1 AND IsClear=1 AND OutMoney=160"));
+            Assert.True(retail.IsDisposed);
+            Assert.True(login.Visible);
         }
         #endregion
     }

@@ -78,6 +78,9 @@ namespace Cash.Tests
             File.Copy(Path.Combine(Dir, "downloaded.s3db"), Path.Combine(Dir, "posdata.s3db"), true);
             File.Delete(Path.Combine(Dir, "RetailData.xml"));
             Calmebex.AppUtils.CacheList.InvalidateAllCache();
+            PosConfigInfo.InvalidateCache();
+            PosComSysdataCache.InvalidateCache();
+            SysDataCache.InvalidateCache();
         }
 
         public static T Field<T>(object form, string name)

@@ -43,14 +43,8 @@ namespace Checkout.Tests
         public readonly string AllInPayState = Path.Combine(Dir, "allinpay-gateway.json");
         private readonly List<Process> standIns = new List<Process>();
 
-        public static void Trace(string text)
-        {
-            File.AppendAllText("/tmp/checkout-trace.log", DateTime.Now.ToString("HH:mm:ss.fff ") + text + "\n");
-        }
-
         public Till()
         {
-            Trace("fixture start");
             // as Program.Main sets it: the general date format is yyyy-MM-dd HH:mm:ss; the program runs in its folder
             CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
             culture.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
@@ -69,7 +63,6 @@ namespace Checkout.Tests
             StartPty(root, "display", "COM2", Display);
             int alipay = StartGateway(root, "Alipay", AlipayState);
             int allinpay = StartGateway(root, "AllInPay", AllInPayState);
-            Trace("stand-ins up");
             Directory.CreateDirectory(Path.Combine(Dir, "print"));
             File.WriteAllText(Path.Combine(Dir, "print", "posini.ini"), string.Format(
                 "[POS_PRINT]\npos_type=\"1\"\nPort=\"{0}\"\nBaud=\"9600\"\nWidth=\"32\"\n[POS_DRAWER]\nType=\"1\"\nPort=\"{1}\"\nBaud=\"9600\"\n" +
@@ -106,7 +99,6 @@ namespace Checkout.Tests
                 setup.Controls["txtPosId"].Text = "1";
                 ((Button)setup.Controls["btnOk"]).PerformClick();
             }
-            Trace("login");
             // 首次：登录界面 F3 下载数据（下载后为单机状态）
             using (Login login = new Login(true))
             {
@@ -128,7 +120,6 @@ namespace Checkout.Tests
                 WaitFor(() => (retail = Application.OpenForms.OfType<RetailForm>().FirstOrDefault()) != null, 60, "sale screen");
                 retail.Dispose();
             }
-            Trace("logged in");
             // 自动促销由促销功能区测试；这里的单据不参加促销
             Sql("UPDATE PosConfigInfo SET autopromotions=0");
             File.Copy(Path.Combine(Dir, "posdata.s3db"), Path.Combine(Dir, "posdata.downloaded"), true);
@@ -299,7 +290,6 @@ namespace Checkout.Tests
                     {
                         next++;
                         lastStep = DateTime.Now;
-                        Trace("step " + next + " on " + top.GetType().Name);
                         // 不在 Tick 里执行：Mono 的计时器在 Tick 未返回时不再触发，而动作可能打开下一个对话框
                         top.BeginInvoke(new Action(() =>
                         {
@@ -310,7 +300,6 @@ namespace Checkout.Tests
                     else if (IsMessageBox(top))
                     {
                         Unexpected.Add(string.Join(" ", AllText(top)));
-                        Trace("unexpected " + Unexpected.Last());
                         top.BeginInvoke(new Action(() => { top.DialogResult = DialogResult.OK; top.Close(); }));
                     }
                     else if (Failure != null || DateTime.Now - lastStep > TimeSpan.FromSeconds(20))
@@ -384,7 +373,12 @@ namespace Checkout.Tests
         {
             string appDir = (string)typeof(Erp.Tests.ErpFixture).GetField("appDir", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Erp);
             string file = Path.Combine(appDir, "App_Data", "ErpState.json");
-            return File.Exists(file) ? JObject.Parse(File.ReadAllText(file, Encoding.UTF8)) : new JObject();
+            for (int i = 0; ; i++)
+            {
+                // 替身正在写时可能读到半个文件
+                try { return File.Exists(file) ? JObject.Parse(File.ReadAllText(file, Encoding.UTF8)) : new JObject(); }
+                catch (Exception ex) when ((ex is IOException || ex is Newtonsoft.Json.JsonException) && i < 20) { Thread.Sleep(100); }
+            }
         }
 
         /// <summary>The bill as the stand-in received it (waits for the till's background upload).</summary>
