@@ -99,13 +99,35 @@ namespace Checkout.Tests
                 setup.Controls["txtPosId"].Text = "1";
                 ((Button)setup.Controls["btnOk"]).PerformClick();
             }
-            // 首次：登录界面 F3 下载数据（下载后为单机状态）
+            // 首次：登录界面 F3 下载数据（下载后为单机状态）。下载失败时收银员关掉提示，在下载窗口里再按【批量下载】
             using (Login login = new Login(true))
+            using (System.Windows.Forms.Timer retry = new System.Windows.Forms.Timer { Interval = 200 })
             {
                 login.Show();
                 WaitFor(() => login.Visible, 10, "login shown");
+                List<string> failures = new List<string>();
+                bool again = false;
+                retry.Tick += delegate
+                {
+                    Form top = TopDialog();
+                    if (top == null) return;
+                    if (IsMessageBox(top))
+                    {
+                        failures.Add(string.Join(" ", AllText(top)));
+                        again = true;
+                        top.BeginInvoke(new Action(() => { top.DialogResult = DialogResult.OK; top.Close(); }));
+                    }
+                    else if (again && top is AcsyPosDataForm && (failures.Count >= 3 || Field<Button>(top, "btnSync").Enabled))
+                    {
+                        again = false;
+                        top.BeginInvoke(new Action(() => { if (failures.Count >= 3) top.Close(); else Field<Button>(top, "btnSync").PerformClick(); }));
+                    }
+                };
+                retry.Start();
                 Field<ButtonPos>(login, "btnPosDown").PerformClick();
-                WaitFor(() => login.posDownIsSuccess, 180, "data download");
+                WaitFor(() => login.posDownIsSuccess || failures.Count >= 3, 300, "data download");
+                if (!login.posDownIsSuccess)
+                    throw new InvalidOperationException("data download: " + string.Join("; ", failures));
             }
             // 再次启动：启动画面连上服务器（联机），收银员 001 登录
             NetWork.SystemNetWorkStatus = NetWorkStatus.Success;
@@ -258,6 +280,18 @@ namespace Checkout.Tests
             }
         }
 
+        /// <summary>The dialog on top (on-screen keyboards aside).</summary>
+        private static Form TopDialog()
+        {
+            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType() != typeof(Form) && f.Modal);
+        }
+
+        /// <summary>ExtMessageBox (003) or MessageBox.</summary>
+        private static bool IsMessageBox(Form form)
+        {
+            return form.GetType().FullName.Contains("MessageBox");
+        }
+
         public class Step
         {
             public Type Type;
@@ -283,7 +317,7 @@ namespace Checkout.Tests
                 this.steps = steps;
                 timer.Tick += delegate
                 {
-                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType() != typeof(Form) && f.Modal);
+                    Form top = TopDialog();
                     if (top == null) return;
                     Step step = next < steps.Length ? steps[next] : null;
                     if (Failure == null && step != null && (step.IsMessage ? IsMessageBox(top) : step.Type.IsInstanceOfType(top)))
@@ -310,11 +344,6 @@ namespace Checkout.Tests
                     }
                 };
                 timer.Start();
-            }
-
-            private static bool IsMessageBox(Form form)
-            {
-                return form.GetType().FullName.Contains("MessageBox");
             }
 
             /// <summary>Every step was taken and no other message box came up.</summary>

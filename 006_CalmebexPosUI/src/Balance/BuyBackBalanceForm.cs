@@ -398,7 +398,9 @@ namespace Calmebex.PosUI
 
             LabelPos title = new LabelPos { AutoSize = false, Font = new Font("宋体", 20F), ForeColor = Color.DimGray, TextAlign = ContentAlignment.MiddleCenter, Location = new Point(20, 14), Size = new Size(470, 34), Text = "退  款" };
             this.Controls.Add(title);
-            AddMoney("原小票号", 20, 60).Text = string.IsNullOrEmpty(code) ? "无" : code;
+            LabelPos billCode = AddMoney("原小票号", 20, 60);
+            billCode.Width = 380;
+            billCode.Text = string.IsNullOrEmpty(code) ? "无" : code;
             lblRefund = AddMoney("应退金额", 20, 100);
             AddMoney("抹零", 260, 100).Text = preMoney.ToTotalText();
             AddMoney("优惠", 20, 140).Text = prefrence.ToTotalText();
