@@ -121,6 +121,10 @@ namespace Calmebex.PosUI
             //消费卡和校园卡自定义类型名称
             labelOneCard.Text = PosConfigInfo.CustomPayName1 + "金额：";
             labelCampusCard.Text = PosConfigInfo.CustomPayName2 + "金额：";
+
+            //Mono 不画放不下一整行的文字：金额标签至少一行高
+            foreach (Control item in Controls)
+                if (item is Label && item.Height < ((Label)item).PreferredHeight) item.Height = ((Label)item).PreferredHeight;
         }
 
         private void HotKeyEsc()

@@ -18,9 +18,9 @@ namespace Calmebex.PosModel
         public decimal Money { get; set; }
 
         /// <summary>
-        /// 付款备注（如支付单号）
+        /// 付款备注（如支付单号），没有时为空串：交班、日结只统计 PosMulAccount.comment 不为 NULL 的付款
         /// </summary>
-        public string ReMark { get; set; }
+        public string ReMark { get; set; } = string.Empty;
 
         public bool CanReplace { get; set; }
 

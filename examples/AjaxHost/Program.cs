@@ -276,6 +276,7 @@ namespace AjaxHost
         {
             try
             {
+                context.Response.KeepAlive = false; // 每个请求一条连接：Mono 的客户端复用已被关闭的连接时读不到应答
                 context.Response.ContentLength64 = body.Length;
                 body.WriteTo(context.Response.OutputStream);
                 context.Response.Close();

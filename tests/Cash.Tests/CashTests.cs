@@ -203,7 +203,7 @@ namespace Cash.Tests
 
         /// <summary>
         /// A sale of 110 by the cashier (20 cans at 3.50, 20 bottles at 2.00), paid 100 cash with 20 change and 30 by
-        /// bank card, saved as checkout saves it.
+        /// bank card, saved through PosSaleBillManager (set-up for the jobs that read the day's sales).
         /// </summary>
         private static void Sale()
         {
@@ -316,39 +316,50 @@ namespace Cash.Tests
 
         #region 交班
         /// <summary>
-        /// After a cash-in of 100, a sale of 110 (100 cash less 20 change, 30 bank card) and a cash-out of 50, the
-        /// handover slip totals each tender and the drawer: 100 + 80 - 50 = 130.
+        /// After a cash-in of 100, a sale checked out at the till (a can at 3.50 and a bottle at 2.00: 1.50 by WeChat,
+        /// 10 cash with 6 change) and a cash-out of 50, the handover slip totals each tender, and the drawer:
+        /// 100 + 4 - 50 = 54.
         /// </summary>
         [Fact]
         public void Handover_PrintsEachTendersTotalsClosesTheShiftAndGoesBackToTheLogin()
         {
             LogIn();
             CashMove(100);
-            Sale();
+            foreach (string barcode in new[] { "6928804011173", "6921168509256" })
+            {
+                retail.txbInput.Text = barcode;
+                Press(retail, Keys.Enter);
+            }
+            Then<BalanceForm>(form =>
+            {
+                form.Pay("3");
+                System.Collections.IList rows = Till.Field<System.Collections.IList>(form, "rows");
+                Func<PayStyle, Control> box = style => Till.Field<Control>(rows.Cast<object>().First(r => Till.Field<BalanceResult>(r, "Result").Style == style), "Box");
+                box(PayStyle.WxPay).Text = "1.50";
+                box(PayStyle.CashPay).Text = "10";
+                Press(form, Keys.Enter);
+            });
+            Click("ToolBalance");
             CashMove(-50);
 
             long mark = ReceiptMark();
-            Dictionary<string, string> shown = null;
+            List<string> shown = null;
             Then<ClearPosForm>(form =>
             {
-                shown = new[] { "CashInMoney", "CashOutMoney", "CashMoney", "BankMoney", "TotalMoney", "CashDiffMoney" }.ToDictionary(n => n, n => Text(form, n));
+                shown = new[] { "TotalMoney", "CashMoney", "WxMoney", "CashInMoney", "CashOutMoney", "CashDiffMoney" }.Select(n => Text(form, n)).ToList();
                 Till.Field<Button>(form, "btnPrint").PerformClick();
             });
             Reply("是");
             Reply("确定");
             Click("ToolShift");
 
-            Assert.Equal("100.00", shown["CashInMoney"]);
-            Assert.Equal("50.00", shown["CashOutMoney"]);
-            Assert.Equal("30.00", shown["BankMoney"]);
-            Assert.Equal("110.00", shown["TotalMoney"]);
-            Assert.Equal("130.00", shown["CashDiffMoney"]);
+            Assert.Equal(new[] { "5.50", "10.00", "1.50", "100.00", "50.00", "54.00" }, shown);
             Assert.Equal(new[] { "确定要进行交班吗？", "交班成功" }, messages);
             string slip = Receipt(mark);
-            foreach (string line in new[] { "销售总额：110.00", "银联金额：30.00", "现金入款：100.00", "现金出款：50.00", "现金差异：130.00", "现金找零：20.00" })
+            foreach (string line in new[] { "销售总额：5.50", "现金金额：10.00", "微信金额：1.50", "现金找零：6.00", "现金入款：100.00", "现金出款：50.00", "现金差异：54.00" })
                 Assert.Contains(line, slip);
 
-            Assert.Equal(1L, Scalar("SELECT count(*) FROM PosClearBill WHERE EID=1 AND IsClear=1 AND DifferenceMoney=130"));
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM PosClearBill WHERE EID=1 AND IsClear=1 AND DifferenceMoney=54"));
             Assert.True(retail.IsDisposed);
             Assert.True(login.Visible);
             Assert.Equal(0, UserInfo.EID);
