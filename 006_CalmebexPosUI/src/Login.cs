@@ -165,7 +165,7 @@ namespace Calmebex.PosUI
                 {
                     for (int j = 0; j < process.Threads.Count; j++)
                     {
-                        process.Threads[j].Dispose();
+                        process.Threads[j]?.Dispose(); // Mono lists the threads without ProcessThread objects
                     }
                     // Only the first matching pos_touch process is killed.
                     process.Kill();

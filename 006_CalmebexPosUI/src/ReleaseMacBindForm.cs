@@ -394,7 +394,7 @@ namespace Calmebex.PosUI
                 {
                     for (int i = 0; i < process.Threads.Count; i++)
                     {
-                        process.Threads[i].Dispose();
+                        process.Threads[i]?.Dispose(); // Mono lists the threads without ProcessThread objects
                     }
                     process.Kill();
                     return;

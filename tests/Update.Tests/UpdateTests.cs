@@ -1,13 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
+using System.Threading;
+using System.Windows.Forms;
 using AjaxHost;
 using Calmebex.AppUtils;
 using Calmebex.DBUtility;
+using Calmebex.PosModel;
 using Calmebex.PosLiveUpdate;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
@@ -16,7 +21,8 @@ namespace Update.Tests
 {
     /// <summary>
     /// The updater's job. Its folders hang on Application.StartupPath, which in a test run is the test host's, so the
-    /// whole job runs as the program itself (mono PosLiveUpdate_Touch.exe) in a copy of the program folder.
+    /// whole job runs as the program itself (mono PosLiveUpdate_Touch.exe, then the till it starts again) in a copy of the
+    /// program folder.
     /// </summary>
     public class UpdateTests
     {
@@ -56,7 +62,12 @@ namespace Update.Tests
                     zip.PutNextEntry(new ZipEntry("UpdateFiles/print/update.txt"));
                     byte[] text = Encoding.UTF8.GetBytes("1.0 / 0.94");
                     zip.Write(text, 0, text.Length);
+                    // 新版本的功能键；本机已设置的键留下
+                    zip.PutNextEntry(new ZipEntry("UpdateFiles/data/keys"));
+                    new BinaryFormatter().Serialize(zip, HotKeys("LockForm", Keys.F9, "ModifyPassWord", Keys.F10));
                 }
+                using (FileStream keys = File.Create(Path.Combine(app, "keys")))
+                    new BinaryFormatter().Serialize(keys, HotKeys("LockForm", Keys.F8));
 
                 var start = new ProcessStartInfo("mono", "PosLiveUpdate_Touch.exe") { WorkingDirectory = app, UseShellExecute = false };
                 start.EnvironmentVariables["MONO_IOMAP"] = "all";
@@ -67,14 +78,26 @@ namespace Update.Tests
                     Assert.True(updater.HasExited && updater.ExitCode == 0, "the updater did not finish");
                 }
 
-                // 文件已覆盖到程序目录，更新文件夹留给POS（SplashForm 合并快捷键后删除），升级sql已执行，新版本号已写入
+                // 文件已覆盖到程序目录，升级sql已执行，新版本号已写入；重新启动的POS（SplashForm）合并快捷键、删除更新文件夹
                 Assert.Equal("1.0 / 0.94", File.ReadAllText(Path.Combine(app, "print", "update.txt")));
-                Assert.True(File.Exists(Path.Combine(app, "update", DateTime.Today.ToString("yyyy-MM-dd"), "UpdateFiles", "print", "update.txt")));
+                string update = Path.Combine(app, "update", DateTime.Today.ToString("yyyy-MM-dd"));
+                for (int i = 0; i < 600 && Directory.Exists(update); i++)
+                    Thread.Sleep(100);
+                Assert.False(Directory.Exists(update), "the till did not start again after the update");
+                Dictionary<string, HotKeyModel> merged;
+                using (FileStream keys = File.OpenRead(Path.Combine(app, "keys")))
+                    merged = (Dictionary<string, HotKeyModel>)new BinaryFormatter().Deserialize(keys);
+                Assert.Equal(Keys.F8, merged["LockForm"].KeysDown.KeyCode);
+                Assert.Equal(Keys.F10, merged["ModifyPassWord"].KeysDown.KeyCode);
                 Assert.NotNull(Row(pos, "SELECT name FROM sqlite_master WHERE type='table' AND name='Stock'"));
                 Assert.Equal("0.94", Row(master, "SELECT SubValue FROM PosVersionData WHERE SubName='PosVersionSuffix'")["SubValue"]);
             }
             finally
             {
+                // 关掉重新启动的POS
+                foreach (Process process in Process.GetProcesses())
+                    if (File.Exists("/proc/" + process.Id + "/cmdline") && File.ReadAllText("/proc/" + process.Id + "/cmdline").Contains(app))
+                        process.Kill();
                 host.Stop();
                 Directory.Delete(erpDir, true);
                 Directory.Delete(app, true);
@@ -93,6 +116,18 @@ namespace Update.Tests
 
             Assert.Equal("通知", Row(Settings.DbConnectionString, "SELECT title FROM sysgonggao")["title"]);
             Assert.NotNull(Row(Settings.DbConnectionString, "SELECT name FROM sqlite_master WHERE type='table' AND name='Stock'"));
+        }
+
+        private static Dictionary<string, HotKeyModel> HotKeys(params object[] nameAndKey)
+        {
+            var keys = new Dictionary<string, HotKeyModel>();
+            for (int i = 0; i < nameAndKey.Length; i += 2)
+            {
+                var model = new HotKeyModel { FullName = (string)nameAndKey[i] };
+                model.KeysDown.KeyCode = (Keys)nameAndKey[i + 1];
+                keys[(string)nameAndKey[i]] = model;
+            }
+            return keys;
         }
 
         private static void Exec(string connection, string sql, string url = null)
