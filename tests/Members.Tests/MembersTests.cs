@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Calmebex.PosModel;
 using Calmebex.PosUI;
 using Calmebex.PosUI.Coupon;
 using Calmebex.PosUI.Vip;
@@ -15,7 +16,8 @@ namespace Members.Tests
 {
     /// <summary>
     /// Member cards and coupons on the sale screen (issue 12) against the ERP stand-in: card 8001 金卡 (九折, 储值,
-    /// 积分 1200, 100 分换 5 元), 8003 停用; coupon Q90-0001 九折券. 康师傅 6920152400012 4.50 (会员价 4.00),
+    /// 积分 1200, 100 分换 5 元), 8002 with password 8888, 8003 停用, 8004 挂失 and 8005 sharing one phone number;
+    /// coupons Q90-0001 九折券, Q10-0002 10元代金券. 康师傅 6920152400012 4.50 (会员价 4.00),
     /// 农夫山泉 6921168509256 2.00, 水杯 6970000000070 15.00.
     /// </summary>
     public class MembersTests : SaleScreen, IClassFixture<SellFixture>
@@ -83,6 +85,90 @@ namespace Members.Tests
         }
 
         [Fact]
+        public void VipCard_LostCardIsRefused_APhoneWithSeveralCardsOffersTheUsableOnes()
+        {
+            AnswerCard("8004");
+            Run("InputVipCard");
+            Assert.Equal("该会员卡已挂失", Tip);
+
+            List<string> offered = null;
+            Answer<VipCardInput>(form =>
+            {
+                Field<TextBoxPos>(form, "txtTel").Text = "13800000006";
+                Field<ButtonPos>(form, "btnOk").PerformClick();
+            });
+            Answer<VipCardFrm>(form =>
+            {
+                offered = ((List<VipCardInfo>)Field<DataGridView>(form, "dataGridViewPos1").DataSource).Select(c => c.VipCardCode).ToList();
+                Call(form, "btnOk_Click");
+            });
+            Run("InputVipCard");
+            Assert.Equal(new[] { "8005" }, offered);     // 挂失的 8004 不在可选之列
+            Assert.Equal("8005", retail.VipCardCode.Text);
+        }
+
+        [Fact]
+        public void VipCard_WrongPasswordIsRefused()
+        {
+            string refused = null;
+            AnswerCard("8002");
+            Answer<VipPassWordInput>(form =>
+            {
+                Field<TextBoxPos>(form, "txtPassWord").Text = "1234";
+                Field<ButtonPos>(form, "btnOk").PerformClick();
+                refused = Field<LabelPos>(form, "lblTip").Text;
+                Field<TextBoxPos>(form, "txtPassWord").Text = "8888";
+                Field<ButtonPos>(form, "btnOk").PerformClick();
+            });
+            Run("InputVipCard");
+            Assert.Equal("会员卡密码错误，请重新输入！", refused);
+            Assert.Equal("8002", retail.VipCardCode.Text);
+        }
+
+        [Fact]
+        public void MakeCard_IsIssuedOnTheServer()
+        {
+            List<string> shown = new List<string>();
+            Timer close = new Timer { Interval = 50 };
+            close.Tick += (s, e) =>
+            {
+                // 办卡界面用 WinForms 的 MessageBox
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().DeclaringType == typeof(MessageBox));
+                if (box == null) return;
+                shown.Add(Convert.ToString(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box)));
+                box.Close();
+            };
+            close.Start();
+            string info = null;
+            Answer<VipCardManageForm>(form =>
+            {
+                Answer<VipMakeForm>(make =>
+                {
+                    Field<TextBoxPos>(make, "txb_vipcardcode").Text = "8100";
+                    Field<TextBoxPos>(make, "txb_bname").Text = "吴十";
+                    Answer<VipCardTypeSelector>(types =>
+                    {
+                        DataGridView grid = Field<DataGridView>(types, "dgvType");
+                        grid.CurrentCell = grid.Rows[0].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                        Field<ButtonPos>(types, "btnOk").PerformClick();
+                    });
+                    make.GetType().GetMethod("SelectedVipCardType", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(make, null);
+                    Call(make, "btnOk_Click");
+                    make.Close();
+                });
+                Field<ButtonPos>(form, "btnMakeCard").PerformClick();
+                Field<TextBoxPos>(form, "txtVipCardCode").Text = "8100";
+                Field<ButtonPos>(form, "btnQuery").PerformClick();
+                info = Field<LabelPos>(form, "lblCardInfo").Text;
+                form.DialogResult = DialogResult.Cancel;
+            });
+            Run("btnmanagevip");
+            close.Dispose();
+            Assert.Contains("创建会员卡成功！", shown);
+            Assert.Contains("吴十", info);
+        }
+
+        [Fact]
         public void DiscountCoupon_RepricesTheLines_SameCouponAgainIsRefused()
         {
             Enter(Cup);
@@ -106,6 +192,45 @@ namespace Members.Tests
             Run("btnCouponInput");
             Assert.Equal("该优惠券已录入！", refused);
             Assert.Equal(13.50m, Due);
+        }
+
+        [Fact]
+        public void CouponOutAndBackStock_AreSavedAndTheReportListsTheCoupon()
+        {
+            List<string> boxes = new List<string>();
+            Timer confirm = ConfirmBoxes(boxes);
+            List<string> bills = new List<string>();
+            Action<CouponStockForm> stock = form =>
+            {
+                bills.Add(Field<LabelPos>(form, "lblBillCode").Text.Replace("单据编号：", ""));
+                Field<TextBoxPos>(form, "txtCouponCode").Text = "Q10-0002";
+                Call(form, "btnAdd_Click");
+                Field<TextBoxPos>(form, "txtCashMoney").Text = "20";
+                Call(form, "btnOk_Click");
+                form.Close();
+            };
+            Answer(stock);
+            Run("btnCouponOutStock");
+            Answer(stock);
+            Run("btnCouponBackStock");
+            Assert.Contains("出库成功，找零10.00元", boxes);     // 代金券按面值收款
+            Assert.Contains("退库成功，退款10.00元", boxes);
+            List<string> saved = Calmebex.PosBLL.CouponManager.Query(Calmebex.PosBLL.UserInfo.EID).Select(b => b.cbillcode).ToList();
+            Assert.Contains(bills[0], saved);
+            Assert.Contains(bills[1], saved);
+
+            DataGridView report = null;
+            Answer<CouponReportQuery>(form =>
+            {
+                Field<DateTimePicker>(form, "startdate").Value = new DateTime(2024, 1, 1);
+                Field<TextBox>(form, "txtCouponCode").Text = "Q10";
+                Field<Button>(form, "btnQuery").PerformClick();
+                report = Field<DataGridView>(form, "CouponReport");
+                form.Close();
+            });
+            Run("btnCouponReportQuery");
+            confirm.Dispose();
+            Assert.Equal(new[] { "Q10-0001", "Q10-0002" }, report.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["couponusercode"].Value).OrderBy(c => c));
         }
 
         [Fact]
