@@ -65,7 +65,7 @@ namespace Checkout.Tests
 
                 BillAccout bank = Saved(retail).accounts.Single();
                 Assert.Equal(PosConfigInfo.BankCardID, bank.ATypeID);
-                Assert.Equal("工商银行", bank.Paystyle);
+                Assert.Equal("银行卡", bank.Paystyle);
                 Assert.Equal(6.50m, bank.ATotal);
                 Assert.Equal("000123", bank.Comment);
             }
@@ -165,7 +165,7 @@ namespace Checkout.Tests
                 BillIndex bill = Saved(retail);
                 Assert.Equal(2, bill.BID);
                 var accounts = bill.accounts.Select(a => a.Paystyle + " " + a.ATypeID + " " + a.ATotal.ToString("0.00")).OrderBy(a => a);
-                Assert.Equal(new[] { "挂往来 -1 10.00", "工商银行 2 5.00", "购物卡 40 8.00", "积分 39 5.00", "提货券 41 7.00", "微信 36 10.00", "现金 1 15.00" }.OrderBy(a => a), accounts);
+                Assert.Equal(new[] { "挂往来 -1 10.00", "银行卡 2 5.00", "购物卡 40 8.00", "积分 39 5.00", "提货券 41 7.00", "微信 36 10.00", "现金 1 15.00" }.OrderBy(a => a), accounts);
                 Assert.Equal(7, ((JArray)till.UploadedBill(bill)["accounts"]).Count);
             }
         }
