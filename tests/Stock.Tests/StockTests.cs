@@ -290,7 +290,8 @@ namespace Stock.Tests
                     f.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
                     return true;
                 });
-                string[] rows = null;
+                till.OnDialog<EtypeSelector>(f => { Till.Click(f, "btnOk"); return true; });   // 导购小刘, the first
+                string[] rows = null, byHandler = null;
                 till.OnDialog<PtypeDeliveryStatForm>(f =>
                 {
                     Till.Field<DateTimePicker>(f, "dateTimePicker1").Value = new DateTime(2024, 5, 1);
@@ -298,11 +299,15 @@ namespace Stock.Tests
                     Till.Click(f, "btnQuery");
                     rows = Rows(Till.Field<DataGridView>(f, "dataGridViewPos1"), "usercode", "deliveryqty", "onwayqty");
                     Till.Click(f, "btnExport");
+                    Till.DoubleClick(Till.Field<Control>(f, "txtEtype"));
+                    Till.Click(f, "btnQuery");
+                    byHandler = Rows(Till.Field<DataGridView>(f, "dataGridViewPos1"), "usercode", "deliveryqty", "onwayqty");
                     f.Close();
                     return true;
                 });
                 Till.Run(retail, "btnPtypeDeliveryStat");
                 Assert.Equal(new[] { "P0001 48 24", "P0003 20 0" }, rows);
+                Assert.Equal(new[] { "P0001 48 24" }, byHandler);   // 经手人
                 Assert.Contains("导出成功！", till.Messages);
             }
             using (FileStream stream = File.OpenRead(file))
