@@ -9,6 +9,7 @@ using Calmebex.DBUtility;
 using Calmebex.PosBLL;
 using Calmebex.PosUI;
 using Calmebex.PosUI.UIHelper;
+using TestSupport;
 using Xunit;
 using ZalneVio.Controls;
 
@@ -33,7 +34,7 @@ namespace Admin.Tests
             till.Reset();
             Login login = new Login();
             login.Show();
-            Till.WaitFor(() => login.Visible, 10, "login shown");
+            TillStart.WaitFor(() => login.Visible, 10, "login shown");
             Till.Key(login, Keys.F2);
             Till.Find<TextBoxPos>(login, "PassWord").Text = password;
             return login;
@@ -115,7 +116,7 @@ namespace Admin.Tests
                     Till.Find<TextBoxPos>(time, "txtHour").Text = "08";
                     Till.Find<TextBoxPos>(time, "txtMinute").Text = "30";
                     Till.Find<Button>(time, "btnUpdate").PerformClick();
-                    Till.WaitFor(() => Till.Find<Label>(time, "lblMsg").Text == "同步完成", 30, "time sync");
+                    TillStart.WaitFor(() => Till.Find<Label>(time, "lblMsg").Text == "同步完成", 30, "time sync");
                     Till.Find<Button>(f, "btnSave").PerformClick();
                     f.Close();
                 }).Message();
@@ -237,7 +238,7 @@ namespace Admin.Tests
                 ui.Join();
                 if (error != null) throw new Exception("console thread", error);
                 Assert.Equal("解绑成功：系统将会重新启动！", said);
-                Till.WaitFor(() => File.Exists(mark), 10, "restart");
+                TillStart.WaitFor(() => File.Exists(mark), 10, "restart");
             }
             finally
             {

@@ -12,6 +12,7 @@ using Calmebex.Enums;
 using Calmebex.PosBLL;
 using Calmebex.PosUI;
 using Calmebex.Printer;
+using TestSupport;
 using Xunit;
 using ZalneVio.Controls;
 
@@ -101,7 +102,7 @@ namespace Admin.Tests
 
                 Till.Press(retail, "ToolNetWorkChange");
                 Assert.Equal(NetWorkStatus.Connect, NetWork.SystemNetWorkStatus);
-                Till.WaitFor(() => status.Text == "联机CO", 10, "online label");
+                TillStart.WaitFor(() => status.Text == "联机CO", 10, "online label");
                 Assert.Equal("已切换到联机状态", retail.lblTip.Text);
             }
         }
@@ -118,12 +119,12 @@ namespace Admin.Tests
 
                 tick.Invoke(timer, new object[] { EventArgs.Empty });
                 GongGaoForm shown = null;
-                Till.WaitFor(() => (shown = Application.OpenForms.OfType<GongGaoForm>().FirstOrDefault()) != null, 30, "new announcement shown");
+                TillStart.WaitFor(() => (shown = Application.OpenForms.OfType<GongGaoForm>().FirstOrDefault()) != null, 30, "new announcement shown");
                 Assert.Equal(new[] { "系统通知" }, Titles(shown));
                 shown.Close();
 
                 tick.Invoke(timer, new object[] { EventArgs.Empty });
-                Till.WaitFor(() => !loading(), 30, "second call");
+                TillStart.WaitFor(() => !loading(), 30, "second call");
                 Till.Pump(1);
                 Assert.Empty(Application.OpenForms.OfType<GongGaoForm>());
 
@@ -143,7 +144,7 @@ namespace Admin.Tests
             Process scale = Process.Start(new ProcessStartInfo("python3", "scale.py COM1 1.234") { UseShellExecute = false, WorkingDirectory = till.Dir });
             try
             {
-                Till.WaitFor(() => File.Exists(Path.Combine(till.Dir, "COM1")), 10, "scale stand-in");
+                TillStart.WaitFor(() => File.Exists(Path.Combine(till.Dir, "COM1")), 10, "scale stand-in");
                 using (RetailForm retail = till.SaleScreen())
                 using (Cashier cashier = new Cashier())
                 {
@@ -202,7 +203,7 @@ namespace Admin.Tests
                     Assert.Equal("127.0.0.1：传输成功", said[0]);
                     Assert.StartsWith("127.0.0.2：传输失败", said[1]);
                 }
-                Till.WaitFor(() => File.Exists(log), 5, "scale log");
+                TillStart.WaitFor(() => File.Exists(log), 5, "scale log");
                 Assert.Contains(File.ReadAllLines(log), line => line.StartsWith("1,") && line.Contains(",散装红富士苹果,12.80,"));
             }
             finally
@@ -239,7 +240,7 @@ namespace Admin.Tests
                     Assert.True(reader.DoWriteCard("10086", out error), error);
                     reader.OnVipReaded += value => read = value;
                     reader.Init();
-                    Till.WaitFor(() => read != null, 10, "card read");
+                    TillStart.WaitFor(() => read != null, 10, "card read");
                 }
                 Assert.Equal("10086", read);
             }

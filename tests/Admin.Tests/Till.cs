@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -13,6 +12,7 @@ using Calmebex.PosModel;
 using Calmebex.PosUI;
 using Xunit;
 using ZalneVio.Controls;
+using static TestSupport.TillStart;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -42,41 +42,14 @@ namespace Admin.Tests
             Dir = AppDomain.CurrentDomain.BaseDirectory;
             // the till's folder is its working folder (backups, print\posini.ini and the COM ports are relative to it)
             Environment.CurrentDirectory = Dir;
-            CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
-            culture.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
-            culture.DateTimeFormat.LongTimePattern = "HH:mm:ss";
-            Thread.CurrentThread.CurrentCulture = culture;
-            CultureInfo.DefaultThreadCurrentCulture = culture;
-            foreach (string db in new[] { "posdata.s3db", "masterForm" })
-                File.Copy(Path.Combine(Dir, "data", db), Path.Combine(Dir, db), true);
-            foreach (string dir in new[] { "DataBase", Path.Combine("data", "downloaddata") })
-                if (Directory.Exists(Path.Combine(Dir, dir))) Directory.Delete(Path.Combine(Dir, dir), true);
-            foreach (string file in new[] { "RetailData.xml", "keys", "SynSystemTime.ini", Path.Combine("data", "DownData.ini") })
-                File.Delete(Path.Combine(Dir, file));
-
-            PosLiveUpdateManager.InitPosVerNum();
-            using (WebServiceConfig setup = new WebServiceConfig())
+            SetCulture();
+            FreshDatabases(Dir, "data");
+            Setup(Erp.ServiceUrl);
+            using (Login login = DownloadData())
             {
-                setup.Show();
-                setup.Controls["txtUrl"].Text = Erp.ServiceUrl;
-                setup.Controls["txtDataBase"].Text = "demo";
-                setup.Controls["txtPosId"].Text = "1";
-                ((Button)setup.Controls["btnOk"]).PerformClick();
-            }
-            using (Login login = new Login(true))
-            {
-                login.Show();
-                WaitFor(() => login.Visible, 10, "login shown");
-                Find<ButtonPos>(login, "btnPosDown").PerformClick();
-                WaitFor(() => login.posDownIsSuccess, 180, "data download");
                 // the next start of the till finds the server (splash): the cashier logs in online
                 NetWork.SystemNetWorkStatus = NetWorkStatus.Connect;
-                Find<TextBoxPos>(login, "UserName").Text = "001";
-                Find<TextBoxPos>(login, "PassWord").Text = "123";
-                Find<ButtonPos>(login, "btnLogin").PerformClick();
-                RetailForm retail = null;
-                WaitFor(() => (retail = Application.OpenForms.OfType<RetailForm>().FirstOrDefault()) != null, 60, "sale screen");
-                retail.Dispose();
+                LogIn(login).Dispose();
             }
             cashier = (PosLoginUser)typeof(UserInfo).GetField("loginUser", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             cashierPassWord = cashier.PassWord;
@@ -152,18 +125,6 @@ namespace Admin.Tests
             T found = root.Controls.Find(name, true).OfType<T>().FirstOrDefault();
             Assert.True(found != null, name + " on " + root.Name);
             return found;
-        }
-
-        /// <summary>Pumps the message loop until done() or the time is up.</summary>
-        public static void WaitFor(Func<bool> done, int seconds, string what)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done())
-            {
-                if (DateTime.Now > end) throw new TimeoutException(what);
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
         }
 
         /// <summary>Pumps the message loop for a while.</summary>
@@ -258,7 +219,7 @@ namespace Admin.Tests
         /// <summary>Pumps until every expected dialog was answered.</summary>
         public void Wait(int seconds = 30)
         {
-            Till.WaitFor(() => error != null || (steps.Count == 0 && acting == 0), seconds, "dialogs answered (said: " + string.Join(" | ", Messages) + ")");
+            WaitFor(() => error != null || (steps.Count == 0 && acting == 0), seconds, "dialogs answered (said: " + string.Join(" | ", Messages) + ")");
             if (error != null) throw new Exception("answering a dialog", error);
         }
 

@@ -13,6 +13,7 @@ using Calmebex.PosBLL;
 using Calmebex.PosModel;
 using Calmebex.PosModel.Coupon;
 using Calmebex.PosUI;
+using TestSupport;
 using Xunit;
 using ZalneVio.Controls;
 using MessageForm = global::MessageBoxForm.MessageForm;
@@ -57,19 +58,19 @@ namespace Cash.Tests
         {
             login = new Login();
             login.Show();
-            Till.WaitFor(() => login.Visible && Till.Field<Label>(login, "lblcompleted").Text == "下载完成", 30, "login shown, pictures loaded");
-            Till.Field<TextBoxPos>(login, "UserName").Text = "001";
-            Till.Field<TextBoxPos>(login, "PassWord").Text = "123";
-            Till.Field<Button>(login, "btnLogin").PerformClick();
-            Till.WaitFor(() => (retail = Application.OpenForms.OfType<RetailForm>().FirstOrDefault()) != null && retail.Visible, 60, "sale screen");
+            TillStart.WaitFor(() => login.Visible && TillStart.Field<Label>(login, "lblcompleted").Text == "下载完成", 30, "login shown, pictures loaded");
+            TillStart.Field<TextBoxPos>(login, "UserName").Text = "001";
+            TillStart.Field<TextBoxPos>(login, "PassWord").Text = "123";
+            TillStart.Field<Button>(login, "btnLogin").PerformClick();
+            TillStart.WaitFor(() => (retail = Application.OpenForms.OfType<RetailForm>().FirstOrDefault()) != null && retail.Visible, 60, "sale screen");
             return retail;
         }
 
         /// <summary>Clicks a button of the sale screen, opening "更多" first when the button is on that panel.</summary>
         private void Click(string button)
         {
-            Button target = Till.Field<Button>(retail, button);
-            if (!target.Visible) Till.Field<Button>(retail, "ToolMore").PerformClick();
+            Button target = TillStart.Field<Button>(retail, button);
+            if (!target.Visible) TillStart.Field<Button>(retail, "ToolMore").PerformClick();
             target.PerformClick();
             Rethrow();
         }
@@ -236,7 +237,7 @@ namespace Cash.Tests
                     return new StreamReader(stream, Encoding.UTF8).ReadToEnd();
                 }
             };
-            Till.WaitFor(() => read().Contains("=== 切纸 ==="), 10, "slip printed");
+            TillStart.WaitFor(() => read().Contains("=== 切纸 ==="), 10, "slip printed");
             return read();
         }
         #endregion
@@ -253,9 +254,9 @@ namespace Cash.Tests
             object[] shown = null;
             Then<InOrOutMoneyForm>(form =>
             {
-                shown = Till.Field<DataGridViewPos>(form, "dgvMoney").Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray();
-                Till.Field<TextBoxPos>(form, "txtComment").Text = "备用金";
-                Till.Field<Button>(form, "btnEnter").PerformClick();
+                shown = TillStart.Field<DataGridViewPos>(form, "dgvMoney").Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray();
+                TillStart.Field<TextBoxPos>(form, "txtComment").Text = "备用金";
+                TillStart.Field<Button>(form, "btnEnter").PerformClick();
             });
             retail.txbInput.Text = "100";
             Press(retail, Keys.Enter);
@@ -281,7 +282,7 @@ namespace Cash.Tests
             Assert.Equal("100", retail.txbInput.Text);
 
             long mark = ReceiptMark();
-            Then<InOrOutMoneyForm>(form => Till.Field<Button>(form, "btnEnter").PerformClick());
+            Then<InOrOutMoneyForm>(form => TillStart.Field<Button>(form, "btnEnter").PerformClick());
             Press(retail, Keys.Enter);
             Rethrow();
 
@@ -299,12 +300,12 @@ namespace Cash.Tests
 
             string[][] rows = null;
             string sum = null;
-            Then<InOutMoneyInput>(input => Till.Field<Button>(input, "btnEnter").PerformClick());
+            Then<InOutMoneyInput>(input => TillStart.Field<Button>(input, "btnEnter").PerformClick());
             Then<InOutMoneyReport>(report =>
             {
-                rows = Till.Field<DataGridViewPos>(report, "dgvCashDetail").Rows.Cast<DataGridViewRow>()
+                rows = TillStart.Field<DataGridViewPos>(report, "dgvCashDetail").Rows.Cast<DataGridViewRow>()
                     .Select(r => new[] { Convert.ToString(r.Cells["EUserCode"].Value), Convert.ToString(r.Cells["State"].Value), Convert.ToDecimal(r.Cells["Total"].Value).ToString("0.00") }).ToArray();
-                sum = Till.Field<LabelPos>(report, "lblSum").Text;
+                sum = TillStart.Field<LabelPos>(report, "lblSum").Text;
                 report.Close();
             });
             Click("ToolInOutMoneyQuery");
@@ -333,8 +334,8 @@ namespace Cash.Tests
             Then<BalanceForm>(form =>
             {
                 form.Pay("3");
-                System.Collections.IList rows = Till.Field<System.Collections.IList>(form, "rows");
-                Func<PayStyle, Control> box = style => Till.Field<Control>(rows.Cast<object>().First(r => Till.Field<BalanceResult>(r, "Result").Style == style), "Box");
+                System.Collections.IList rows = TillStart.Field<System.Collections.IList>(form, "rows");
+                Func<PayStyle, Control> box = style => TillStart.Field<Control>(rows.Cast<object>().First(r => TillStart.Field<BalanceResult>(r, "Result").Style == style), "Box");
                 box(PayStyle.WxPay).Text = "1.50";
                 box(PayStyle.CashPay).Text = "10";
                 Press(form, Keys.Enter);
@@ -347,7 +348,7 @@ namespace Cash.Tests
             Then<ClearPosForm>(form =>
             {
                 shown = new[] { "TotalMoney", "CashMoney", "WxMoney", "CashInMoney", "CashOutMoney", "CashDiffMoney" }.Select(n => Text(form, n)).ToList();
-                Till.Field<Button>(form, "btnPrint").PerformClick();
+                TillStart.Field<Button>(form, "btnPrint").PerformClick();
             });
             Reply("是");
             Reply("确定");
@@ -375,7 +376,7 @@ namespace Cash.Tests
 
             long mark = ReceiptMark();
             string[] row = null;
-            Then<QueryClearPosInput>(input => Till.Field<Button>(input, "btnEnter").PerformClick());
+            Then<QueryClearPosInput>(input => TillStart.Field<Button>(input, "btnEnter").PerformClick());
             Then<ClearPosReport>(report =>
             {
                 DataGridView grid = report.Controls.Find("dgvClearPos", true).OfType<DataGridView>().Single();
@@ -435,11 +436,11 @@ namespace Cash.Tests
             string[] grids = { "dgNo", "dataGridPtype", "GridCharge", "GridCoupon" };
             Then<DayBanalcesDetails>(details =>
             {
-                rows = grids.Select(g => Till.Field<DataGridView>(details, g).Rows.Count).ToArray();
+                rows = grids.Select(g => TillStart.Field<DataGridView>(details, g).Rows.Count).ToArray();
                 totals = new[] { "sumTotalMoney", "SumCashTotal", "SumBankTotal", "txtSumQty", "sumPtypeTotal", "tbCZtotal", "sumCouponOutMoney", "SumChangeMoney" }
-                    .ToDictionary(n => n, n => Till.Field<Control>(details, n).Text);
+                    .ToDictionary(n => n, n => TillStart.Field<Control>(details, n).Text);
                 details.Close();
-            }, details => grids.All(g => Till.Field<DataGridView>(details, g).Rows.Count > 0) && Till.Field<Control>(details, "sumTotalInMoney").Text != "");
+            }, details => grids.All(g => TillStart.Field<DataGridView>(details, g).Rows.Count > 0) && TillStart.Field<Control>(details, "sumTotalInMoney").Text != "");
             Click("ToolDayEndDetail");
 
             Assert.Equal(new[] { 1, 2, 1, 1 }, rows);
@@ -524,10 +525,10 @@ namespace Cash.Tests
             object[] paidOut = null;
             Then<InOrOutMoneyForm>(form =>
             {
-                paidOut = Till.Field<DataGridViewPos>(form, "dgvMoney").Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray();
-                Till.Field<Button>(form, "btnEnter").PerformClick();
+                paidOut = TillStart.Field<DataGridViewPos>(form, "dgvMoney").Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray();
+                TillStart.Field<Button>(form, "btnEnter").PerformClick();
             });
-            Then<ClearPosForm>(form => Till.Field<Button>(form, "btnPrint").PerformClick());
+            Then<ClearPosForm>(form => TillStart.Field<Button>(form, "btnPrint").PerformClick());
             Reply("是");
             Reply("确定");
             Click("ToolShift");

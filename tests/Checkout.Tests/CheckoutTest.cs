@@ -6,6 +6,7 @@ using Calmebex.PosBLL;
 using Calmebex.PosModel;
 using Calmebex.PosUI;
 using Newtonsoft.Json.Linq;
+using TestSupport;
 using Xunit;
 using ZalneVio.Controls.TouchScreenControl;
 
@@ -49,7 +50,7 @@ namespace Checkout.Tests
         {
             Run(retail, "btnReturnGoods", Till.On<BuyBackTypeForm>(f =>
             {
-                Till.Field<TextBox>(f, "txtBillCode").Text = billCode;
+                TillStart.Field<TextBox>(f, "txtBillCode").Text = billCode;
                 f.Choose(kind);
             }));
         }
@@ -65,12 +66,12 @@ namespace Checkout.Tests
         /// <summary>The payment row with this caption.</summary>
         protected static LabelImgTextBox Row(Form form, string caption)
         {
-            return Till.Field<FlowLayoutPanel>(form, "rowsPanel").Controls.OfType<LabelImgTextBox>().Single(r => r.Caption == caption);
+            return TillStart.Field<FlowLayoutPanel>(form, "rowsPanel").Controls.OfType<LabelImgTextBox>().Single(r => r.Caption == caption);
         }
 
         protected static string Tip(Form form)
         {
-            return Till.Field<Control>(form, "lblTip").Text;
+            return TillStart.Field<Control>(form, "lblTip").Text;
         }
 
         /// <summary>The bill saved last (上一单号 on the sale screen), read back through the trade query.</summary>

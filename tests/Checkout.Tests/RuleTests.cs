@@ -2,6 +2,7 @@ using System.Linq;
 using Calmebex.Enums;
 using Calmebex.PosModel;
 using Calmebex.PosUI;
+using TestSupport;
 using Xunit;
 
 namespace Checkout.Tests
@@ -52,7 +53,7 @@ namespace Checkout.Tests
                     Sell(retail, Noodles, Noodles, Noodles);
                     Run(retail, "Balance", Till.On<BalanceForm>(f =>
                     {
-                        Assert.Equal(c.due, Till.Field<System.Windows.Forms.Control>(f, "lblDue").Text);
+                        Assert.Equal(c.due, TillStart.Field<System.Windows.Forms.Control>(f, "lblDue").Text);
                         Till.Click(f, "key20");
                         f.DoOk();
                     }));

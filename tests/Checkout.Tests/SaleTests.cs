@@ -7,6 +7,7 @@ using Calmebex.PosUI;
 using Calmebex.PosUI.Balance;
 using Calmebex.PosUI.Coupon;
 using Newtonsoft.Json.Linq;
+using TestSupport;
 using Xunit;
 using ZalneVio.Controls;
 
@@ -59,7 +60,7 @@ namespace Checkout.Tests
                     Till.On<BankBalaceForm>(f =>
                     {
                         Assert.Equal("6.50", f.BankMoney.Text);
-                        Till.Field<TextBox>(f, "txtVoucher").Text = "000123";
+                        TillStart.Field<TextBox>(f, "txtVoucher").Text = "000123";
                         Till.ClickText(f, "确  定");
                     }));
 
@@ -79,7 +80,7 @@ namespace Checkout.Tests
             {
                 Run(retail, "InputVipCard", Till.On<VipCardInput>(f =>
                 {
-                    Till.Field<TextBox>(f, "txtTel").Text = "13800000001";
+                    TillStart.Field<TextBox>(f, "txtTel").Text = "13800000001";
                     Till.Click(f, "btnOk");
                 }));
                 Assert.Equal("8001", retail.VipCardCode.Text);
@@ -119,8 +120,8 @@ namespace Checkout.Tests
                     Till.On<BalanceForm>(f => { Pay(f, "8"); f.DoOk(); }),
                     Till.On<CouponInputForm>(f =>
                     {
-                        Till.Field<TextBox>(f, "txtCouponCode").Text = "Q10-0001";
-                        Till.Field<Button>(f, "btnOk").PerformClick();
+                        TillStart.Field<TextBox>(f, "txtCouponCode").Text = "Q10-0001";
+                        TillStart.Field<Button>(f, "btnOk").PerformClick();
                     }));
 
                 BillIndex bill = Saved(retail);
@@ -142,9 +143,9 @@ namespace Checkout.Tests
             {
                 Run(retail, "SwitchKh", Till.On<BtypeSelector>(f =>
                 {
-                    DataGridView grid = Till.Field<DataGridView>(f, "grid");
+                    DataGridView grid = TillStart.Field<DataGridView>(f, "grid");
                     grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["fullname"].Value.ToString() == "会员客户").Cells["usercode"];
-                    Till.Field<Button>(f, "btnOk").PerformClick();
+                    TillStart.Field<Button>(f, "btnOk").PerformClick();
                 }));
                 Sell(retail, Cup, Cup, Cup, Cup);
                 Run(retail, "Balance",
@@ -182,7 +183,7 @@ namespace Checkout.Tests
                     Till.On<BalanceForm>(f => { Pay(f, "4"); f.DoOk(); }),
                     Till.On<AliPayForm>(f =>
                     {
-                        Till.Field<TextBox>(f, "TxtPayCode").Text = "281234567890120001";
+                        TillStart.Field<TextBox>(f, "TxtPayCode").Text = "281234567890120001";
                         Till.ClickText(f, "确  定");
                     }));
                 BillIndex sale = Saved(retail);
@@ -199,8 +200,8 @@ namespace Checkout.Tests
                     Till.On<BuyBackBalanceForm>(f => { Pay(f, "acc0"); f.DoOk(); }),
                     Till.On<AliBuyBack>(f =>
                     {
-                        Assert.Equal(alipay.Comment, Till.Field<TextBox>(f, "WIDout_trade_no").Text);
-                        Till.Field<TextBox>(f, "WIDrefund_amount").Text = "9.00";
+                        Assert.Equal(alipay.Comment, TillStart.Field<TextBox>(f, "WIDout_trade_no").Text);
+                        TillStart.Field<TextBox>(f, "WIDrefund_amount").Text = "9.00";
                         Till.Click(f, "BtnConfirm");
                     }),
                     Till.OnMessage());
@@ -228,7 +229,7 @@ namespace Checkout.Tests
                     Till.On<BalanceForm>(f => { Pay(f, "2"); f.DoOk(); }),
                     Till.On<AllInPayForm>(f =>
                     {
-                        Till.Field<TextBox>(f, "TxtPayCode").Text = "134567890123450002";
+                        TillStart.Field<TextBox>(f, "TxtPayCode").Text = "134567890123450002";
                         Till.Click(f, "BtnConfirm");
                     }));
                 BillIndex sale = Saved(retail);
@@ -244,8 +245,8 @@ namespace Checkout.Tests
                     Till.On<BuyBackBalanceForm>(f => { Pay(f, "acc0"); f.DoOk(); }),
                     Till.On<AllInPayBuyBack>(f =>
                     {
-                        Till.Field<TextBox>(f, "WIDout_trade_no").Text = allinpay.Comment;
-                        Till.Field<TextBox>(f, "WIDrefund_amount").Text = "4.00";
+                        TillStart.Field<TextBox>(f, "WIDout_trade_no").Text = allinpay.Comment;
+                        TillStart.Field<TextBox>(f, "WIDrefund_amount").Text = "4.00";
                         Till.Click(f, "BtnConfirm");
                     }));
 

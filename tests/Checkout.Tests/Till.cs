@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -20,6 +19,7 @@ using Calmebex.PosUI;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalneVio.Controls;
+using static TestSupport.TillStart;
 
 namespace Checkout.Tests
 {
@@ -45,13 +45,8 @@ namespace Checkout.Tests
 
         public Till()
         {
-            // as Program.Main sets it: the general date format is yyyy-MM-dd HH:mm:ss; the program runs in its folder
-            CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
-            culture.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
-            culture.DateTimeFormat.LongTimePattern = "HH:mm:ss";
-            Thread.CurrentThread.CurrentCulture = culture;
-            CultureInfo.DefaultThreadCurrentCulture = culture;
-            Environment.CurrentDirectory = Dir;
+            SetCulture();
+            Environment.CurrentDirectory = Dir;     // the program runs in its folder
 
             string root = Dir;
             while (!File.Exists(Path.Combine(root, "Pos.slnx")))
@@ -86,61 +81,17 @@ namespace Checkout.Tests
             FieldInfo cached = system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance);
             if (cached != null) cached.SetValue(system, null);
 
-            foreach (string db in new[] { "posdata.s3db", "masterForm" })
-                File.Copy(Path.Combine(Dir, "factory", db), Path.Combine(Dir, db), true);
-            foreach (string file in new[] { "RetailData.xml", "keys", "SynSystemTime.ini", Path.Combine("data", "DownData.ini") })
-                File.Delete(Path.Combine(Dir, file));
-            PosLiveUpdateManager.InitPosVerNum();
-            using (WebServiceConfig setup = new WebServiceConfig())
-            {
-                setup.Show();
-                setup.Controls["txtUrl"].Text = Erp.ServiceUrl;
-                setup.Controls["txtDataBase"].Text = "demo";
-                setup.Controls["txtPosId"].Text = "1";
-                ((Button)setup.Controls["btnOk"]).PerformClick();
-            }
-            // 首次：登录界面 F3 下载数据（下载后为单机状态）。下载失败时收银员关掉提示，在下载窗口里再按【批量下载】
-            using (Login login = new Login(true))
-            using (System.Windows.Forms.Timer retry = new System.Windows.Forms.Timer { Interval = 200 })
-            {
-                login.Show();
-                WaitFor(() => login.Visible, 10, "login shown");
-                List<string> failures = new List<string>();
-                bool again = false;
-                retry.Tick += delegate
-                {
-                    Form top = TopDialog();
-                    if (top == null) return;
-                    if (IsMessageBox(top))
-                    {
-                        failures.Add(string.Join(" ", AllText(top)));
-                        again = true;
-                        top.BeginInvoke(new Action(() => { top.DialogResult = DialogResult.OK; top.Close(); }));
-                    }
-                    else if (again && top is AcsyPosDataForm && (failures.Count >= 3 || Field<Button>(top, "btnSync").Enabled))
-                    {
-                        again = false;
-                        top.BeginInvoke(new Action(() => { if (failures.Count >= 3) top.Close(); else Field<Button>(top, "btnSync").PerformClick(); }));
-                    }
-                };
-                retry.Start();
-                Field<ButtonPos>(login, "btnPosDown").PerformClick();
-                WaitFor(() => login.posDownIsSuccess || failures.Count >= 3, 300, "data download");
-                if (!login.posDownIsSuccess)
-                    throw new InvalidOperationException("data download: " + string.Join("; ", failures));
-            }
+            FreshDatabases(Dir);
+            Setup(Erp.ServiceUrl);
+            // 首次：登录界面 F3 下载数据（下载后为单机状态）
+            DownloadData().Dispose();
             // 再次启动：启动画面连上服务器（联机），收银员 001 登录
             NetWork.SystemNetWorkStatus = NetWorkStatus.Success;
             using (Login login = new Login(true))
             {
                 login.Show();
                 WaitFor(() => login.Visible, 10, "login shown");
-                Field<TextBoxPos>(login, "UserName").Text = "001";
-                Field<TextBoxPos>(login, "PassWord").Text = "123";
-                Field<ButtonPos>(login, "btnLogin").PerformClick();
-                RetailForm retail = null;
-                WaitFor(() => (retail = Application.OpenForms.OfType<RetailForm>().FirstOrDefault()) != null, 60, "sale screen");
-                retail.Dispose();
+                LogIn(login).Dispose();
             }
             // 自动促销由促销功能区测试；这里的单据不参加促销
             Sql("UPDATE PosConfigInfo SET autopromotions=0");
@@ -361,16 +312,6 @@ namespace Checkout.Tests
             }
         }
 
-        public static T Field<T>(object form, string name)
-        {
-            for (Type type = form.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (field != null) return (T)field.GetValue(form);
-            }
-            throw new MissingFieldException(form.GetType().Name, name);
-        }
-
         /// <summary>Clicks a button found by name on a form (as the cashier touches it).</summary>
         public static void Click(Control form, string name)
         {
@@ -383,18 +324,6 @@ namespace Checkout.Tests
         public static void ClickText(Control form, string text)
         {
             All(form).OfType<Button>().First(b => b.Text == text).PerformClick();
-        }
-
-        /// <summary>Pumps the message loop until done() or the time is up.</summary>
-        public static void WaitFor(Func<bool> done, int seconds, string what)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done())
-            {
-                if (DateTime.Now > end) throw new TimeoutException(what);
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
         }
 
         /// <summary>What the ERP stand-in has kept (App_Data/ErpState.json).</summary>

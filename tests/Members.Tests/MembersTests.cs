@@ -9,6 +9,7 @@ using Calmebex.PosUI.Coupon;
 using Calmebex.PosUI.Vip;
 using Sell.Tests;
 using Xunit;
+using static TestSupport.TillStart;
 using ZalneVio.Controls;
 using Timer = System.Windows.Forms.Timer;
 

@@ -9,6 +9,7 @@ using Calmebex.PosUI.Promo;
 using Xunit;
 using ZalneVio.Controls;
 using static Promo.Tests.TillFixture;
+using static TestSupport.TillStart;
 
 namespace Promo.Tests
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -11,6 +10,7 @@ using Calmebex.DBUtility;
 using Calmebex.PosBLL;
 using Calmebex.PosUI;
 using ZalneVio.Controls;
+using static TestSupport.TillStart;
 
 namespace Promo.Tests
 {
@@ -25,41 +25,11 @@ namespace Promo.Tests
 
         public TillFixture()
         {
-            File.Copy(Path.Combine(dir, "factory", "posdata.s3db"), Path.Combine(dir, "posdata.s3db"), true);
-            File.Copy(Path.Combine(dir, "factory", "masterForm"), Path.Combine(dir, "masterForm"), true);
-            foreach (string file in new[] { "RetailData.xml", "keys", "SynSystemTime.ini", Path.Combine("data", "DownData.ini") })
-                File.Delete(Path.Combine(dir, file));
-            if (Directory.Exists(Path.Combine(dir, "data", "downloaddata")))
-                Directory.Delete(Path.Combine(dir, "data", "downloaddata"), true);
-            // as Program.Main sets it: the general date format is yyyy-MM-dd HH:mm:ss
-            CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
-            culture.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
-            culture.DateTimeFormat.LongTimePattern = "HH:mm:ss";
-            Thread.CurrentThread.CurrentCulture = culture;
-            CultureInfo.DefaultThreadCurrentCulture = culture;
-
-            PosLiveUpdateManager.InitPosVerNum();
-            using (WebServiceConfig setup = new WebServiceConfig())
-            {
-                setup.Show();
-                setup.Controls["txtUrl"].Text = erp.ServiceUrl;
-                setup.Controls["txtDataBase"].Text = "demo";
-                setup.Controls["txtPosId"].Text = "1";
-                ((Button)setup.Controls["btnOk"]).PerformClick();
-            }
-            using (Login login = new Login(true))
-            {
-                login.Show();
-                WaitFor(() => login.Visible, 10, "login shown");
-                Field<ButtonPos>(login, "btnPosDown").PerformClick();
-                WaitFor(() => login.posDownIsSuccess, 180, "data download");
-                Field<TextBoxPos>(login, "UserName").Text = "001";
-                Field<TextBoxPos>(login, "PassWord").Text = "123";
-                Field<ButtonPos>(login, "btnLogin").PerformClick();
-                RetailForm retail = null;
-                WaitFor(() => (retail = Application.OpenForms.OfType<RetailForm>().FirstOrDefault()) != null && retail.Visible, 60, "sale screen");
-                retail.Dispose();
-            }
+            SetCulture();
+            FreshDatabases(dir);
+            Setup(erp.ServiceUrl);
+            using (Login login = DownloadData())
+                LogIn(login).Dispose();
             File.Copy(Path.Combine(dir, "posdata.s3db"), Path.Combine(dir, "posdata.downloaded"), true);
         }
 
@@ -91,27 +61,6 @@ namespace Promo.Tests
         {
             using (DBHelper db = new DBHelper(Settings.DbConnectionString))
                 return db.ExecuteFirstRowSQL(sql);
-        }
-
-        public static T Field<T>(object obj, string name)
-        {
-            Type type = obj.GetType();
-            FieldInfo field;
-            while ((field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)) == null)
-                type = type.BaseType;
-            return (T)field.GetValue(obj);
-        }
-
-        /// <summary>Pumps the message loop until done() or the time is up.</summary>
-        public static void WaitFor(Func<bool> done, int seconds, string what)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done())
-            {
-                if (DateTime.Now > end) throw new TimeoutException(what);
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
         }
 
         /// <summary>

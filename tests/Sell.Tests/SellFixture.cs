@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,6 +7,7 @@ using System.Windows.Forms;
 using Calmebex.PosBLL;
 using Calmebex.PosUI;
 using ZalneVio.Controls;
+using static TestSupport.TillStart;
 using Timer = System.Windows.Forms.Timer;
 
 namespace Sell.Tests
@@ -23,48 +23,12 @@ namespace Sell.Tests
 
         public SellFixture()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            File.Copy(Path.Combine(dir, "factory", "posdata.s3db"), Path.Combine(dir, "posdata.s3db"), true);
-            File.Copy(Path.Combine(dir, "factory", "masterForm"), Path.Combine(dir, "masterForm"), true);
-            foreach (string file in new[] { "RetailData.xml", "keys", "SynSystemTime.ini", Path.Combine("data", "DownData.ini") })
-                File.Delete(Path.Combine(dir, file));
-            if (Directory.Exists(Path.Combine(dir, "data", "downloaddata")))
-                Directory.Delete(Path.Combine(dir, "data", "downloaddata"), true);
-            // as Program.Main sets it: the general date format is yyyy-MM-dd HH:mm:ss
-            CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
-            culture.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
-            culture.DateTimeFormat.LongTimePattern = "HH:mm:ss";
-            Thread.CurrentThread.CurrentCulture = culture;
-            CultureInfo.DefaultThreadCurrentCulture = culture;
-
-            PosLiveUpdateManager.InitPosVerNum();
-            using (WebServiceConfig setup = new WebServiceConfig())
-            {
-                setup.Show();
-                setup.Controls["txtUrl"].Text = Erp.ServiceUrl;
-                setup.Controls["txtDataBase"].Text = "demo";
-                setup.Controls["txtPosId"].Text = "1";
-                ((Button)setup.Controls["btnOk"]).PerformClick();
-            }
-            Login login = new Login(true);
-            try
-            {
-                login.Show();
-                SaleScreen.WaitFor(() => login.Visible, 10, "login shown");
-                SaleScreen.Field<ButtonPos>(login, "btnPosDown").PerformClick();
-                SaleScreen.WaitFor(() => login.posDownIsSuccess, 180, "data download");
-                SaleScreen.Field<TextBoxPos>(login, "UserName").Text = "001";
-                SaleScreen.Field<TextBoxPos>(login, "PassWord").Text = "123";
-                SaleScreen.Field<ButtonPos>(login, "btnLogin").PerformClick();
-                SaleScreen.WaitFor(() => Application.OpenForms.OfType<RetailForm>().Any(f => f.Visible), 60, "sale screen");
-            }
-            finally
-            {
+            SetCulture();
+            FreshDatabases(AppDomain.CurrentDomain.BaseDirectory);
+            Setup(Erp.ServiceUrl);
+            using (Login login = DownloadData())
                 // Dispose, not Close: closing the sale screen that Login opened ends the program
-                foreach (RetailForm retail in Application.OpenForms.OfType<RetailForm>().ToList())
-                    retail.Dispose();
-                login.Dispose();
-            }
+                LogIn(login).Dispose();
         }
 
         public void Dispose()
@@ -122,23 +86,6 @@ namespace Sell.Tests
                 throw new InvalidOperationException("unanswered dialog: " + unexpected);
             if (waiting > 0)
                 throw new InvalidOperationException(waiting + " expected dialog(s) never shown");
-        }
-
-        internal static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
-        /// <summary>Pumps the message loop until done() or the time is up.</summary>
-        internal static void WaitFor(Func<bool> done, int seconds, string what)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done())
-            {
-                if (DateTime.Now > end) throw new TimeoutException(what);
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
         }
 
         /// <summary>A key pressed on the sale screen (KeyPreview: the function keys and Enter reach the form).</summary>

@@ -8,6 +8,7 @@ using Calmebex.PosBLL;
 using Calmebex.PosModel;
 using Calmebex.PosUI;
 using Xunit;
+using static TestSupport.TillStart;
 using ZalneVio.Controls;
 
 namespace Sell.Tests

@@ -8,6 +8,7 @@ using Calmebex.PosUI;
 using LitJson;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using TestSupport;
 using Xunit;
 
 namespace Stock.Tests
@@ -27,7 +28,7 @@ namespace Stock.Tests
 
         private static DataGridView Grid(Form selector)
         {
-            return Till.Field<DataGridView>(selector, "grid");
+            return TillStart.Field<DataGridView>(selector, "grid");
         }
 
         private static string[] Rows(DataGridView grid, params string[] columns)
@@ -70,10 +71,10 @@ namespace Stock.Tests
             till.OnDialog<DepositBillSelector>(f => { Till.Click(f, "btnOk"); return true; });
             till.OnDialog<DepositGoods>(f =>
             {
-                DataGridViewRow row = Till.Field<DataGridView>(f, "DetailGrid").Rows[0];
+                DataGridViewRow row = TillStart.Field<DataGridView>(f, "DetailGrid").Rows[0];
                 row.Cells["ckAll"].Value = true;
                 row.Cells["depositqty"].Value = "3";
-                Till.Field<Control>(f, "txtDepositPerson").Text = "李四";
+                TillStart.Field<Control>(f, "txtDepositPerson").Text = "李四";
                 Till.Click(f, "BtnOk");
                 return true;
             });
@@ -89,7 +90,7 @@ namespace Stock.Tests
                 string[] rows = null;
                 till.OnDialog<StockQueryFrm>(f =>
                 {
-                    Till.Field<Control>(f, "txtPtype").Text = "P0004";
+                    TillStart.Field<Control>(f, "txtPtype").Text = "P0004";
                     Till.Click(f, "btnFilter");
                     rows = Rows(Grid(f), "kfullname", "pusercode", "qty");
                     f.Close();
@@ -111,7 +112,7 @@ namespace Stock.Tests
                 string[] rows = null;
                 till.OnDialog<StockQueryFrm>(f =>
                 {
-                    qty = Till.Field<Control>(f, "txtQty").Text;
+                    qty = TillStart.Field<Control>(f, "txtQty").Text;
                     rows = Rows(Grid(f), "kfullname", "qty");
                     Till.Click(f, "btnOk");
                     return true;
@@ -144,7 +145,7 @@ namespace Stock.Tests
                 string qty = null;
                 till.OnDialog<StockQueryFrm>(f =>
                 {
-                    qty = Till.Field<Control>(f, "txtQty").Text;
+                    qty = TillStart.Field<Control>(f, "txtQty").Text;
                     Till.Click(f, "btnOk");
                     f.Close();
                     return true;
@@ -226,7 +227,7 @@ namespace Stock.Tests
                 Assert.Equal(new[] { billCode + " 李四 P0002 3 2 1" }, rows);
 
                 // the deposit and the pick-up were both uploaded
-                Till.WaitFor(() => till.Kept("depositBills").Count == uploaded + 2, 10, "deposit uploads");
+                TillStart.WaitFor(() => till.Kept("depositBills").Count == uploaded + 2, 10, "deposit uploads");
                 JsonData detail = till.Kept("depositBills").Last()["details"][0];
                 Assert.Equal("3 2", detail["depositedqty"] + " " + detail["pickedupqty"]);
             }
@@ -263,9 +264,9 @@ namespace Stock.Tests
                 string[] rows = null;
                 till.OnDialog<PtypeDeliveryStatForm>(f =>
                 {
-                    Till.Field<DateTimePicker>(f, "dateTimePicker1").Value = new DateTime(2024, 5, 1);
+                    TillStart.Field<DateTimePicker>(f, "dateTimePicker1").Value = new DateTime(2024, 5, 1);
                     Till.Click(f, "btnQuery");
-                    DataGridView grid = Till.Field<DataGridView>(f, "dataGridViewPos1");
+                    DataGridView grid = TillStart.Field<DataGridView>(f, "dataGridViewPos1");
                     if (grid.Columns[column].Visible)
                         rows = Rows(grid, "usercode", column);
                     f.Close();
@@ -294,14 +295,14 @@ namespace Stock.Tests
                 string[] rows = null, byHandler = null;
                 till.OnDialog<PtypeDeliveryStatForm>(f =>
                 {
-                    Till.Field<DateTimePicker>(f, "dateTimePicker1").Value = new DateTime(2024, 5, 1);
-                    Till.DoubleClick(Till.Field<Control>(f, "txtInktype"));
+                    TillStart.Field<DateTimePicker>(f, "dateTimePicker1").Value = new DateTime(2024, 5, 1);
+                    Till.DoubleClick(TillStart.Field<Control>(f, "txtInktype"));
                     Till.Click(f, "btnQuery");
-                    rows = Rows(Till.Field<DataGridView>(f, "dataGridViewPos1"), "usercode", "deliveryqty", "onwayqty");
+                    rows = Rows(TillStart.Field<DataGridView>(f, "dataGridViewPos1"), "usercode", "deliveryqty", "onwayqty");
                     Till.Click(f, "btnExport");
-                    Till.DoubleClick(Till.Field<Control>(f, "txtEtype"));
+                    Till.DoubleClick(TillStart.Field<Control>(f, "txtEtype"));
                     Till.Click(f, "btnQuery");
-                    byHandler = Rows(Till.Field<DataGridView>(f, "dataGridViewPos1"), "usercode", "deliveryqty", "onwayqty");
+                    byHandler = Rows(TillStart.Field<DataGridView>(f, "dataGridViewPos1"), "usercode", "deliveryqty", "onwayqty");
                     f.Close();
                     return true;
                 });

@@ -1,15 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Calmebex.PosBLL;
 using Calmebex.PosUI;
 using LitJson;
 using ZalneVio.Controls;
+using static TestSupport.TillStart;
 
 namespace Stock.Tests
 {
@@ -28,41 +27,15 @@ namespace Stock.Tests
 
         public Till()
         {
-            // as Program.Main sets it: the general date format is yyyy-MM-dd HH:mm:ss
-            CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
-            culture.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
-            culture.DateTimeFormat.LongTimePattern = "HH:mm:ss";
-            Thread.CurrentThread.CurrentCulture = culture;
-            CultureInfo.DefaultThreadCurrentCulture = culture;
-            foreach (string db in new[] { "posdata.s3db", "masterForm" })
-                File.Copy(Path.Combine(dir, "factory", db), Path.Combine(dir, db), true);
-            foreach (string file in new[] { "RetailData.xml", "keys", "SynSystemTime.ini", Path.Combine("data", "DownData.ini") })
-                File.Delete(Path.Combine(dir, file));
-
-            PosLiveUpdateManager.InitPosVerNum();
-            using (WebServiceConfig setup = new WebServiceConfig())
+            SetCulture();
+            FreshDatabases(dir);
+            Setup(Erp.ServiceUrl);
+            using (Login login = DownloadData())
+            using (RetailForm retail = LogIn(login))
             {
-                setup.Show();
-                setup.Controls["txtUrl"].Text = Erp.ServiceUrl;
-                setup.Controls["txtDataBase"].Text = "demo";
-                setup.Controls["txtPosId"].Text = "1";
-                ((Button)setup.Controls["btnOk"]).PerformClick();
-            }
-            using (Login login = new Login(true))
-            {
-                login.Show();
-                WaitFor(() => login.Visible, 10, "login shown");
-                Field<ButtonPos>(login, "btnPosDown").PerformClick();
-                WaitFor(() => login.posDownIsSuccess, 180, "data download");
-                Field<TextBoxPos>(login, "UserName").Text = "001";
-                Field<TextBoxPos>(login, "PassWord").Text = "123";
-                Field<ButtonPos>(login, "btnLogin").PerformClick();
-                RetailForm retail = null;
-                WaitFor(() => (retail = Application.OpenForms.OfType<RetailForm>().FirstOrDefault()) != null && retail.Visible, 60, "sale screen");
                 // the download leaves the till offline (Login.acsyPos_FormClosed): the cashier switches to online
                 Run(retail, "StatusSwitch");
                 WaitFor(() => retail.lblTip.Text == "已切换到联机状态", 10, "online");
-                retail.Dispose();
             }
             File.Copy(Path.Combine(dir, "posdata.s3db"), Path.Combine(dir, "posdata.downloaded"), true);
         }
@@ -147,28 +120,6 @@ namespace Stock.Tests
         public static void DoubleClick(Control control)
         {
             typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
-        }
-
-        public static T Field<T>(object form, string name)
-        {
-            for (Type type = form.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (field != null) return (T)field.GetValue(form);
-            }
-            throw new MissingFieldException(form.GetType().Name, name);
-        }
-
-        /// <summary>Pumps the message loop until done() or the time is up.</summary>
-        public static void WaitFor(Func<bool> done, int seconds, string what)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done())
-            {
-                if (DateTime.Now > end) throw new TimeoutException(what);
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
         }
 
         /// <summary>A list the stand-in keeps in its state (App_Data/ErpState.json), e.g. transferApplies.</summary>

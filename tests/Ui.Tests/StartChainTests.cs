@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -9,6 +8,7 @@ using Calmebex.PosBLL;
 using Calmebex.PosUI;
 using Xunit;
 using ZalneVio.Controls;
+using static TestSupport.TillStart;
 using ZalneVio.Controls.TouchScreenControl;
 
 namespace Ui.Tests
@@ -24,36 +24,8 @@ namespace Ui.Tests
         public StartChainTests(Erp.Tests.ErpFixture erp)
         {
             this.erp = erp;
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            File.Copy(Path.Combine(dir, "factory", "posdata.s3db"), Path.Combine(dir, "posdata.s3db"), true);
-            File.Copy(Path.Combine(dir, "factory", "masterForm"), Path.Combine(dir, "masterForm"), true);
-            foreach (string file in new[] { "RetailData.xml", "keys", "SynSystemTime.ini", Path.Combine("data", "DownData.ini") })
-                File.Delete(Path.Combine(dir, file));
-            if (Directory.Exists(Path.Combine(dir, "data", "downloaddata")))
-                Directory.Delete(Path.Combine(dir, "data", "downloaddata"), true);
-            // as Program.Main sets it: the general date format is yyyy-MM-dd HH:mm:ss
-            CultureInfo culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
-            culture.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
-            culture.DateTimeFormat.LongTimePattern = "HH:mm:ss";
-            Thread.CurrentThread.CurrentCulture = culture;
-            CultureInfo.DefaultThreadCurrentCulture = culture;
-        }
-
-        private static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
-        /// <summary>Pumps the message loop until done() or the time is up.</summary>
-        private static void WaitFor(Func<bool> done, int seconds, string what)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done())
-            {
-                if (DateTime.Now > end) throw new TimeoutException(what);
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
+            FreshDatabases(AppDomain.CurrentDomain.BaseDirectory);
+            SetCulture();
         }
 
         [Fact]
