@@ -33,6 +33,13 @@ namespace Galbenia.Tests
         {
             return HttpContext.Current.Session[key];
         }
+
+        /// <summary>Keeps a pager data source in the session, as a page with a grid does.</summary>
+        [WebMethod(EnableSession = true)]
+        public void KeepPager(string pagerId)
+        {
+            HttpContext.Current.Session[pagerId] = new NumberPager();
+        }
     }
 
     /// <summary>

@@ -30,6 +30,22 @@ namespace Galbenia.Common {
 			FieldInfo field = type.GetField(name, flags);
 			return field != null ? new PropInfo(field.GetValue(obj)) : null;
 		}
+
+		/// <summary>
+		/// 是否简单类型（基元类型、decimal、string、DateTime，或它们的可空类型）。
+		/// underlyingType 总是给出可空类型的基础类型（其它类型就是它本身），枚举也一样。
+		/// </summary>
+		public static bool IsPrimitiveType(Type type, out Type underlyingType) {
+			underlyingType = Nullable.GetUnderlyingType(type) ?? type;
+			return underlyingType.IsPrimitive || underlyingType == typeof(decimal) || underlyingType == typeof(string) || underlyingType == typeof(DateTime);
+		}
+	}
+
+	public static class DateUtils {
+		/// <summary>日期时间写成 yyyy-MM-dd HH:mm:ss。</summary>
+		public static string DateTimeToStr(object value) {
+			return ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+		}
 	}
 
 	public static class StringUtils {

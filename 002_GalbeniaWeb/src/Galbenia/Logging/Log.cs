@@ -18,6 +18,14 @@ namespace Galbenia.Logging {
 			Write("INFO", message, null);
 		}
 
+		public static void Warn(string message) {
+			Write("WARN", message, null);
+		}
+
+		public static void WarnFormat(string format, params object[] args) {
+			Warn(string.Format(format, args));
+		}
+
 		private static void Write(string level, string message, Exception ex) {
 			try {
 				string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log");

@@ -23,7 +23,7 @@ namespace Galbenia.Web.Validation.Validators
 		/// Only the upper bound is used; the lower bound is null with Ignore.
 		/// </summary>
 		public MaxValueValidator(IComparable upperBound, RangeBoundaryType upperBoundType, string messageTemplate, bool negated)
-			: base(upperBound, upperBoundType, null, RangeBoundaryType.Ignore, messageTemplate, negated)
+			: base(null, RangeBoundaryType.Ignore, upperBound, upperBoundType, messageTemplate, negated)
 		{
 		}
 
