@@ -74,6 +74,41 @@ namespace Galbenia.Tests
             Assert.Contains("using a GET request, which is not allowed", (string)ReadJsonObject(response)["Message"]);
         }
 
+        /// <summary>A session that keeps the pager "numbers".</summary>
+        private CookieContainer SessionWithPager()
+        {
+            var cookies = new CookieContainer();
+            host.Send("POST", host.ServiceUrl("KeepPager"), Json, "{\"pagerId\":\"numbers\"}", cookies).Close();
+            return cookies;
+        }
+
+        /// <summary>DataService's GetPagerData (the grids' paging).</summary>
+        private HttpWebResponse GetPagerData(CookieContainer cookies, string queryParams, int first, int count)
+        {
+            return host.Send("POST", host.BaseUrl + "Galbenia.Web.Script.DataService.ajax/GetPagerData", Json,
+                "{\"pagerId\":\"numbers\",\"queryParams\":" + queryParams + ",\"orders\":null,\"filter\":null,\"first\":" + first + ",\"count\":" + count + "}", cookies);
+        }
+
+        [Fact]
+        public void GetPagerData_AnswersAPageOfThePagerKeptInTheSession()
+        {
+            IHashObject page = ReadJsonObject(GetPagerData(SessionWithPager(), "null", 1, 2));
+
+            Assert.Equal(5, page["itemCount"]);
+            Assert.Equal(new object[] { 2, 3 }, page["itemList"]);
+        }
+
+        [Fact]
+        public void PagerQueryAboveItsMaxValue_IsRefused()
+        {
+            CookieContainer cookies = SessionWithPager();
+            Assert.Equal(new object[] { 1, 2, 3, 4, 5 }, ReadJsonObject(GetPagerData(cookies, "{\"Count\":5}", 0, 10))["itemList"]);
+
+            HttpWebResponse refused = GetPagerData(cookies, "{\"Count\":12}", 0, 10);
+            Assert.Equal(500, (int)refused.StatusCode);
+            Assert.Contains("必须小于等于“10”", (string)ReadJsonObject(refused)["Message"]);
+        }
+
         [Fact]
         public void Captcha_StoresItsCodeForTheSession()
         {

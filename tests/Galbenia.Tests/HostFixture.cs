@@ -4,9 +4,12 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Linq;
 using System.Web;
 using AjaxHost;
 using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
+using Galbenia.Web.Validation.Validators;
 
 namespace Galbenia.Tests
 {
@@ -39,6 +42,33 @@ namespace Galbenia.Tests
         public void KeepPager(string pagerId)
         {
             HttpContext.Current.Session[pagerId] = new NumberPager();
+        }
+    }
+
+    public class NumberQuery
+    {
+        [MaxValue(10)]
+        public int Count;
+    }
+
+    /// <summary>A pager over the numbers 1..Count (5 until a query sets it).</summary>
+    public class NumberPager : PagerDataSource
+    {
+        private int itemCount = 5;
+
+        public override void SetQueryParams(IHashObject queryParams)
+        {
+            itemCount = ConvertToType<NumberQuery>(queryParams).Count;
+        }
+
+        public override int GetItemCount()
+        {
+            return itemCount;
+        }
+
+        public override object GetItemList(int first, int count)
+        {
+            return Enumerable.Range(first + 1, Math.Min(count, itemCount - first)).ToArray();
         }
     }
 

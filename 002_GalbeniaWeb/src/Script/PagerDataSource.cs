@@ -237,14 +237,13 @@ namespace Galbenia.Web.Script {
 
 	/// <summary>按一个字段排序。</summary>
 	public class DataOrder {
+		public readonly string DataField;
+		public readonly bool Ascending;
+
 		public DataOrder(string dataField, bool ascending) {
 			DataField = dataField;
 			Ascending = ascending;
 		}
-
-		public string DataField { get; private set; }
-
-		public bool Ascending { get; private set; }
 	}
 
 	/// <summary>过滤方式：客户端给的数值，由实现 IPagerDataFilter 的数据源解释（各值的名称不在本框架片段中）。</summary>
@@ -253,6 +252,9 @@ namespace Galbenia.Web.Script {
 
 	/// <summary>一个字段的过滤条件：值，或 value1、value2 之间。</summary>
 	public class DataFilterItem {
+		public readonly string DataField, Value, Value1, Value2;
+		public readonly DataFilterType Type;
+
 		public DataFilterItem(string dataField, string value, DataFilterType type, string value1, string value2) {
 			DataField = dataField;
 			Value = value;
@@ -260,28 +262,17 @@ namespace Galbenia.Web.Script {
 			Value1 = value1;
 			Value2 = value2;
 		}
-
-		public string DataField { get; private set; }
-
-		public string Value { get; private set; }
-
-		public DataFilterType Type { get; private set; }
-
-		public string Value1 { get; private set; }
-
-		public string Value2 { get; private set; }
 	}
 
 	/// <summary>过滤条件；append 时加在当前的过滤之上。</summary>
 	public class DataFilter {
+		public readonly DataFilterItem[] Items;
+		public readonly bool Append;
+
 		public DataFilter(DataFilterItem[] items, bool append) {
 			Items = items;
 			Append = append;
 		}
-
-		public DataFilterItem[] Items { get; private set; }
-
-		public bool Append { get; private set; }
 	}
 }
 

@@ -2,11 +2,10 @@ using System;
 using System.IO;
 using System.Web;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Common;
 
 namespace Galbenia.Web.Script.UI {
 	/// <summary>
-	/// 客户端保存的界面配置，存为 JSON 文件：App_Data/UIConfig/&lt;kind&gt;/&lt;转义后的 id&gt;.json。
+	/// 客户端保存的界面配置，存为 JSON 文件（UTF-8）：App_Data/UIConfig/&lt;kind&gt;/&lt;转义后的 id&gt;.json。
 	/// </summary>
 	public class UIConfigJsonFileStore {
 		private readonly string kind;
@@ -17,9 +16,9 @@ namespace Galbenia.Web.Script.UI {
 
 		/// <summary>保存 id 的配置，替换原有的。</summary>
 		public void Save(string id, object data) {
-			string dir = Path.Combine(Path.Combine(Path.Combine(HttpRuntime.AppDomainAppPath, "App_Data"), "UIConfig"), kind);
+			string dir = Path.Combine(HttpRuntime.AppDomainAppPath, "App_Data", "UIConfig", kind);
 			Directory.CreateDirectory(dir);
-			File.WriteAllText(Path.Combine(dir, Uri.EscapeDataString(id) + ".json"), JavaScriptSerializer.CreateInstance().Serialize(data), InternalUtils.DefaultEncoding);
+			File.WriteAllText(Path.Combine(dir, Uri.EscapeDataString(id) + ".json"), JavaScriptSerializer.CreateInstance().Serialize(data));
 		}
 	}
 

@@ -43,7 +43,6 @@ namespace Galbenia.Web.Validation.Validators {
 
 		protected RangeValidator(T lowerBound, RangeBoundaryType lowerBoundType, T upperBound, RangeBoundaryType upperBoundType, string messageTemplate, bool negated)
 			: base(messageTemplate, negated) {
-			ValidatorArgumentsValidatorHelper.ValidateRangeValidator(lowerBound, lowerBoundType, upperBound, upperBoundType);
 			rangeChecker = new RangeChecker<T>(lowerBound, lowerBoundType, upperBound, upperBoundType);
 		}
 
@@ -66,6 +65,11 @@ namespace Galbenia.Web.Validation.Validators {
 	}
 
 	public sealed class RangeChecker<T> where T : IComparable {
+		public readonly T LowerBound;
+		public readonly RangeBoundaryType LowerBoundType;
+		public readonly T UpperBound;
+		public readonly RangeBoundaryType UpperBoundType;
+
 		internal RangeChecker(T lowerBound, RangeBoundaryType lowerBoundType, T upperBound, RangeBoundaryType upperBoundType) {
 			LowerBound = lowerBound;
 			LowerBoundType = lowerBoundType;
@@ -73,27 +77,12 @@ namespace Galbenia.Web.Validation.Validators {
 			UpperBoundType = upperBoundType;
 		}
 
-		public T LowerBound { get; private set; }
-
-		public RangeBoundaryType LowerBoundType { get; private set; }
-
-		public T UpperBound { get; private set; }
-
-		public RangeBoundaryType UpperBoundType { get; private set; }
-
 		/// <summary>null 值小于任何边界。</summary>
 		internal bool IsInRange(T target) {
-			if (LowerBoundType != RangeBoundaryType.Ignore) {
-				int c = LowerBound.CompareTo(target);
-				if (c > 0 || (c == 0 && LowerBoundType == RangeBoundaryType.Exclusive))
-					return false;
-			}
-			if (UpperBoundType != RangeBoundaryType.Ignore) {
-				int c = UpperBound.CompareTo(target);
-				if (c < 0 || (c == 0 && UpperBoundType == RangeBoundaryType.Exclusive))
-					return false;
-			}
-			return true;
+			int lower = LowerBoundType == RangeBoundaryType.Ignore ? -1 : LowerBound.CompareTo(target);
+			int upper = UpperBoundType == RangeBoundaryType.Ignore ? 1 : UpperBound.CompareTo(target);
+			return (lower < 0 || (lower == 0 && LowerBoundType == RangeBoundaryType.Inclusive))
+				&& (upper > 0 || (upper == 0 && UpperBoundType == RangeBoundaryType.Inclusive));
 		}
 	}
 
