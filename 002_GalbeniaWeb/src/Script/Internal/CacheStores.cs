@@ -1,37 +1,51 @@
+using System.Collections.Concurrent;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
 
 namespace Galbenia.Web.Script.Internal {
 	/// <summary>
-	/// memcached 中的 DataTable 缓存。本框架片段中没有 memcached 客户端：写入总是不成功（DataTableCache 于是写到文件缓存），
-	/// 读取和查找都找不到。
+	/// memcached 中的 DataTable 缓存。本框架片段中没有 memcached 客户端，表存在本进程的内存中（按会话 ID 和项 ID，存副本）。
 	/// </summary>
 	internal class MemcachedStore : CacheStoreBase {
+		private static readonly ConcurrentDictionary<string, DataTable> tables = new ConcurrentDictionary<string, DataTable>();
+
 		public MemcachedStore(bool isDebugging)
 			: base(isDebugging) {
 		}
 
+		private static string GetKey(string sessionID, string itemID) {
+			return sessionID + "/" + itemID;
+		}
+
 		public bool Write(string sessionID, string itemID, DataTable table, Stopwatch watch) {
-			DebugWarn("没有 memcached 客户端，不写入：{0}", DataTableCache.FormatCacheID(sessionID, itemID));
-			return false;
+			tables[GetKey(sessionID, itemID)] = table.Copy();
+			DebugInfo("写入 memcached：{0}，{1} 毫秒", DataTableCache.FormatCacheID(sessionID, itemID), watch.ElapsedMilliseconds);
+			return true;
 		}
 
 		public DataTable Read(string sessionID, string itemID, Stopwatch watch) {
-			return null;
+			DataTable table;
+			return tables.TryGetValue(GetKey(sessionID, itemID), out table) ? table.Copy() : null;
 		}
 
 		public bool Exists(string sessionID, string itemID) {
-			return false;
+			return tables.ContainsKey(GetKey(sessionID, itemID));
 		}
 
 		public void Remove(string sessionID, string itemID) {
+			DataTable table;
+			tables.TryRemove(GetKey(sessionID, itemID), out table);
 		}
 
 		public void Clear(string sessionID) {
+			foreach (string key in tables.Keys)
+				if (key.StartsWith(sessionID + "/"))
+					Remove(sessionID, key.Substring(sessionID.Length + 1));
 		}
 
 		public void ClearAll() {
+			tables.Clear();
 		}
 	}
 
