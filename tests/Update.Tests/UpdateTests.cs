@@ -62,12 +62,10 @@ namespace Update.Tests
                     zip.PutNextEntry(new ZipEntry("UpdateFiles/print/update.txt"));
                     byte[] text = Encoding.UTF8.GetBytes("1.0 / 0.94");
                     zip.Write(text, 0, text.Length);
-                    // 新版本的功能键；本机已设置的键留下
+                    // 新版本的功能键；本机的键（本机没有 keys 文件，与出厂时一样：默认的键）留下
                     zip.PutNextEntry(new ZipEntry("UpdateFiles/data/keys"));
-                    new BinaryFormatter().Serialize(zip, HotKeys("LockForm", Keys.F9, "ModifyPassWord", Keys.F10));
+                    new BinaryFormatter().Serialize(zip, HotKeys("LockForm", Keys.F9, "btnNewFunction", Keys.F10));
                 }
-                using (FileStream keys = File.Create(Path.Combine(app, "keys")))
-                    new BinaryFormatter().Serialize(keys, HotKeys("LockForm", Keys.F8));
 
                 var start = new ProcessStartInfo("mono", "PosLiveUpdate_Touch.exe") { WorkingDirectory = app, UseShellExecute = false };
                 start.EnvironmentVariables["MONO_IOMAP"] = "all";
@@ -87,8 +85,8 @@ namespace Update.Tests
                 Dictionary<string, HotKeyModel> merged;
                 using (FileStream keys = File.OpenRead(Path.Combine(app, "keys")))
                     merged = (Dictionary<string, HotKeyModel>)new BinaryFormatter().Deserialize(keys);
-                Assert.Equal(Keys.F8, merged["LockForm"].KeysDown.KeyCode);
-                Assert.Equal(Keys.F10, merged["ModifyPassWord"].KeysDown.KeyCode);
+                Assert.Equal(Keys.Pause, merged["LockForm"].KeysDown.KeyCode);
+                Assert.Equal(Keys.F10, merged["btnNewFunction"].KeysDown.KeyCode);
                 Assert.NotNull(Row(pos, "SELECT name FROM sqlite_master WHERE type='table' AND name='Stock'"));
                 Assert.Equal("0.94", Row(master, "SELECT SubValue FROM PosVersionData WHERE SubName='PosVersionSuffix'")["SubValue"]);
             }

@@ -462,7 +462,7 @@ namespace Calmebex.PosUI.UIHelper
             string fileName = string.Format("{0}\\{1}", srcFilePath, "keys");
             
             Dictionary<string, HotKeyModel> newHotKeys = StringHelper.FromBinary<Dictionary<string, HotKeyModel>>(fileName);//新的快捷键
-            Dictionary<string, HotKeyModel> oldHotKeys = StringHelper.FromBinary<Dictionary<string, HotKeyModel>>(AppDomain.CurrentDomain.BaseDirectory + "keys");//旧的快捷键
+            Dictionary<string, HotKeyModel> oldHotKeys = RetailHotKey.ArryKey;//旧的快捷键（keys 文件的键，没有文件时为默认的键）
 
             foreach (string key in oldHotKeys.Keys)
             {
@@ -476,6 +476,7 @@ namespace Calmebex.PosUI.UIHelper
             }
 
             StringHelper.ToBinary(newHotKeys, "keys");
+            RetailHotKey.ArryKey = null;
         }
 
         /// <summary>
