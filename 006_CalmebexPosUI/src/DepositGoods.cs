@@ -167,7 +167,7 @@ namespace Calmebex.PosUI
                     // This is the new running total, the earlier deposits plus this one. For
                     // example, 2 deposited before and 3 now gives 5.
                     detail.depositedqty = Convert.ToDecimal(row.Cells["depositedqty"].Value) + Convert.ToDecimal(row.Cells["depositqty"].Value);
-                    detail.remainqty = Convert.ToDecimal(row.Cells["depositedqty"].Value) - Convert.ToDecimal(row.Cells["pickedupqty"].Value);
+                    detail.remainqty = detail.depositedqty - Convert.ToDecimal(row.Cells["pickedupqty"].Value);
                     detail.BarCode = row.Cells["BarCode"].Value.ToString();
                     detail.depositprice = Convert.ToDecimal(row.Cells["depositprice"].Value);
                     detail.UserCode = row.Cells["UserCode"].Value.ToString();

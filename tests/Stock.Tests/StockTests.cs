@@ -234,6 +234,19 @@ namespace Stock.Tests
         }
 
         [Fact]
+        public void Deposit_LeavesAllItDepositedToPickUp()
+        {
+            using (RetailForm retail = till.Open())
+            {
+                int uploaded = till.Kept("depositBills").Count;
+                string billCode = SellAndDeposit(retail);
+                Assert.Equal(3m, DepositBillManager.GetBill(billCode).details[0].remainqty);
+                TillStart.WaitFor(() => till.Kept("depositBills").Count == uploaded + 1, 10, "deposit upload");
+                Assert.Equal("3", till.Kept("depositBills").Last()["details"][0]["remainqty"].ToString());
+            }
+        }
+
+        [Fact]
         public void PickUp_MoreThanDeposited_IsRefusedAndNothingSaved()
         {
             using (RetailForm retail = till.Open())
