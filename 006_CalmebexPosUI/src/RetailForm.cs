@@ -662,6 +662,16 @@ namespace Calmebex.PosUI
             txbInput.Focus();
         }
 
+        /// <summary>
+        /// 不是交班而关闭零售页面（如 Alt+F4）：收银员离开零售页面、没有交班，回到登录界面等待交班（本人输入密码返回）
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (RetailVar.RetailCurrState != RetailState.ShiftTurn)
+                RetailVar.SetRetailCurrState(RetailState.IsWaitShiftTurn);
+            base.OnFormClosing(e);
+        }
+
         private void RetailForm_Activated(object sender, EventArgs e)
         {
             Calmebex.AppUtils.Hook.Hook.SetPosWindowId(this.Text);

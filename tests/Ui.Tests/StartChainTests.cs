@@ -77,5 +77,29 @@ namespace Ui.Tests
                 login.Dispose();
             }
         }
+
+        [Fact]
+        public void SaleScreenClosedWithoutHandover_LoginWaitsForTheSameCashiersPassword()
+        {
+            Setup(erp.ServiceUrl);
+            Login login = DownloadData();
+            RetailForm retail = LogIn(login);
+            try
+            {
+                retail.Close();
+                WaitFor(() => login.Visible, 10, "login shown again");
+                Assert.False(Field<TextBoxPos>(login, "UserName").Enabled);     // 等待交班：只输入本人的密码
+                Field<TextBoxPos>(login, "PassWord").Text = "123";
+                Field<ButtonPos>(login, "btnLogin").PerformClick();
+                WaitFor(() => (retail = Application.OpenForms.OfType<RetailForm>().FirstOrDefault()) != null && retail.Visible, 60, "sale screen again");
+                Assert.Equal("001", UserInfo.UserCode);
+            }
+            finally
+            {
+                retail.Dispose();
+                login.Dispose();
+                UserInfo.Clear();     // 下一个测试的登录是新的登录
+            }
+        }
     }
 }
