@@ -175,6 +175,8 @@ namespace Calmebex.PosUI.Touch.VKeyBoard
                 NormalImage = normal;
                 pressImage = press;
                 this.TabStop = false;
+                // 点键时不取得焦点：焦点留在目标控件上，窗体的对话框键处理（回车点有焦点的按钮）才不会再点这个键
+                this.SetStyle(ControlStyles.Selectable, false);
                 this.FlatStyle = FlatStyle.Flat;
                 this.FlatAppearance.BorderSize = 0;
                 this.BackgroundImageLayout = ImageLayout.Stretch;
