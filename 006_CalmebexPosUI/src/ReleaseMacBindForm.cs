@@ -404,8 +404,8 @@ namespace Calmebex.PosUI
 
         private void ReStart()
         {
-            // The two-second pause gives the exiting instance time to close before the new one is
-            // launched.
+            // The two-second pause lets the closing forms finish before the new instance is
+            // launched; this instance ends once the new one is started.
             System.Threading.Thread.Sleep(2000);
             Process process = new Process();
             process.StartInfo.FileName = AppDomain.CurrentDomain.BaseDirectory + "Pos_Touch.exe";
@@ -419,6 +419,8 @@ namespace Calmebex.PosUI
                 // The error is logged and then rethrown on the restart thread.
                 throw error;
             }
+            // Application.ExitThread 在 Mono 上只结束了设置对话框的消息循环：结束本进程，放开单实例锁
+            Environment.Exit(0);
         }
         /// <summary>
         /// 是在其他线程上创建的控件, 不能从当前线程访问它，所以这里要使用委托要写成线程安全
