@@ -211,6 +211,14 @@ namespace Calmebex.PosBLL
         }
 
         /// <summary>
+        /// 本机的优惠券单据里这张券是否已出库（售出、没有退库）
+        /// </summary>
+        public static bool IsCouponOut(string couponCode)
+        {
+            return couponService.IsCouponOut(couponCode);
+        }
+
+        /// <summary>
         /// 获取优惠券单据单号
         /// </summary>
         /// <returns></returns>

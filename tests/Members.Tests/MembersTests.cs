@@ -235,6 +235,29 @@ namespace Members.Tests
         }
 
         [Fact]
+        public void CouponOutStock_RefusesASoldCoupon_BackStock_OneNeverSold()
+        {
+            Timer confirm = ConfirmBoxes(new List<string>());
+            List<string> tips = new List<string>();
+            Func<string, Action<CouponStockForm>> stock = code => form =>
+            {
+                Field<TextBoxPos>(form, "txtCouponCode").Text = code;
+                Call(form, "btnAdd_Click");
+                tips.Add(Field<LabelPos>(form, "lblTip").Text);
+                Call(form, "btnOk_Click");
+                form.Close();
+            };
+            Answer(stock("Q10-0001"));
+            Run("btnCouponOutStock");
+            Answer(stock("Q10-0001"));
+            Run("btnCouponOutStock");
+            Answer(stock("QDH-0001"));
+            Run("btnCouponBackStock");
+            confirm.Dispose();
+            Assert.Equal(new[] { "", "优惠券【Q10-0001】已出库！", "优惠券【QDH-0001】未出库！" }, tips);
+        }
+
+        [Fact]
         public void Recharge_RaisesTheCardBalanceOnTheServer()
         {
             string before = null, after = null;

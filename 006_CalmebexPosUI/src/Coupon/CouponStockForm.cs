@@ -105,6 +105,12 @@ namespace Calmebex.PosUI.Coupon
                     lblTip.Text = string.Format("优惠券【{0}】已使用！", info.code);
                     continue;
                 }
+                // 出库只收没有售出的券，退库只收已售出的券：本机的优惠券单据和服务器（isOutBackBill 1 出库、2 退库）都要认可
+                if (CouponManager.IsCouponOut(info.code) != isBackBill || CouponWebService.GetCodeInfo(info.code, isBackBill ? 2 : 1) == null)
+                {
+                    lblTip.Text = string.Format(isBackBill ? "优惠券【{0}】未出库！" : "优惠券【{0}】已出库！", info.code);
+                    continue;
+                }
                 int index = dgvCoupon.Rows.Add();
                 DataGridViewRow row = dgvCoupon.Rows[index];
                 row.Cells["CouponCode"].Value = info.code;

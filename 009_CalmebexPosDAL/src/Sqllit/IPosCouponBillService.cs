@@ -32,5 +32,10 @@ namespace Calmebex.PosDAL.Sqllit
         /// <param name="typeid"></param>
         /// <returns></returns>
         bool IsApplyStype(string sid, string typeid);
+
+        /// <summary>
+        /// 本机的优惠券单据里这张券是否已出库（出库多于退库）
+        /// </summary>
+        bool IsCouponOut(string couponCode);
     }
 }

@@ -332,6 +332,20 @@ namespace Calmebex.PosDAL.Sqllit
                 return false;
             }
         }
+
+        /// <summary>
+        /// 本机的优惠券单据里这张券是否已出库（出库多于退库）
+        /// </summary>
+        public bool IsCouponOut(string couponCode)
+        {
+            using (DBUtility.DBHelper db = new DBUtility.DBHelper(Settings.DbConnectionString))
+            {
+                db.AddParameter("@CouponCode", couponCode);
+                DataRow dr = db.ExecuteFirstRowSQL(@"select (select count(*) from Coupon_OutBill_Pos where CouponCode=@CouponCode)
+                    - (select count(*) from Coupon_BackBill_Pos where CouponCode=@CouponCode) as outqty");
+                return Convert.ToInt32(dr["outqty"]) > 0;
+            }
+        }
         #endregion
 
     }

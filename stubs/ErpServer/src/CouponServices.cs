@@ -25,6 +25,9 @@ namespace GalbeniaServer.Pos
             return TypeNames[d.couponTypes.First(x => x.ctypeid == c.ctypeid).type];
         }
 
+        /// <summary>
+        /// 按券号查券。isOutBackBill：0 销售时用券，1 优惠券出库，2 优惠券退库；用过的券已经售出，不能再出库。
+        /// </summary>
         [WebMethod]
         public Dictionary<string, object> GetCodeInfo(string database, int posid, string code, int isOutBackBill = 0)
         {
@@ -32,7 +35,7 @@ namespace GalbeniaServer.Pos
             {
                 ErpData d = Erp.Open(database);
                 Coupon c = d.coupons.FirstOrDefault(x => x.code == code);
-                return c == null ? null : Info(d, c);
+                return c == null || (isOutBackBill == 1 && c.expensedate != null) ? null : Info(d, c);
             }
         }
 
