@@ -128,8 +128,9 @@ namespace Controls.Tests
                 Assert.True(popup.Visible);
                 VKeyboard keyboard = popup.Controls.OfType<VKeyboard>().Single();
                 Func<string, Button> key = text => keyboard.Controls.OfType<Button>().Single(b => b.Text == text);
+                // tapped as the mouse does: the keys take no focus, and PerformClick clicks only controls that can
                 foreach (string text in new[] { "a", "b", "Del", "Caps", "C", "1", "Space", "Enter" })
-                    key(text).PerformClick();
+                    Tap(key(text));
 
                 Assert.Equal("aC1 ", box.Text);
                 Assert.True(enter);
