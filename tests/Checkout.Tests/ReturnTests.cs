@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Windows.Forms;
 using Calmebex.Enums;
 using Calmebex.PosModel;
 using Calmebex.PosUI;
@@ -38,6 +39,40 @@ namespace Checkout.Tests
                 string receipt = Till.Added(till.Receipts, receipts);
                 Assert.Contains("单据类型：退货", receipt);
                 Assert.Contains("退款：", receipt);
+            }
+        }
+
+        /// <summary>
+        /// A bill is returned no more than it was sold: a second return loads only what is left and refunds each payment only
+        /// what is left of it; a bill returned in full is refused.
+        /// </summary>
+        [Fact]
+        public void A_bill_is_returned_and_refunded_only_once()
+        {
+            using (RetailForm retail = till.Open())
+            {
+                Sell(retail, Noodles, Water);
+                Run(retail, "Balance", Till.On<BalanceForm>(f => { Pay(f, "3"); Row(f, "微信").Text = "5.00"; f.DoOk(); }));
+                BillIndex sale = Saved(retail);
+
+                StartReturn(retail, BuyBackSteps.BuyBackForMJ, sale.BillCode);
+                retail.dgvMain.CurrentCell = retail.dgvMain.Rows[0].Cells["fullname"];
+                Run(retail, "btnChange", Till.OnMessage());
+                Run(retail, "Balance", Till.On<BuyBackBalanceForm>(f => { Till.ClickText(f, "微信"); f.DoOk(); }));
+                Assert.Equal(2m, Account(Saved(retail), "微信").ATotal);
+
+                StartReturn(retail, BuyBackSteps.BuyBackForBill, sale.BillCode);
+                Assert.Equal("康师傅红烧牛肉面", retail.dgvMain.Rows.Cast<DataGridViewRow>().Single().Cells["fullname"].Value);
+                Run(retail, "Balance", Till.On<BuyBackBalanceForm>(f =>
+                {
+                    Till.ClickText(f, "微信");
+                    Assert.Equal("3.00", Row(f, "微信").Text);
+                    f.DoOk();
+                }));
+
+                StartReturn(retail, BuyBackSteps.BuyBackForBill, sale.BillCode);
+                Assert.Equal(0, retail.dgvMain.Rows.Count);
+                Assert.Equal(string.Format("原小票【{0}】已全部退货！", sale.BillCode), retail.lblTip.Text);
             }
         }
     }

@@ -121,6 +121,9 @@ namespace Checkout.Tests
                 Assert.Equal(8m, Account(back, "现金").ATotal);
 
                 string overBill = null;
+                Sell(retail, Noodles, Noodles, Noodles);
+                Run(retail, "Balance", Till.On<BalanceForm>(f => f.DoOk()));
+                sale = Saved(retail);
                 StartReturn(retail, BuyBackSteps.BuyBackForMJ, sale.BillCode);
                 Run(retail, "Balance", Till.On<BuyBackBalanceForm>(f =>
                 {
@@ -129,7 +132,7 @@ namespace Checkout.Tests
                     f.DoCancel();
                 }));
                 Assert.Equal("退款金额13.50大于原单实收金额13.00，不能退货！", overBill);
-                Assert.Equal(back.PosBillNumberID, Saved(retail).PosBillNumberID);
+                Assert.Equal(sale.PosBillNumberID, Saved(retail).PosBillNumberID);
             }
         }
     }

@@ -20,7 +20,7 @@ namespace Calmebex.PosUI
 {
     /// <summary>
     /// 退货退款：应退金额默认全部退现金；按原单、按小票退货时可按原单的付款方式原路退回（支付宝、易支付调退款接口，
-    /// 储值卡退回卡上，其他方式按原科目记退款），每种不超过原单该付款的金额，其余退现金。
+    /// 储值卡退回卡上，其他方式按原科目记退款），每种不超过原单该付款还没有退的金额，其余退现金。
     /// 确定后由 DoBalance.DoAllBalance 保存退货单（退款各笔为正数）、打印、开钱箱，再把结算结果交给 callback。
     /// </summary>
     public class BuyBackBalanceForm : SkinForm
@@ -65,9 +65,18 @@ namespace Calmebex.PosUI
 
             if (RetailVar.backBillNumberID > 0)
             {
-                List<PosPayAccount> list = AbstractDALFactory<IPosMulAccount>.ChooseFactory().GetDataById(RetailVar.backBillNumberID.ToString());
+                IPosMulAccount mulAccount = AbstractDALFactory<IPosMulAccount>.ChooseFactory();
+                List<PosPayAccount> list = mulAccount.GetDataById(RetailVar.backBillNumberID.ToString());
                 if (list != null)
+                {
+                    // 原单各笔付款减去以前的退货已退的金额
+                    foreach (PosPayAccount back in mulAccount.GetBackDataById(RetailVar.backBillNumberID.ToString()))
+                    {
+                        PosPayAccount account = list.Find(a => a.atypeid == back.atypeid);
+                        if (account != null) account.atotal -= back.atotal;
+                    }
                     accounts = list.FindAll(a => !string.IsNullOrEmpty(a.PayStyle) && a.atotal > 0);
+                }
             }
             DataTable ways = new DataTable();
             ways.Columns.Add("FullName");

@@ -64,7 +64,7 @@ namespace Calmebex.PosUI.UIHelper
         }
 
         /// <summary>
-        /// 载入原小票：明细数量、金额取负数（原数量记在 oldqty，退货数量不能超过它），原单的会员卡、客户、优惠券一并带出
+        /// 载入原小票：明细未退的数量、金额取负数（未退数量记在 oldqty，退货数量不能超过它），原单的会员卡、客户、优惠券一并带出
         /// </summary>
         private static void LoadBill(BuyBackSteps type, string billCode)
         {
@@ -78,6 +78,20 @@ namespace Calmebex.PosUI.UIHelper
             {
                 Retail.lblTip.Text = string.Format("【{0}】不是销售小票，不能退货！", billCode);
                 return;
+            }
+            // 只载入还没有退的数量（BackQty 为以前的退货已退的数量），全部退完的小票不能再退
+            bill.details.RemoveAll(d => d.Qty == d.BackQty);
+            if (bill.details.Count == 0)
+            {
+                Retail.lblTip.Text = string.Format("原小票【{0}】已全部退货！", billCode);
+                return;
+            }
+            foreach (BillDetail detail in bill.details)
+            {
+                decimal left = detail.Qty - detail.BackQty;
+                detail.Total = DigitUtils.ToTotal(detail.Total * left / detail.Qty);
+                detail.RetailTotal = DigitUtils.ToTotal(detail.RetailTotal * left / detail.Qty);
+                detail.Qty = left;
             }
             DoFormData.doMainData(bill);
             if (!RetailVar.GetVipSuccess)

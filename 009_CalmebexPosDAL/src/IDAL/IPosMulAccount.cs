@@ -31,5 +31,10 @@ namespace Calmebex.PosDAL.IDAL
         /// <param name="orderId">编号ID</param>
         /// <returns></returns>
         List<PosPayAccount> GetDataById(String orderId);
+        /// <summary>
+        /// 原单以前的退货单的付款（已退的金额）
+        /// </summary>
+        /// <param name="orderId">原单编号ID</param>
+        List<PosPayAccount> GetBackDataById(String orderId);
     }
 }

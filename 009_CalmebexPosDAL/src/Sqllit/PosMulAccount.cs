@@ -153,5 +153,17 @@ namespace Calmebex.PosDAL.Sqllit
             }
             return accTypes;
         }
+
+        List<PosPayAccount> IPosMulAccount.GetBackDataById(string PosBillnumberID)
+        {
+            List<PosPayAccount> accTypes = new List<PosPayAccount>();
+            using (DBHelper dbHelper = new DBHelper(Settings.DbConnectionString))
+            {
+                dbHelper.AddParameter("@BackBillnumberID", PosBillnumberID);
+                foreach (DataRow row in dbHelper.ExecuteDataTable("SELECT PosBillnumberID FROM PosSaleBillIndex WHERE BackBillnumberid=@BackBillnumberID AND Draft=0").Rows)
+                    accTypes.AddRange(((IPosMulAccount)this).GetDataById(row["PosBillnumberID"].ToString()));
+            }
+            return accTypes;
+        }
     }
 }
