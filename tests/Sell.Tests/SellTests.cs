@@ -365,6 +365,20 @@ namespace Sell.Tests
             Assert.Equal(2.00m, Due);
         }
 
+        /// <summary>A saved bill shown by the trade query is no open sale: nothing is kept to bring back after a crash.</summary>
+        [Fact]
+        public void TradeQuery_LeavesNoOpenSaleToRecover()
+        {
+            Enter(Water);
+            Answer<BalanceForm>(form => form.DoOk());
+            Key(Keys.Add);
+            Answer<TranQueryForm>(form => Field<ButtonPos>(form, "btnOk").PerformClick());
+            Key(Keys.F12);
+            Assert.Equal(RetailState.QuerySale, RetailVar.RetailCurrState);
+            Assert.Equal("农夫山泉550ml", Cell(0, "fullname"));
+            Assert.False(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RetailData.xml")));
+        }
+
         [Fact]
         public void OpenSale_IsOfferedAgainAfterACrash()
         {

@@ -127,7 +127,7 @@ namespace Calmebex.PosUI.Coupon
             RefreshCouponCode(retail);
         }
 
-        private static void RefreshCouponCode(RetailForm retail)
+        internal static void RefreshCouponCode(RetailForm retail)
         {
             retail.CouponCode = string.Join(",", retail.CouponCodes.ToArray());
             retail.CouponNote.Text = retail.CouponCodes.Count == 0 ? "" : "优惠券：" + retail.CouponCode;

@@ -10,8 +10,8 @@ using Logging = Calmebex.AppUtils.Logging;
 namespace Calmebex.PosUI.UIHelper
 {
     /// <summary>
-    /// 正在录入的单据随时存到程序目录的 RetailData.xml，程序异常退出后再打开零售页面时可以恢复；
-    /// 明细清空（新单）时删除文件
+    /// 正在录入的单据（明细、会员卡、优惠券、促销）随时存到程序目录的 RetailData.xml，程序异常退出后再打开零售页面时
+    /// 可以恢复；明细清空（新单）和交易查询查看已保存的单据时没有这个文件
     /// </summary>
     public static class DataToFile
     {
@@ -32,7 +32,7 @@ namespace Calmebex.PosUI.UIHelper
         {
             try
             {
-                if (form.dgvMain.Rows.Count == 0)
+                if (form.dgvMain.Rows.Count == 0 || RetailVar.RetailCurrState == RetailState.QuerySale)
                 {
                     if (File.Exists(FileName)) File.Delete(FileName);
                     return;
@@ -52,6 +52,12 @@ namespace Calmebex.PosUI.UIHelper
                 head.Rows.Add("backBillNumberID", RetailVar.backBillNumberID.ToString());
                 head.Rows.Add("BillDescription", RetailVar.BillDescription);
                 head.Rows.Add("PreMoney", form.PreMoney);
+                head.Rows.Add("VipCardId", RetailVar.VipCardId.ToString());
+                head.Rows.Add("CouponCode", form.CouponCode);
+                head.Rows.Add("PromoRuleId", RetailVar.PromoRuleId.ToString());
+                head.Rows.Add("PromoIDs", RetailVar.PromoIDs);
+                head.Rows.Add("PromoName", RetailVar.PromoName);
+                head.Rows.Add("PromotionMsg", RetailVar.PromotionMsg);
                 ds.Tables.Add(head);
                 ds.WriteXml(FileName, XmlWriteMode.WriteSchema);
             }
@@ -106,14 +112,25 @@ namespace Calmebex.PosUI.UIHelper
                             case "backBillNumberID": RetailVar.backBillNumberID = Convert.ToInt32(value); break;
                             case "BillDescription": RetailVar.BillDescription = value; break;
                             case "PreMoney": form.PreMoney = value; break;
+                            case "VipCardId": DoFormData.GetVipCardInfoById(Convert.ToInt32(value), 1); break;
+                            case "CouponCode":
+                                form.CouponCodes.AddRange(value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+                                Coupon.CouponUtility.RefreshCouponCode(form);
+                                break;
+                            case "PromoRuleId": RetailVar.PromoRuleId = Convert.ToDecimal(value); break;
+                            case "PromoIDs": RetailVar.PromoIDs = value; break;
+                            case "PromoName": RetailVar.PromoName = value; break;
+                            case "PromotionMsg": RetailVar.PromotionMsg = value; break;
                             case "RetailCurrState":
-                                //退货中的单据恢复为退货，其它恢复为销售中
-                                RetailVar.SetRetailCurrState((RetailState)Convert.ToInt32(value) == RetailState.BuyBack ? RetailState.BuyBack : RetailState.Write);
+                                //退货中的单据恢复为退货，促销后的恢复为促销，其它恢复为销售中
+                                RetailState state = (RetailState)Convert.ToInt32(value);
+                                RetailVar.SetRetailCurrState(state == RetailState.BuyBack || state == RetailState.Promo ? state : RetailState.Write);
                                 break;
                         }
                     }
                 }
                 EditBillClass.UpdateMainFormGridRowIndex();
+                EditBillClass.ReCalMoney(1);
                 form.DoChangeGrid();
                 form.lblTip.Text = "已恢复上次未完成的交易";
             }
