@@ -49,6 +49,7 @@ namespace Calmebex.PosUI
             if (selector.cellCollection.Count == 0) return;
             int index = -1;
             string fullname = string.Empty;
+            List<DataGridViewRow> added = new List<DataGridViewRow>();
             foreach (DataGridViewCellCollection cells in selector.cellCollection)
             {
                 decimal retailprice = DigitUtils.ToPrice(cells["RetailPrice"].Value);
@@ -111,7 +112,11 @@ namespace Calmebex.PosUI
                 row.Cells["couponcode"].Value = string.Empty;
                 row.Cells["pricesource"].Value = string.Empty;
                 SetRowSaleMan(row, LastSelectedSaleMan);
+                added.Add(row);
             }
+            //单据上有会员卡时，新录入的商品同样取会员价
+            if (RetailVar.VipCardTypeId > 0)
+                DoBalance.GetVipPrice(added);
             if (RetailVar.RetailCurrState == RetailState.Empty)
                 RetailVar.SetRetailCurrState(RetailState.Write);
             EditBillClass.UpdateMainFormGridRowIndex();

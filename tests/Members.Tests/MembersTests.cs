@@ -86,6 +86,16 @@ namespace Members.Tests
         }
 
         [Fact]
+        public void VipCard_GoodsEnteredAfterTheCardTakeTheMemberPrice()
+        {
+            AnswerCard("8001");
+            Run("InputVipCard");
+            Enter(Water);
+            Assert.Equal(1.80m, Number(0, "price"));    // 卡类型九折
+            Assert.Equal(1.80m, Due);
+        }
+
+        [Fact]
         public void VipCard_LostCardIsRefused_APhoneWithSeveralCardsOffersTheUsableOnes()
         {
             AnswerCard("8004");

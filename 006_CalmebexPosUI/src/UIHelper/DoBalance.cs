@@ -1493,59 +1493,7 @@ namespace Calmebex.PosUI.UIHelper
                         if (RetailVar.VipCardTypeId <= 0) return;
 
 
-                        // The list starts with ';' so that each "pid,unitid;" pair can be matched
-                        // by a ';' prefix and each pair is sent only once. Gift lines are left
-                        // out.
-                        string pinfo = ";";
-                        foreach (DataGridViewRow item in Retail.dgvMain.Rows)
-                        {
-                            if (item.Cells["isgift"].Value.ToString() == "1")
-                                continue;
-                            string str = string.Format("{0},{1};", item.Cells["pid"].Value.ToString(), item.Cells["unitid"].Value.ToString());
-                            if (pinfo.Contains(";" + str))
-                            {
-                                continue;
-                            }
-                            pinfo += str;
-                        }
-                        pinfo = pinfo.Trim(new char[] { ';' });
-
-                        if (!string.IsNullOrEmpty(pinfo))
-                        {
-                            JsonData jdp = new JsonData();
-                            jd["vipcardtypeid"] = RetailVar.VipCardTypeId.ToString();
-                            jd["ptypeinfo"] = pinfo;
-                            jd["database"] = MasterFormManager.DataBase;
-
-                            ServiceRequestParams request2 = new ServiceRequestParams();
-                            request.Address = string.Format("{0}GalbeniaServer/GalbeniaServer.Pos.PosVipPriceService.ajax/GetVipDiscountOrPriceTable", MasterFormManager.ServiceUrl);
-                            request.MethodParams = jd;
-                            request.Timeout = 30000;
-                            HttpRequestResult<string, string> result2 = InvokeService.ServiceRequest<string>(request);
-                            if (result2.Status)
-                            {
-                                JsonData jd2 = JsonMapper.ToObject(result2.Value);
-                                Dictionary<string, string> dic = new Dictionary<string, string>();
-                                for (int i = 0; i < jd2.Count; i++)
-                                {
-                                    dic.Add(jd2[i][0].ToString(), jd2[i][1].ToString());
-                                }
-                                foreach (DataGridViewRow item in Retail.dgvMain.Rows)
-                                {
-                                    if (item.Cells["isgift"].Value.ToString() == "1")
-                                        continue;
-                                    AllPriceProcess pd = new AllPriceProcess(item);
-                                    pd.ProcessVipdata(dic[item.Cells["pid"].Value.ToString() + "," + item.Cells["unitid"].Value.ToString()]);
-
-                                }
-                            }
-                            else
-                            {
-                                // A failed price request throws, and the catch below turns the
-                                // error into the tip text.
-                                throw (new Exception("会员卡取价报错"));
-                            }
-                        }
+                        GetVipPrice(Retail.dgvMain.Rows);
                         Retail.DoChangeGrid();
 
 
@@ -1560,6 +1508,68 @@ namespace Calmebex.PosUI.UIHelper
             }
 
 
+        }
+
+        /// <summary>
+        /// 按会员卡类型向服务器取这些商品行的会员价（赠品除外）
+        /// </summary>
+        internal static void GetVipPrice(System.Collections.IEnumerable rows)
+        {
+            JsonData jd = new JsonData();
+            ServiceRequestParams request = new ServiceRequestParams();
+            // The list starts with ';' so that each "pid,unitid;" pair can be matched
+            // by a ';' prefix and each pair is sent only once. Gift lines are left
+            // out.
+            string pinfo = ";";
+            foreach (DataGridViewRow item in rows)
+            {
+                if (item.Cells["isgift"].Value.ToString() == "1")
+                    continue;
+                string str = string.Format("{0},{1};", item.Cells["pid"].Value.ToString(), item.Cells["unitid"].Value.ToString());
+                if (pinfo.Contains(";" + str))
+                {
+                    continue;
+                }
+                pinfo += str;
+            }
+            pinfo = pinfo.Trim(new char[] { ';' });
+
+            if (!string.IsNullOrEmpty(pinfo))
+            {
+                JsonData jdp = new JsonData();
+                jd["vipcardtypeid"] = RetailVar.VipCardTypeId.ToString();
+                jd["ptypeinfo"] = pinfo;
+                jd["database"] = MasterFormManager.DataBase;
+
+                ServiceRequestParams request2 = new ServiceRequestParams();
+                request.Address = string.Format("{0}GalbeniaServer/GalbeniaServer.Pos.PosVipPriceService.ajax/GetVipDiscountOrPriceTable", MasterFormManager.ServiceUrl);
+                request.MethodParams = jd;
+                request.Timeout = 30000;
+                HttpRequestResult<string, string> result2 = InvokeService.ServiceRequest<string>(request);
+                if (result2.Status)
+                {
+                    JsonData jd2 = JsonMapper.ToObject(result2.Value);
+                    Dictionary<string, string> dic = new Dictionary<string, string>();
+                    for (int i = 0; i < jd2.Count; i++)
+                    {
+                        dic.Add(jd2[i][0].ToString(), jd2[i][1].ToString());
+                    }
+                    foreach (DataGridViewRow item in rows)
+                    {
+                        if (item.Cells["isgift"].Value.ToString() == "1")
+                            continue;
+                        AllPriceProcess pd = new AllPriceProcess(item);
+                        pd.ProcessVipdata(dic[item.Cells["pid"].Value.ToString() + "," + item.Cells["unitid"].Value.ToString()]);
+
+                    }
+                }
+                else
+                {
+                    // A failed price request throws, and the caller's catch (ShowVipCardInput's,
+                    // or RunFunction's when goods are entered) turns the error into the tip text.
+                    throw (new Exception("会员卡取价报错"));
+                }
+            }
         }
         /// <summary>
         /// 检查会员卡是否可以在当前门店消费
