@@ -132,6 +132,26 @@ namespace Checkout.Tests
             }
         }
 
+        /// <summary>兑换券 (更多 → 优惠券): the free goods it adds pass checkout like a gift.</summary>
+        [Fact]
+        public void Exchange_coupon_goods_pass_checkout()
+        {
+            using (RetailForm retail = till.Open())
+            {
+                Sell(retail, Water);
+                Run(retail, "btnCouponInput", Till.On<CouponInputForm>(f =>
+                {
+                    TillStart.Field<TextBox>(f, "txtCouponCode").Text = "QDH-0001";
+                    TillStart.Field<Button>(f, "btnOk").PerformClick();
+                }));
+                Run(retail, "Balance", Till.On<BalanceForm>(f => f.DoOk()));
+
+                BillIndex bill = Saved(retail);
+                Assert.Equal(0m, bill.details.Single(d => d.couponcode == "QDH-0001").Total);
+                Assert.Equal(2m, bill.TotalInMoney);
+            }
+        }
+
         /// <summary>
         /// 微信, 积分, custom pay 1 and 2 and 挂往来 are recorded as they are entered; with 多账户 (a bank account) and cash
         /// they pay one bill together.

@@ -151,7 +151,7 @@ namespace Calmebex.PosUI.Coupon
         }
 
         /// <summary>
-        /// 兑换券：按服务器给出的兑换商品加入金额为0的商品行；本地没有的商品不加，整张券不用
+        /// 兑换券：按服务器给出的兑换商品加入金额为0的商品行（赠品，结算时与赠品一样不查售价）；本地没有的商品不加，整张券不用
         /// </summary>
         private static bool AddExchangeGoods(RetailForm retail, CouponCodeInfo info)
         {
@@ -201,7 +201,7 @@ namespace Calmebex.PosUI.Coupon
                 row.Cells["iscombined"].Value = 0;
                 row.Cells["id"].Value = 0;
                 row.Cells["barcode"].Value = Convert.ToString(p["EntryCode"]);
-                row.Cells["isgift"].Value = 0;
+                row.Cells["isgift"].Value = 1;
                 row.Cells["ifserial"].Value = Convert.ToInt32(p["ifserial"]);
                 row.Cells["ifusegoodsnum"].Value = Convert.ToInt32(p["ifusegoodsnum"]);
                 row.Cells["isservice"].Value = Convert.ToInt32(p["isservice"]);
