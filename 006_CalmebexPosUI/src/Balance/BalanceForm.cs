@@ -437,6 +437,12 @@ namespace Calmebex.PosUI
                 context.Result.Add(result);
             }
             RetailVar.IsJFPayMoney = results.Exists(r => r.Style == PayStyle.JFPay);
+            //本次积分：积分会员卡按本单明细向服务器取（与单一付款方式结算相同）
+            IDictionary<string, object> data = retail.UIData.SaveData();
+            data["IsMulAccountPay"] = PosConfigInfo.enablemultipleaccounts;
+            BillIndex bill = DataAssembly.AssemblyBillPro(0, data);
+            DoBalance.GetVipCardCent(bill);
+            RetailVar.Intcent = bill.CurrentCent;
             string saved = DoBalance.DoAllBalance(context);
             if (saved != "")
             {

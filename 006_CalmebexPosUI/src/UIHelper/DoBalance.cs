@@ -1255,7 +1255,7 @@ namespace Calmebex.PosUI.UIHelper
         /// 从载波获取会员卡的最新积分
         /// </summary>
         /// <param name="bill"></param>
-        private static void GetVipCardCent(BillIndex bill)
+        internal static void GetVipCardCent(BillIndex bill)
         {
             PosComSysSataMD pcss = PosComSysdataManager.GetNormalConfigInfo();
             // Points are fetched from the server only for a member card that earns points. When
