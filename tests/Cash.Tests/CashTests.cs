@@ -203,8 +203,9 @@ namespace Cash.Tests
         }
 
         /// <summary>
-        /// A sale of 110 by the cashier (20 cans at 3.50, 20 bottles at 2.00), paid 100 cash with 20 change and 30 by
-        /// bank card, saved through PosSaleBillManager (set-up for the jobs that read the day's sales).
+        /// A sale of 110 by the cashier (20 cans at 3.50, 20 bottles at 2.00), paid 100 cash with 20 change, 24 by
+        /// bank card, 4 from member card 8001's stored value and 2 in points (the last two named as the checkout names them,
+        /// after the downloaded pay types), saved through PosSaleBillManager (set-up for the jobs that read the day's sales).
         /// </summary>
         private static void Sale()
         {
@@ -216,7 +217,9 @@ namespace Cash.Tests
             bill.details.Add(new BillDetail { PID = 1, Qty = 20, RetailPrice = 3.5m, Price = 3.5m, RetailTotal = 70, Total = 70, UnitID = 1, UnitRate = 1 });
             bill.details.Add(new BillDetail { PID = 2, Qty = 20, RetailPrice = 2, Price = 2, RetailTotal = 40, Total = 40, UnitID = 1, UnitRate = 1 });
             bill.accounts.Add(new BillAccout { ATypeID = PosConfigInfo.CashID, Paystyle = "现金", ATotal = 100, Rate = 1, Comment = "" });
-            bill.accounts.Add(new BillAccout { ATypeID = PosConfigInfo.BankCardID, Paystyle = "银行卡", ATotal = 30, Rate = 1, Comment = "" });
+            bill.accounts.Add(new BillAccout { ATypeID = PosConfigInfo.BankCardID, Paystyle = "银行卡", ATotal = 24, Rate = 1, Comment = "" });
+            bill.accounts.Add(new BillAccout { ATypeID = PosConfigInfo.VIPMoneyID, Paystyle = BalanceHelper.GetPayName(PayStyle.VipPay), ATotal = 4, Rate = 1, Comment = "", VipCardID = 1, VipCardCode = "8001" });
+            bill.accounts.Add(new BillAccout { ATypeID = PosConfigInfo.JFPayID, Paystyle = BalanceHelper.GetPayName(PayStyle.JFPay), ATotal = 2, Rate = 1, Comment = "" });
             Assert.Equal("保存成功！", PosSaleBillManager.SaveBill(bill));
         }
 
@@ -411,7 +414,7 @@ namespace Cash.Tests
         }
 
         /// <summary>
-        /// A sale (110: 100 cash with 20 change, 30 card, 40 pieces), a member-card top-up of 50 cash and coupons sold
+        /// A sale (110: 100 cash with 20 change, 24 card, 4 stored value, 2 points, 40 pieces), a member-card top-up of 50 cash and coupons sold
         /// for 20 cash fill the four tabs, and the totals add them up: cash 100 + 50 + 20 taken, 20 given back.
         /// </summary>
         [Fact]
@@ -437,7 +440,7 @@ namespace Cash.Tests
             Then<DayBanalcesDetails>(details =>
             {
                 rows = grids.Select(g => TillStart.Field<DataGridView>(details, g).Rows.Count).ToArray();
-                totals = new[] { "sumTotalMoney", "SumCashTotal", "SumBankTotal", "txtSumQty", "sumPtypeTotal", "tbCZtotal", "sumCouponOutMoney", "SumChangeMoney" }
+                totals = new[] { "sumTotalMoney", "SumCashTotal", "SumBankTotal", "SumVipCodeTotal", "sumJFPayMoney", "txtSumQty", "sumPtypeTotal", "tbCZtotal", "sumCouponOutMoney", "SumChangeMoney" }
                     .ToDictionary(n => n, n => TillStart.Field<Control>(details, n).Text);
                 details.Close();
             }, details => grids.All(g => TillStart.Field<DataGridView>(details, g).Rows.Count > 0) && TillStart.Field<Control>(details, "sumTotalInMoney").Text != "");
@@ -447,7 +450,9 @@ namespace Cash.Tests
             Assert.Equal(110m, decimal.Parse(totals["sumTotalMoney"]));
             Assert.Equal(170m, decimal.Parse(totals["SumCashTotal"]));
             Assert.Equal(20m, decimal.Parse(totals["SumChangeMoney"]));
-            Assert.Equal(30m, decimal.Parse(totals["SumBankTotal"]));
+            Assert.Equal(24m, decimal.Parse(totals["SumBankTotal"]));
+            Assert.Equal(4m, decimal.Parse(totals["SumVipCodeTotal"]));
+            Assert.Equal(2m, decimal.Parse(totals["sumJFPayMoney"]));
             Assert.Equal(40m, decimal.Parse(totals["txtSumQty"]));
             Assert.Equal(110m, decimal.Parse(totals["sumPtypeTotal"]));
             Assert.Equal(50m, decimal.Parse(totals["tbCZtotal"]));

@@ -72,7 +72,7 @@ namespace Checkout.Tests
             }
         }
 
-        /// <summary>储值卡: the member card's stored value pays part of the bill; more than the card holds is refused.</summary>
+        /// <summary>会员卡 (储值): the member card's stored value pays part of the bill; more than the card holds is refused.</summary>
         [Fact]
         public void Member_stored_value_goes_down_on_the_server_and_no_more_than_the_card_holds()
         {
@@ -91,18 +91,18 @@ namespace Checkout.Tests
                 Run(retail, "Balance", Till.On<BalanceForm>(f =>
                 {
                     Pay(f, "5");
-                    Assert.Equal(before.ToString("0.00"), Row(f, "储值卡").Text);
-                    Row(f, "储值卡").Text = (before + 1).ToString("0.00");
+                    Assert.Equal(before.ToString("0.00"), Row(f, "会员卡").Text);
+                    Row(f, "会员卡").Text = (before + 1).ToString("0.00");
                     f.DoOk();
                     refused = Tip(f);
-                    Row(f, "储值卡").Text = "100.00";
+                    Row(f, "会员卡").Text = "100.00";
                     f.DoOk();
                 }));
 
                 Assert.Contains("会员储值支付不能大于会员卡", refused);
                 BillIndex bill = Saved(retail);
                 Assert.Equal(1, bill.VipCardID);
-                BillAccout card = Account(bill, "储值卡");
+                BillAccout card = Account(bill, "会员卡");
                 Assert.Equal(100m, card.ATotal);
                 Assert.Equal(PosConfigInfo.VIPMoneyID, card.ATypeID);
                 Assert.Equal(bill.TotalInMoney - 100m, Account(bill, "现金").ATotal);
@@ -153,7 +153,7 @@ namespace Checkout.Tests
         }
 
         /// <summary>
-        /// 微信, 积分, custom pay 1 and 2 and 挂往来 are recorded as they are entered; with 多账户 (a bank account) and cash
+        /// 微信, 积分收款, custom pay 1 and 2 and 挂往来 are recorded as they are entered; with 多账户 (a bank account) and cash
         /// they pay one bill together.
         /// </summary>
         [Fact]
@@ -171,7 +171,7 @@ namespace Checkout.Tests
                 Run(retail, "Balance",
                     Till.On<BalanceForm>(f =>
                     {
-                        foreach (string[] tender in new[] { new[] { "3", "微信", "10" }, new[] { "9", "积分", "5" }, new[] { "998", "购物卡", "8" },
+                        foreach (string[] tender in new[] { new[] { "3", "微信", "10" }, new[] { "9", "积分收款", "5" }, new[] { "998", "购物卡", "8" },
                             new[] { "999", "提货券", "7" }, new[] { "6", "挂往来", "10" } })
                         {
                             Pay(f, tender[0]);
@@ -186,7 +186,7 @@ namespace Checkout.Tests
                 BillIndex bill = Saved(retail);
                 Assert.Equal(2, bill.BID);
                 var accounts = bill.accounts.Select(a => a.Paystyle + " " + a.ATypeID + " " + a.ATotal.ToString("0.00")).OrderBy(a => a);
-                Assert.Equal(new[] { "挂往来 -1 10.00", "银行卡 2 5.00", "购物卡 40 8.00", "积分 39 5.00", "提货券 41 7.00", "微信 36 10.00", "现金 1 15.00" }.OrderBy(a => a), accounts);
+                Assert.Equal(new[] { "挂往来 -1 10.00", "银行卡 2 5.00", "购物卡 40 8.00", "积分收款 39 5.00", "提货券 41 7.00", "微信 36 10.00", "现金 1 15.00" }.OrderBy(a => a), accounts);
                 Assert.Equal(7, ((JArray)till.UploadedBill(bill)["accounts"]).Count);
             }
         }
