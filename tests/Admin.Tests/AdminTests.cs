@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Calmebex.AppUtils;
 using Calmebex.DBUtility;
+using Calmebex.Enums;
 using Calmebex.PosBLL;
 using Calmebex.PosUI;
 using Calmebex.PosUI.UIHelper;
@@ -32,6 +33,11 @@ namespace Admin.Tests
         private Login AdminLogin(string password)
         {
             till.Reset();
+            return OpenAdminLogin(password);
+        }
+
+        private static Login OpenAdminLogin(string password)
+        {
             Login login = new Login();
             login.Show();
             TillStart.WaitFor(() => login.Visible, 10, "login shown");
@@ -197,58 +203,68 @@ namespace Admin.Tests
         {
             string other = "00-11-22-33-44-55";
             Assert.Equal("false", till.Ask("PosLoginService.ajax/PosDogValidate", "posid", "1", "database", "demo", "macaddress", other));
-            // the restart starts Pos_Touch.exe from the program folder: here a script that only leaves a mark
             string exe = Path.Combine(till.Dir, "Pos_Touch.exe"), mark = exe + ".restarted";
-            File.Move(exe, exe + ".real");
             try
             {
-                File.WriteAllText(exe, "#!/bin/sh\ntouch \"$0.restarted\"\n");
-                System.Diagnostics.Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
-                string said = null;
-                Exception error = null;
-                // releasing ends the message loop of its thread (Application.ExitThread): the console runs on its own
-                Thread ui = new Thread(() =>
+                // the release ends the till's process once it has started the new till: the administrator works in a
+                // till process of its own, this program run as mono Admin.Tests.exe release (Main below)
+                till.Reset();
+                var start = new System.Diagnostics.ProcessStartInfo("mono", "Admin.Tests.exe release") { WorkingDirectory = till.Dir, UseShellExecute = false, RedirectStandardOutput = true };
+                using (System.Diagnostics.Process admin = System.Diagnostics.Process.Start(start))
                 {
-                    try
-                    {
-                        using (Login login = AdminLogin("123456"))
-                        using (MainForm main = Console(login))
-                        using (Cashier admin = new Cashier())
-                        {
-                            admin.On<SystemConfigForm>(f =>
-                            {
-                                Till.Find<Button>(f, "btnRelease").PerformClick();
-                                Till.Find<ButtonPos>(f, "btnReleaseBind").PerformClick();
-                            })
-                            // 是否解除绑定？ is Windows Forms' own message box (under Mono its MessageBoxForm): 是
-                            .On(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = DialogResult.Yes)
-                            .Message();
-                            Till.Key(main, Keys.F1);
-                            admin.Wait(60);
-                            said = admin.Messages.Single();
-                        }
-                    }
-                    catch (Exception ex)
-                    {
-                        error = ex;
-                    }
-                });
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-                ui.Join();
-                if (error != null) throw new Exception("console thread", error);
-                Assert.Equal("解绑成功：系统将会重新启动！", said);
+                    string said = admin.StandardOutput.ReadToEnd().Trim();
+                    Assert.True(admin.WaitForExit(60000), "the till's process ended");
+                    Assert.Equal("解绑成功：系统将会重新启动！", said);
+                    Assert.Equal(0, admin.ExitCode);
+                }
                 TillStart.WaitFor(() => File.Exists(mark), 10, "restart");
             }
             finally
             {
-                File.Delete(exe);
+                if (File.Exists(exe + ".real"))
+                {
+                    File.Delete(exe);
+                    File.Move(exe + ".real", exe);
+                }
                 File.Delete(mark);
-                File.Move(exe + ".real", exe);
             }
             Assert.Equal("true", till.Ask("PosLoginService.ajax/PosDogValidate", "posid", "1", "database", "demo", "macaddress", other));
             Assert.True(CommonUtils.CheckFisrtTime());
             Assert.True(File.Exists(Path.Combine(Directory.GetDirectories(Path.Combine(till.Dir, "DataBase")).Single(), "posdata.s3db")));
+        }
+
+        /// <summary>
+        /// The administrator's release of the binding in a till process of its own (started by the test above in the
+        /// till's folder): prints what the till said; the release ends the process with 0 once it has started the new till.
+        /// </summary>
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            // as the splash leaves the till: the server found, the ledger read
+            TillStart.SetCulture();
+            NetWork.SystemNetWorkStatus = NetWorkStatus.Connect;
+            MasterFormManager.GetcurrentLedger();
+            using (Login login = OpenAdminLogin("123456"))
+            using (MainForm main = Console(login))
+            using (Cashier admin = new Cashier())
+            {
+                // the restart starts Pos_Touch.exe from the program folder: here a script that only leaves a mark
+                string exe = Path.Combine(Application.StartupPath, "Pos_Touch.exe");
+                File.Move(exe, exe + ".real");
+                File.WriteAllText(exe, "#!/bin/sh\ntouch \"$0.restarted\"\n");
+                System.Diagnostics.Process.Start("chmod", "+x \"" + exe + "\"").WaitForExit();
+                admin.On<SystemConfigForm>(f =>
+                {
+                    Till.Find<Button>(f, "btnRelease").PerformClick();
+                    Till.Find<ButtonPos>(f, "btnReleaseBind").PerformClick();
+                })
+                // 是否解除绑定？ is Windows Forms' own message box (under Mono its MessageBoxForm): 是
+                .On(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = DialogResult.Yes)
+                .On<MessageBoxForm.MessageForm>(f => { System.Console.WriteLine(f.label1.Text); System.Console.Out.Flush(); f.DialogResult = DialogResult.OK; });
+                Till.Key(main, Keys.F1);
+                Till.Pump(60);
+            }
+            return 1;
         }
     }
 }

@@ -72,8 +72,13 @@ namespace Calmebex.PosUI
                     // 原单各笔付款减去以前的退货已退的金额
                     foreach (PosPayAccount back in mulAccount.GetBackDataById(RetailVar.backBillNumberID.ToString()))
                     {
-                        PosPayAccount account = list.Find(a => a.atypeid == back.atypeid);
-                        if (account != null) account.atotal -= back.atotal;
+                        decimal rest = back.atotal;
+                        foreach (PosPayAccount account in list.FindAll(a => a.atypeid == back.atypeid))
+                        {
+                            decimal taken = Math.Min(account.atotal, rest);
+                            account.atotal -= taken;
+                            rest -= taken;
+                        }
                     }
                     accounts = list.FindAll(a => !string.IsNullOrEmpty(a.PayStyle) && a.atotal > 0);
                 }
