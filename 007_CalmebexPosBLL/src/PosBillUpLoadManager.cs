@@ -71,7 +71,8 @@ namespace Calmebex.PosBLL
                 DataTable dtdt = UpLoaddService.GetPosBillDetail(item.PosBillNumberID);
                 DataTable dtma = UpLoaddService.GetPosBillMultAccount(item.PosBillNumberID);
                 List<BillDetail> dtList = dtdt.DataTableToModel<BillDetail>();
-                List<BillAccout> dmList = dtma.DataTableToModel<BillAccout>();
+                // 没有付款的单据（应收为0）没有付款行：表转实体集合得 null
+                List<BillAccout> dmList = dtma.DataTableToModel<BillAccout>() ?? new List<BillAccout>();
                 foreach (BillDetail detail in dtList)
                 {
 

@@ -132,13 +132,12 @@ namespace Checkout.Tests
             }
         }
 
-        /// <summary>兑换券 (更多 → 优惠券): the free goods it adds pass checkout like a gift.</summary>
+        /// <summary>兑换券 (更多 → 优惠券): the free goods it adds pass checkout like a gift; the bill, with nothing to pay, is uploaded.</summary>
         [Fact]
         public void Exchange_coupon_goods_pass_checkout()
         {
             using (RetailForm retail = till.Open())
             {
-                Sell(retail, Water);
                 Run(retail, "btnCouponInput", Till.On<CouponInputForm>(f =>
                 {
                     TillStart.Field<TextBox>(f, "txtCouponCode").Text = "QDH-0001";
@@ -148,7 +147,8 @@ namespace Checkout.Tests
 
                 BillIndex bill = Saved(retail);
                 Assert.Equal(0m, bill.details.Single(d => d.couponcode == "QDH-0001").Total);
-                Assert.Equal(2m, bill.TotalInMoney);
+                Assert.Equal(0m, bill.TotalInMoney);
+                Assert.NotNull(till.UploadedBill(bill));
             }
         }
 
