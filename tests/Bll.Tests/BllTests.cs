@@ -242,6 +242,25 @@ namespace Bll.Tests
         }
 
         [Fact]
+        public void TableDownloadFromTheServerOverwritesTheTillsChangedRows()
+        {
+            Assert.True(CommonUtils.SavePosZTInfo(new PosZTInfoModel { WebServiceUrl = erp.ServiceUrl, ServerDbName = "demo", PosId = 1 }));
+            MasterFormManager.GetcurrentLedger();
+            Exec("INSERT INTO PosLoginUser(eid,UserCode,fullname,password,etypeid,lim) VALUES(7,'001','改过的名字','','00001','')");
+            Exec("INSERT INTO Ptype(Pid,UserCode,FullName) VALUES(1,'P0001','改过的名字')");
+            InvokeService.IsNetConnect = true;
+
+            // A full download: the old rows go first (the caller's part), then each table is fetched and written.
+            SyncModelManager.DeleteOldData();
+            PosDataDowload.DownLoadTable(new List<TableMsg> { new TableMsg { CacheKey = "LoginUser", tableName = "LoginUser" }, new TableMsg { CacheKey = "Ptype", tableName = "Ptype" } });
+
+            Assert.Equal("张三", Scalar("SELECT fullname FROM PosLoginUser WHERE UserCode='001'"));
+            Assert.Equal("可口可乐330ml", Scalar("SELECT FullName FROM Ptype WHERE Pid=1"));
+            Assert.Equal(3.5m, Convert.ToDecimal(Scalar("SELECT recprice FROM Ptype WHERE Pid=1")));
+            Assert.True(InvokeService.IsNetConnect);
+        }
+
+        [Fact]
         public void EveryDownloadedTableHasItsSyncMaps()
         {
             // The local names AcsyPosDataForm syncs: the pack list (the KConfig packs only filter the rule tables, and the

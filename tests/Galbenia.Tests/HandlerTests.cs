@@ -110,6 +110,17 @@ namespace Galbenia.Tests
         }
 
         [Fact]
+        public void PagerQueryShorterThanItsMinLength_IsRefused()
+        {
+            CookieContainer cookies = SessionWithPager();
+            Assert.Equal(5, ReadJsonObject(GetPagerData(cookies, "{\"Count\":5,\"Name\":\"ab\"}", 0, 10))["itemCount"]);
+
+            HttpWebResponse refused = GetPagerData(cookies, "{\"Count\":5,\"Name\":\"a\"}", 0, 10);
+            Assert.Equal(500, (int)refused.StatusCode);
+            Assert.Contains("长度必须大于等于“2”", (string)ReadJsonObject(refused)["Message"]);
+        }
+
+        [Fact]
         public void Captcha_StoresItsCodeForTheSession()
         {
             var cookies = new CookieContainer();

@@ -49,6 +49,9 @@ namespace Galbenia.Tests
     {
         [MaxValue(10)]
         public int Count;
+
+        [MinLength(2)]
+        public string Name = "numbers";
     }
 
     /// <summary>A pager over the numbers 1..Count (5 until a query sets it).</summary>

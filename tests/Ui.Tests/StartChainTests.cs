@@ -79,6 +79,15 @@ namespace Ui.Tests
         }
 
         [Fact]
+        public void TillRestartedBeforeItsFirstDownload_DownloadsForItsOwnStock()
+        {
+            Setup(erp.ServiceUrl);
+            PosConfigInfo.InvalidateCache();     // 重启：POS机设置从本地库重新读出
+            Assert.Equal(1, MasterFormManager.KID);
+            DownloadData().Dispose();
+        }
+
+        [Fact]
         public void SaleScreenClosedWithoutHandover_LoginWaitsForTheSameCashiersPassword()
         {
             Setup(erp.ServiceUrl);

@@ -10,7 +10,7 @@ namespace Calmebex.PosDataDown.DownModel
 
         public int RateType { get; set; }
 
-        public int Rate { get; set; }
+        public decimal Rate { get; set; }
 
         public int IsDefaultUnit { get; set; }
 

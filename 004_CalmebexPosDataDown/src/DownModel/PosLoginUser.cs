@@ -15,5 +15,7 @@ namespace Calmebex.PosDataDown.DownModel
         public string password { get; set; }
 
         public double maxpre { get; set; }
+
+        public double saleminvalue { get; set; }
     }
 }

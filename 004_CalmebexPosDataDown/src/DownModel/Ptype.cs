@@ -28,7 +28,7 @@ namespace Calmebex.PosDataDown.DownModel
         public string Standard { get; set; }
 
 
-        public int recprice { get; set; }
+        public decimal recprice { get; set; }
 
 
         public string EntryCode { get; set; }
@@ -71,6 +71,8 @@ namespace Calmebex.PosDataDown.DownModel
         public int ScaleWeightType { get; set; }
 
         public string comment { get; set; }
+
+        public int? plucode { get; set; }
 
     }
 

@@ -6,34 +6,34 @@ namespace Calmebex.PosDataDown.DownModel
 
         public int UnitID { get; set; }
 
-        public int PreSalePrice1 { get; set; }
+        public decimal PreSalePrice1 { get; set; }
 
-        public int PreSalePrice2 { get; set; }
+        public decimal PreSalePrice2 { get; set; }
 
-        public int PreSalePrice3 { get; set; }
+        public decimal PreSalePrice3 { get; set; }
 
-        public int PreSalePrice4 { get; set; }
+        public decimal PreSalePrice4 { get; set; }
 
-        public int PreSalePrice5 { get; set; }
+        public decimal PreSalePrice5 { get; set; }
 
-        public int PreSalePrice6 { get; set; }
+        public decimal PreSalePrice6 { get; set; }
 
-        public int PreSalePrice7 { get; set; }
+        public decimal PreSalePrice7 { get; set; }
 
-        public int PreSalePrice8 { get; set; }
+        public decimal PreSalePrice8 { get; set; }
 
-        public int PreSalePrice9 { get; set; }
+        public decimal PreSalePrice9 { get; set; }
 
-        public int PreSalePrice10 { get; set; }
+        public decimal PreSalePrice10 { get; set; }
 
-        public int RetailPrice { get; set; }
+        public decimal RetailPrice { get; set; }
 
-        public int LowSalePrice { get; set; }
+        public decimal LowSalePrice { get; set; }
 
-        public int TopSalePrice { get; set; }
+        public decimal TopSalePrice { get; set; }
 
         public string posdataversion { get; set; }
 
-        public int RecAmgSTypeBuyPrice { get; set; }
+        public decimal RecAmgSTypeBuyPrice { get; set; }
     }
 }

@@ -14,7 +14,7 @@ namespace Calmebex.PosDAL.Sqllit
         DataRow IPosConfigInfo.GetRowData()
         {
             // Inner joins drop the config row when its KID has no stock row or its BID has no
-            // BType row, and then null is returned.
+            // BType row (before the first data download); the setup's own row is read then.
             string sql = @"SELECT
                                 pos.*, s.KTypeID,s.STypeID,b.btypeid
                             FROM
@@ -26,6 +26,8 @@ namespace Calmebex.PosDAL.Sqllit
             using (DBHelper _db = new DBHelper(Settings.DbConnectionString))
             {   
                 DataTable dt = _db.ExecuteDataTable(sql);
+                if (dt.Rows.Count == 0)
+                    dt = _db.ExecuteDataTable("SELECT * FROM PosConfigInfo LIMIT 1");
                 // Only exactly one row counts; with LIMIT 1 an empty result gives null.
                 if (dt.Rows.Count == 1)
                 {

@@ -52,7 +52,7 @@ namespace GalbeniaServer.Pos
         /// <summary>
         /// 一个数据包的行（由账套数据算出）。
         /// </summary>
-        private static IEnumerable<Dictionary<string, object>> Rows(ErpData d, string table)
+        internal static IEnumerable<Dictionary<string, object>> Rows(ErpData d, string table)
         {
             switch (table)
             {
@@ -230,6 +230,20 @@ namespace GalbeniaServer.Pos
         {
             lock (Erp.Lock)
                 return string.Concat(Erp.Open(database).users.Where(u => u.kids.Count == 0 || u.kids.Contains(Kid)).Select(u => u.eid + ";"));
+        }
+    }
+
+    /// <summary>
+    /// 按表下载：一张表的全部行（列同数据包）；请求不带账套名，取这一个账套。
+    /// </summary>
+    [WebService]
+    public class PosDataDowLoadservice
+    {
+        [WebMethod]
+        public List<Dictionary<string, object>> PosGetTable(string key, string tablename)
+        {
+            lock (Erp.Lock)
+                return DataPacks.Rows(Erp.Open(null), tablename).ToList();
         }
     }
 }

@@ -141,7 +141,7 @@ namespace GalbeniaServer.Pos
         private static string StatePath { get { return Path.Combine(AppDir, "App_Data", "ErpState.json"); } }
 
         /// <summary>
-        /// 取请求的账套；账套名不对时出错（处理程序回送 HTTP 500）。调用方须已持有 Lock。
+        /// 取请求的账套（null 时取这一个账套）；账套名不对时出错（处理程序回送 HTTP 500）。调用方须已持有 Lock。
         /// </summary>
         public static ErpData Open(string database)
         {
@@ -151,7 +151,7 @@ namespace GalbeniaServer.Pos
                 data = JsonConvert.DeserializeObject<ErpData>(File.ReadAllText(path, Encoding.UTF8));
                 stamp = File.GetLastWriteTimeUtc(path);
             }
-            if (!string.Equals(database, data.database, StringComparison.OrdinalIgnoreCase))
+            if (database != null && !string.Equals(database, data.database, StringComparison.OrdinalIgnoreCase))
                 throw new InvalidOperationException("账套不存在：" + database);
             return data;
         }
@@ -215,7 +215,7 @@ namespace GalbeniaServer.Pos
         public static int Cent(this ErpData d, VipCard c, decimal money)
         {
             VipCardType t = d.CardType(c);
-            return t.isJf && t.moneyPerCent > 0 ? (int)Math.Floor(money / t.moneyPerCent) : 0;
+            return t.isJf && t.moneyPerCent > 0 ? (int)Math.Truncate(money / t.moneyPerCent) : 0;
         }
 
         public static int ToInt(object value)

@@ -37,7 +37,7 @@ namespace Galbenia.Web.Validation.Validators
 
 		protected override Validator DoCreateValidator(Type targetType)
 		{
-			return new MinValueValidator(this.lowerBound, this.lowerBoundType, Negated);
+			return new MinLengthValidator(this.lowerBound, this.lowerBoundType, Negated);
 		}
 
 		internal IComparable LowerBound
@@ -59,6 +59,32 @@ namespace Galbenia.Web.Validation.Validators
 		{
 			AddScriptProperty("lowerBound", lowerBound);
 			AddScriptProperty("lowerBoundType", lowerBoundType, RangeBoundaryType.Ignore);
+		}
+	}
+
+	/// <summary>
+	/// 最小长度验证器：比较字符串的长度（null 为 0）与下界。
+	/// </summary>
+	public class MinLengthValidator : MinValueValidator
+	{
+		public MinLengthValidator(int lowerBound, RangeBoundaryType lowerBoundType, bool negated)
+			: base(lowerBound, lowerBoundType, negated)
+		{
+		}
+
+		protected override bool IsMatch(object target)
+		{
+			return base.IsMatch(Convert.ToString(target).Length);
+		}
+
+		protected override string DefaultNonNegatedMessageTemplate
+		{
+			get { return "“{0}”的长度必须大于" + (rangeChecker.LowerBoundType == RangeBoundaryType.Inclusive ? "等于" : "") + "“{1}”"; }
+		}
+
+		protected override string DefaultNegatedMessageTemplate
+		{
+			get { return "“{0}”的长度不能大于" + (rangeChecker.LowerBoundType == RangeBoundaryType.Inclusive ? "等于" : "") + "“{1}”"; }
 		}
 	}
 }
