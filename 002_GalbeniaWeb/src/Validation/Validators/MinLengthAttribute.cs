@@ -79,12 +79,12 @@ namespace Galbenia.Web.Validation.Validators
 
 		protected override string DefaultNonNegatedMessageTemplate
 		{
-			get { return "“{0}”的长度必须大于" + (rangeChecker.LowerBoundType == RangeBoundaryType.Inclusive ? "等于" : "") + "“{1}”"; }
+			get { return "“{0}”的长度必须大于" + GetLowerBoundTypeString() + "“{1}”"; }
 		}
 
 		protected override string DefaultNegatedMessageTemplate
 		{
-			get { return "“{0}”的长度不能大于" + (rangeChecker.LowerBoundType == RangeBoundaryType.Inclusive ? "等于" : "") + "“{1}”"; }
+			get { return "“{0}”的长度不能大于" + GetLowerBoundTypeString() + "“{1}”"; }
 		}
 	}
 }

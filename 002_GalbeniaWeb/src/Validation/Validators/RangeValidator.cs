@@ -81,7 +81,7 @@ namespace Galbenia.Web.Validation.Validators {
 			return string.Format(MessageTemplate, GetTag(key), rangeChecker.LowerBound, rangeChecker.LowerBoundType, target);
 		}
 
-		private string GetLowerBoundTypeString() {
+		protected string GetLowerBoundTypeString() {
 			// An inclusive bound adds "等于", so the message reads "大于等于"; otherwise the comparison
 			// is strict.
 			return rangeChecker.LowerBoundType == RangeBoundaryType.Inclusive ? "等于" : "";
