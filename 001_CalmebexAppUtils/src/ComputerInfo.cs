@@ -191,7 +191,7 @@ namespace Calmebex.AppUtils
             {
                 // The first instance carrying the property decides the result; with several disks
                 // only that one is used. An empty string means no instance had the property.
-                if (mo.Properties[propKey] != null)
+                if (mo.Properties[propKey] != null && mo.Properties[propKey].Value != null)
                     return mo.Properties[propKey].Value.ToString();
             }
             return "";
