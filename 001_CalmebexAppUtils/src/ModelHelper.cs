@@ -120,8 +120,9 @@ namespace Calmebex.AppUtils
         static List<IMemberBinder> GetMbInfoBinders(Type modelType)
         {
             List<IMemberBinder> binders;
-            // The cache is a plain Dictionary keyed by full type name with no locking, so first
-            // use from several threads needs outside synchronization.
+            // The cache is a plain Dictionary keyed by full type name, and every access to it
+            // holds a lock on the dictionary itself.
+            lock (IBinderCaches)
             if (IBinderCaches.ContainsKey(modelType.FullName) && IBinderCaches[modelType.FullName] != null)
             {
                 //非第一次使用，直接返回缓存对象中的元数据信息集合
