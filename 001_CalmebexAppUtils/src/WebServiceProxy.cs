@@ -178,9 +178,10 @@ namespace Calmebex.AppUtils
             }
             catch (System.Exception ex)
             {
-                // A failure here is only logged; busyCount is not decremented and the callback
-                // never fires, so IsBusy stays true.
+                // A failure here is logged and becomes a failed result, so the caller's handler
+                // still runs and the form is restored.
                 Log.Error("读取服务器数据异常", ex);
+                DoGetData(JsonMapper.ToObject<HttpRequestResult<TValue, TErrMsg>>(Calmebex.AppUtils.InvokeService.RetrunString(false, ex, "").ToJson()));
             }
         }
 
@@ -195,13 +196,23 @@ namespace Calmebex.AppUtils
             HttpWebRequest request = ar.AsyncState as HttpWebRequest;
             if (request == null)
                 return;
-            // EndGetResponse throws on HTTP error statuses and network failures; nothing here
-            // catches that, so busyCount is left raised.
-            HttpWebResponse response = request.EndGetResponse(ar) as HttpWebResponse;
+            // EndGetResponse throws on HTTP error statuses and network failures; such a failure
+            // becomes a failed result.
+            HttpWebResponse response;
+            try
+            {
+                response = request.EndGetResponse(ar) as HttpWebResponse;
+            }
+            catch (System.Exception ex)
+            {
+                Log.Error("获取服务器响应数据异常", ex);
+                DoGetData(JsonMapper.ToObject<HttpRequestResult<TValue, TErrMsg>>(Calmebex.AppUtils.InvokeService.RetrunString(false, ex, "").ToJson()));
+                return;
+            }
             if (response.StatusCode != HttpStatusCode.OK)
             {
                 // 执行失败
-                busyCount--;
+                DoGetData(JsonMapper.ToObject<HttpRequestResult<TValue, TErrMsg>>(Calmebex.AppUtils.InvokeService.RetrunString(false, response.StatusCode.ToString(), "").ToJson()));
                 response.Close();
                 return;
             }
@@ -263,6 +274,17 @@ namespace Calmebex.AppUtils
                     Calmebex.AppUtils.Logging.Log.Error("获取远程数据后未知错误：", ex);
                 }
                 
+            }
+            else if (OnReadDataComplected != null)
+            {
+                try
+                {
+                    OnReadDataComplected(re);
+                }
+                catch (System.Exception ex)
+                {
+                    Calmebex.AppUtils.Logging.Log.Error("获取远程数据后未知错误：", ex);
+                }
             }
         }
 
