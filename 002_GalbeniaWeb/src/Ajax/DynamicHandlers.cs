@@ -144,10 +144,22 @@ namespace Galbenia.Web.Ajax {
                     rawParams = serializer.Deserialize<IDictionary<string, object>>(dataField);
                 }
                 // 加入web参数.
-                foreach (string fieldName in request.Files.AllKeys) {
-                    HttpPostedFile file = request.Files[fieldName];
+                Dictionary<string, List<HttpPostedFile>> filesByField = new Dictionary<string, List<HttpPostedFile>>();
+                for (int i = 0; i < request.Files.Count; i++) {
+                    string fieldName = request.Files.GetKey(i);
+                    List<HttpPostedFile> files;
+                    if (!filesByField.TryGetValue(fieldName, out files)) {
+                        files = new List<HttpPostedFile>();
+                        filesByField.Add(fieldName, files);
+                    }
+                    files.Add(request.Files[i]);
+                }
+                foreach (KeyValuePair<string, List<HttpPostedFile>> pair in filesByField) {
                     // Add throws if a file field shares a name with a key already in _dataField.
-                    rawParams.Add(fieldName, file);
+                    if (pair.Value.Count == 1)
+                        rawParams.Add(pair.Key, pair.Value[0]);
+                    else
+                        rawParams.Add(pair.Key, pair.Value.ToArray());
                 }
                 IDictionary<string, object> paramsWrapper = new Dictionary<string, object>();
                 string paramName = null;
