@@ -80,12 +80,10 @@ namespace Galbenia.Collections {
 		internal static object Create(Type intfType, IHashObject from, IHashEntityValueAccesser valueAccesser) {
 			Type implType;
 
-			if (!typeCache.TryGetValue(intfType, out implType)) {
-				lock (typeCache) {
-					if (!typeCache.TryGetValue(intfType, out implType)) {
-						implType = CreateProxyType(intfType);
-						typeCache[intfType] = implType;
-					}
+			lock (typeCache) {
+				if (!typeCache.TryGetValue(intfType, out implType)) {
+					implType = CreateProxyType(intfType);
+					typeCache[intfType] = implType;
 				}
 			}
 
