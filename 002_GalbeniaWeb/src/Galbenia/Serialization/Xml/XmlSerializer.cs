@@ -402,10 +402,10 @@ namespace Galbenia.Serialization.Xml
                     var needWrite = true;
 
                     //默认没必要写入
-                    var defaultValue = GetDefaultValue(prop, propType, underlyingType);
-                    // A value equal to its default, whether from the attribute or the implied 0 or
-                    // false, is left out and restored on read through DefaultValueAttribute, or
-                    // through the type's zero value.
+                    object defaultValue;
+                    GetDefaultValueFromAttribute(prop, out defaultValue);
+                    // A value equal to its DefaultValueAttribute value is left out and restored on
+                    // read through that attribute.
                     if (defaultValue != null)
                     {
                         defaultValue = Convert.ChangeType(defaultValue, underlyingType, null);
