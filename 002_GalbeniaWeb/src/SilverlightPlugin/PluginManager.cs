@@ -11,7 +11,7 @@ namespace Galbenia.Web.SilverlightPlugin {
 	sealed class PluginManager {
 		static readonly object loadLock = new object();
 
-		static PluginInfo pluginInfo;
+		static volatile PluginInfo pluginInfo;
 
 		internal static PluginInfo LoadPlugins() {
 			if(pluginInfo == null) {
@@ -31,45 +31,46 @@ namespace Galbenia.Web.SilverlightPlugin {
 		}
 
 
-		private static void AddPluginAssembly(string assembly, bool isPlugin) {
+		private static void AddPluginAssembly(PluginInfo info, string assembly, bool isPlugin) {
 			PluginAssembly pa = new PluginAssembly();
 			pa.Assembly = assembly;
 			pa.IsPlugin = isPlugin;
-			pluginInfo.PluginAssemblies.Add(pa);
+			info.PluginAssemblies.Add(pa);
 		}
 
 		private static void DoLoadPlugins() {
-			pluginInfo = new PluginInfo();
+			PluginInfo info = new PluginInfo();
 
 			// 加载Plugin对象
 			string binPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bin");
 			string[] fileNames = Directory.GetFiles(binPath, "*.plugin", SearchOption.TopDirectoryOnly);
 			foreach(string filename in fileNames) {
 				Models.Plugin pao = LoadPlugin(filename);
-				pluginInfo.Plugins.Add(pao);
+				info.Plugins.Add(pao);
 			}
 
 			string clientBinPath = ClientBinPath;
-			foreach(Models.Plugin pao in pluginInfo.Plugins) {
+			foreach(Models.Plugin pao in info.Plugins) {
 				var cp = pao;
-				AddPluginAssembly(cp.ClientAssembly, true);
+				AddPluginAssembly(info, cp.ClientAssembly, true);
 				string propAssemblyName = String.Format("Proxy.{0}", cp.ServerAssembly);
 				string assemblyFilename = Path.Combine(clientBinPath, propAssemblyName + ".dll");
 				if(File.Exists(assemblyFilename)) {
-					AddPluginAssembly(propAssemblyName, false);
+					AddPluginAssembly(info, propAssemblyName, false);
 				}
 			}
 
-			pluginInfo.XapLastModifiedTime = DateTime.MinValue;
-			foreach (PluginAssembly assembly in pluginInfo.PluginAssemblies) {
+			info.XapLastModifiedTime = DateTime.MinValue;
+			foreach (PluginAssembly assembly in info.PluginAssemblies) {
 				string path = assembly.DllFilename;
 				if (!File.Exists(path))
 					throw new InvalidOperationException("文件不存在：" + path);
 				DateTime time = File.GetLastWriteTime(path);
-				if (pluginInfo.XapLastModifiedTime < time)
-					pluginInfo.XapLastModifiedTime = time;
+				if (info.XapLastModifiedTime < time)
+					info.XapLastModifiedTime = time;
 			}
-			pluginInfo.PluginVersionTag = InternalUtils.GetVersionTag(pluginInfo.XapLastModifiedTime);
+			info.PluginVersionTag = InternalUtils.GetVersionTag(info.XapLastModifiedTime);
+			pluginInfo = info;
 		}
 
 		private static Models.Plugin LoadPlugin(String filename) {
