@@ -366,10 +366,11 @@ namespace Galbenia.Web.UI.Report {
 		/// 生成表格名称
 		/// </summary>
 		private static string GetSheetName(string title) {
-			// Square brackets are swapped for full-width ones, and a missing title gets a default
-			// name.
-			return string.IsNullOrEmpty(title) ? "导出数据"	// Excel命名中不支持这些字符串:\ / ? * [ ]
-				: title.Replace('[', '【').Replace(']', '】'); 
+			// Characters Excel does not allow are swapped for full-width ones, the name is cut to
+			// 31 characters, and a missing title gets a default name.
+			string name = string.IsNullOrEmpty(title) ? "导出数据"	// Excel命名中不支持这些字符串:\ / ? * [ ]
+				: title.Replace('[', '【').Replace(']', '】').Replace('/', '／').Replace('\\', '＼').Replace('?', '？').Replace('*', '＊').Replace(':', '：'); 
+			return name.Length > 31 ? name.Substring(0, 31) : name;
 		}
 
 		/// <summary>
@@ -530,6 +531,9 @@ namespace Galbenia.Web.UI.Report {
 						cell.PutValue((double)(decimal)o);
 					} else if (type == typeof(double)) {
 						cell.PutValue((double)o);
+					} else if (type == typeof(long) || type == typeof(short) || type == typeof(byte) || type == typeof(sbyte)
+						|| type == typeof(ushort) || type == typeof(uint) || type == typeof(ulong) || type == typeof(float)) {
+						cell.PutValue(Convert.ToDouble(o));
 					} else if (type == typeof(DateTime)) {
 						cell.PutValue((DateTime)o);
 					} else if (type != typeof(DBNull)) {
