@@ -25,7 +25,7 @@ namespace Galbenia.Web.UI {
 				Int32.TryParse(lenstr, out len);
 			}
 
-			if(len == 0)
+			if(len <= 0)
 				len = 4;
 			string code = GenCode(len);
 			
