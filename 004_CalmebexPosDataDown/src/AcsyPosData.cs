@@ -6,6 +6,8 @@ namespace Calmebex.PosDataDown
     using System.IO;
     using System.IO.Compression;
     using System.Net;
+    using System.Collections;
+    using System.Runtime.Serialization;
     using System.Runtime.Serialization.Formatters.Binary;
     using System.Text;
     using System.Text.RegularExpressions;
@@ -58,6 +60,7 @@ namespace Calmebex.PosDataDown
             dstream.Position = 0;
 
             BinaryFormatter xx = new BinaryFormatter();
+            xx.Binder = new DataTableBinder();
             DataTable table = new DataTable();
             try
             {
@@ -139,6 +142,7 @@ namespace Calmebex.PosDataDown
             Decompress.Dispose();
 
             BinaryFormatter xx = new BinaryFormatter();
+            xx.Binder = new DataTableBinder();
             mstream.Position = 0;
             DataTable table = new DataTable();
             try
@@ -210,6 +214,26 @@ namespace Calmebex.PosDataDown
         /// </summary>
         public static void UpLoadPosDataToServer()
         {
+        }
+
+        private sealed class DataTableBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !IsAllowed(type))
+                    throw new SerializationException(typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                    return IsAllowed(type.GetElementType());
+                if (type.Assembly == typeof(object).Assembly)
+                    return type.IsValueType || type == typeof(ArrayList) || type == typeof(Hashtable) || type == typeof(BitArray) || type == typeof(Version) || type.FullName == "System.UnitySerializationHolder";
+                return type == typeof(DataTable) || type == typeof(PropertyCollection) || type == typeof(SerializationFormat);
+            }
         }
     }
 }
