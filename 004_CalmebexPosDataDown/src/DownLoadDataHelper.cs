@@ -523,8 +523,8 @@ namespace Calmebex.PosDataDown
             Dictionary<Object, Object> result = new Dictionary<object, object>();
             //同步表单主表字段
             result["Pid"] = "Pid";
-            // UnitID is copied, but the where map for this table lists only Pid. Rows for one Pid
-            // with different UnitID values therefore share the same match key.
+            // UnitID is copied, and the where map for this table lists Pid and UnitID. Rows for one
+            // Pid with different UnitID values therefore have distinct match keys.
             result["UnitID"] = "UnitID";
             result["PreSalePrice1"] = "PreSalePrice1";
             result["PreSalePrice2"] = "PreSalePrice2";
@@ -548,6 +548,7 @@ namespace Calmebex.PosDataDown
             Dictionary<Object, Object> result = new Dictionary<object, object>();
             //同步表单主表字段
             result["Pid"] = "Pid";
+            result["UnitID"] = "UnitID";
             return result;
         }
 
@@ -585,6 +586,7 @@ namespace Calmebex.PosDataDown
             Dictionary<Object, Object> result = new Dictionary<object, object>();
             //同步表单主表字段
             result["Pid"] = "Pid";
+            result["UnitID"] = "UnitID";
             return result;
         }
 
