@@ -626,7 +626,7 @@ namespace GarveTo.Class
                     if (st == 0)
                     {
 
-                        hex_a(buff, buff1, buff.Length);
+                        hex_a(buff, buff1, 16);
                         // The caller's beep value is passed straight through in 10 ms units. For
                         // example, beep = 3 gives 30 ms, and 0 or less gives no sound.
                         if (beep > 0) rf_beep(CardInit, beep);//是否动作指示音
