@@ -399,7 +399,7 @@ namespace AliPay
 
 
             response = client.Execute(request);
-            if (string.Compare(response.Code, "10000", false) == 0)
+            if (response != null && string.Compare(response.Code, "10000", false) == 0)
             {
                 // TRADE_CLOSED ends polling the same way as success, so the caller must still
                 // check TradeStatus.
@@ -410,17 +410,20 @@ namespace AliPay
             {
                 Thread.Sleep(5 * 1000);
                 response = client.Execute(request);
-                if (string.Compare(response.Code, "10000", false) == 0)
+                if (response != null && string.Compare(response.Code, "10000", false) == 0)
                 {
                     if (response.TradeStatus == "TRADE_FINISHED" || response.TradeStatus == "TRADE_SUCCESS" || response.TradeStatus == "TRADE_CLOSED")//"支付成功";
                         return response;
                 }
             }
             // The cancel uses OutTradeNo from the last query response, even when the query itself
-            // was by trade_no.
-            StringBuilder sb = new StringBuilder();
-            sb.Append("{\"out_trade_no\":\"" + response.OutTradeNo + "\"}");
-            biz_content = sb.ToString();
+            // was by trade_no. With no last response it reuses the query's own biz_content.
+            if (response != null)
+            {
+                StringBuilder sb = new StringBuilder();
+                sb.Append("{\"out_trade_no\":\"" + response.OutTradeNo + "\"}");
+                biz_content = sb.ToString();
+            }
             //调用取消订单接口
             Cancel(biz_content);
             // Returns the last query response, not the cancel result. A cancel retry may still be
