@@ -131,15 +131,16 @@ namespace Calmebex.PosUI
                     if (vipid > 0)//必需要有大于0的数字字符串
                     {
                         string sval = vipid.ToString();
+                        ReadedValue handler = vipReaded;
                         // The same card left on the reader is reported once. It is reported again
                         // only after a different card is read. With no subscriber nothing is
                         // recorded, so a card is still reported once a handler attaches.
-                        if (!sval.Equals(preValue) && vipReaded != null)//防止连续读取同一张会员卡的值
+                        if (!sval.Equals(preValue) && handler != null)//防止连续读取同一张会员卡的值
                         {
                             //读取正确才关闭蜂鸣器,发送指令消除卡表面信息
                             helper.VipCardReaderRead(true);
                             preValue = sval;
-                            vipReaded(sval);
+                            handler(sval);
                         }
                     }
                 }
