@@ -138,6 +138,7 @@ namespace Calmebex.PosUI.Balance
             if (flagx == 2)
             {
                 LabelState.Text = @"退款中...";
+                queryTimes = 6;
                 timer1.Enabled = true;
                 timer1.Interval = 5000;
                 timer1.Start();
