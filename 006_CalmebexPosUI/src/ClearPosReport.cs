@@ -108,8 +108,8 @@ namespace Calmebex.PosUI
             if (DgvRowClearPos == null)
                 return;
             // Cells are looked up by column name, which the grid matches without regard to case.
-            // This is why both "Eid" and "EID" reach the same column. Convert.ToDecimal turns a
-            // null cell into 0. The money cells hold text formatted with "0.00", which is
+            // This is why both "Eid" and "EID" reach the same column. ToMoney turns a null cell,
+            // or one holding the mask text, into 0. The money cells hold text formatted with "0.00", which is
             // converted back here using the current culture. The printed slip is always marked as
             // cleared (IsClear = 1), whatever the row's status column shows.
             PrintBill.PrintClearPosBill(new ClearPosEntity()
@@ -121,28 +121,37 @@ namespace Calmebex.PosUI
                 EndTime = DgvRowClearPos.Cells["EndTime"].Value.ToString(),
                 PosNumber = DgvRowClearPos.Cells["PosNumber"].Value.ToString(),
                 PosFullName = DgvRowClearPos.Cells["PosFullName"].Value.ToString(),
-                InMoney = Convert.ToDecimal(DgvRowClearPos.Cells["CashInMoney"].Value),
-                TotalMoney = Convert.ToDecimal(DgvRowClearPos.Cells["TotalMoney"].Value),            
-                PreferenceMoney = Convert.ToDecimal(DgvRowClearPos.Cells["PreferenceMoney"].Value),
-                TotalInMoney = Convert.ToDecimal(DgvRowClearPos.Cells["TotalInMoney"].Value),
-                OutMoney = Convert.ToDecimal(DgvRowClearPos.Cells["CashOutMoney"].Value),
-                DifferenceMoney = Convert.ToDecimal(DgvRowClearPos.Cells["CashDiffMoney"].Value),
-                AlipayMoney = Convert.ToDecimal(DgvRowClearPos.Cells["AliPayMoney"].Value),
-                WxpayMoney = Convert.ToDecimal(DgvRowClearPos.Cells["WxPayMoney"].Value),
-                AllInpayMoney = Convert.ToDecimal(DgvRowClearPos.Cells["AllInPayMoney"].Value),
-                JFPayMoney = Convert.ToDecimal(DgvRowClearPos.Cells["JFPayMoney"].Value),
-                BankMoney = Convert.ToDecimal(DgvRowClearPos.Cells["BankMoney"].Value),
-                CashMoney = Convert.ToDecimal(DgvRowClearPos.Cells["CashMoney"].Value),
-                ChangeMoney = Convert.ToDecimal(DgvRowClearPos.Cells["ChangeMoney"].Value),
-                DealBTypeMoney = Convert.ToDecimal(DgvRowClearPos.Cells["DealBTypeMoney"].Value),
-                VipCardMoney = Convert.ToDecimal(DgvRowClearPos.Cells["VipCardMoney"].Value),
-                VipCardChargeMoney = Convert.ToDecimal(DgvRowClearPos.Cells["VipCardChargeMoney"].Value),
-                PreMoney = Convert.ToDecimal(DgvRowClearPos.Cells["PreMoney"].Value),//抹零金额
-                CouponPayMoney = Convert.ToDecimal(DgvRowClearPos.Cells["CouponPayMoney"].Value),//优惠券金额
-                CustomPay1Money = Convert.ToDecimal(DgvRowClearPos.Cells["CustomPay1Money"].Value),
-                CustomPay2Money = Convert.ToDecimal(DgvRowClearPos.Cells["CustomPay2Money"].Value),
+                InMoney = ToMoney(DgvRowClearPos.Cells["CashInMoney"].Value),
+                TotalMoney = ToMoney(DgvRowClearPos.Cells["TotalMoney"].Value),            
+                PreferenceMoney = ToMoney(DgvRowClearPos.Cells["PreferenceMoney"].Value),
+                TotalInMoney = ToMoney(DgvRowClearPos.Cells["TotalInMoney"].Value),
+                OutMoney = ToMoney(DgvRowClearPos.Cells["CashOutMoney"].Value),
+                DifferenceMoney = ToMoney(DgvRowClearPos.Cells["CashDiffMoney"].Value),
+                AlipayMoney = ToMoney(DgvRowClearPos.Cells["AliPayMoney"].Value),
+                WxpayMoney = ToMoney(DgvRowClearPos.Cells["WxPayMoney"].Value),
+                AllInpayMoney = ToMoney(DgvRowClearPos.Cells["AllInPayMoney"].Value),
+                JFPayMoney = ToMoney(DgvRowClearPos.Cells["JFPayMoney"].Value),
+                BankMoney = ToMoney(DgvRowClearPos.Cells["BankMoney"].Value),
+                CashMoney = ToMoney(DgvRowClearPos.Cells["CashMoney"].Value),
+                ChangeMoney = ToMoney(DgvRowClearPos.Cells["ChangeMoney"].Value),
+                DealBTypeMoney = ToMoney(DgvRowClearPos.Cells["DealBTypeMoney"].Value),
+                VipCardMoney = ToMoney(DgvRowClearPos.Cells["VipCardMoney"].Value),
+                VipCardChargeMoney = ToMoney(DgvRowClearPos.Cells["VipCardChargeMoney"].Value),
+                PreMoney = ToMoney(DgvRowClearPos.Cells["PreMoney"].Value),//抹零金额
+                CouponPayMoney = ToMoney(DgvRowClearPos.Cells["CouponPayMoney"].Value),//优惠券金额
+                CustomPay1Money = ToMoney(DgvRowClearPos.Cells["CustomPay1Money"].Value),
+                CustomPay2Money = ToMoney(DgvRowClearPos.Cells["CustomPay2Money"].Value),
                 IsClear=1
             });
+        }
+
+        /// <summary>
+        /// 金额单元格转换, 非数字(如 "***")为 0
+        /// </summary>
+        private static decimal ToMoney(object value)
+        {
+            decimal result;
+            return decimal.TryParse(Convert.ToString(value), out result) ? result : 0m;
         }
         /// <summary>
         /// 窗体加载
