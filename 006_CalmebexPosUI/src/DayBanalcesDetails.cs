@@ -315,7 +315,7 @@ namespace Calmebex.PosUI
                         // This sleep runs on the UI thread inside Invoke, so the form stays frozen
                         // for 200 ms on every refresh while the grid is hidden.
                         Thread.Sleep(200);
-                        GridCoupon.Visible = true;
+                        GridCoupon.Visible = this.lblGridCoupon.BackColor == System.Drawing.Color.DarkGray;
                         this.GridCoupon.ResumeLayout(true);
                     }));
 
