@@ -27,10 +27,10 @@ namespace Calmebex.PosUI
         internal static void doMainData(BillIndex bill)
         {
             RetailVar.GetVipSuccess = true;
-            // The network check runs before the null check, so a null bill here throws on
-            // bill.VipCardID when offline; a bill without a card (VipCardID <= 0) still loads
+            // The network check runs before the null check, so a null bill falls through to the
+            // else branch and is skipped; a bill without a card (VipCardID <= 0) still loads
             // offline.
-            if (NetWork.SystemNetWorkStatus != NetWorkStatus.ConnectToService && bill.VipCardID>0)
+            if (NetWork.SystemNetWorkStatus != NetWorkStatus.ConnectToService && bill != null && bill.VipCardID>0)
             {
                 mainForm.lblTip.Text = "联网失败！";               
                 RetailVar.GetVipSuccess = false;              
