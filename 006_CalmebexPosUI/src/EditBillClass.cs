@@ -362,8 +362,9 @@ namespace Calmebex.PosUI
             //商品过机的数量
             decimal bgValue = 0;
 
-            // An unparsable count is left at 0 by TryParse and always passes the check.
-            decimal.TryParse(RetailVar.modifyCount, out needValue);
+            // An unparsable or non-positive count fails the check.
+            if (!decimal.TryParse(RetailVar.modifyCount, out needValue) || needValue <= 0)
+                return false;
             decimal.TryParse(modifyRow.Cells["Qty"].Value.ToString(), out bgValue);
 
             // A line without a mark can be reversed by at most its own quantity.
@@ -644,13 +645,13 @@ namespace Calmebex.PosUI
             if (selectedRow.Cells["state"].Value.ToString().Contains("G"))
             {
                 decimal totalQty = 0;
-                // The key is the single character at position 2, and the suffix is the character
-                // at position 4. For example, in "G-3-1" the key is '3' and the suffix is '1'.
-                string key = selectedRow.Cells["state"].Value.ToString().Substring(2, 1);
+                // The key is the index part between the dashes, and the suffix is the last part.
+                // For example, in "G-3-1" the key is '3' and the suffix is '1'.
+                string key = selectedRow.Cells["state"].Value.ToString().Split('-')[1];
                 foreach (DataGridViewRow row in mainForm.dgvMain.Rows)
                 {
                     string value = row.Cells["state"].Value.ToString();
-                    if (value != "0" && key == value.Substring(2, 1) && value.Substring(4, 1) == "1")
+                    if (value != "0" && key == value.Split('-')[1] && value.Split('-')[2] == "1")
                     {
                         // Reversal quantities are negated and summed. For example, -2 and -1 give
                         // 3, so the new quantity must be at least 3.
