@@ -1699,7 +1699,7 @@ namespace Calmebex.PosUI
                         // save; DisplayKey keeps whatever text the button shows, even if it names
                         // a combination.
                         KeyDownField field = new KeyDownField {
-                            KeyCode = (Keys) converter.ConvertFromString(control.Tag.ToString()),
+                            KeyCode = (control.Tag == null) ? Keys.None : (Keys) converter.ConvertFromString(control.Tag.ToString()),
                             Modifier = 0,
                             DisplayKey = control.Text
                         };
@@ -1719,7 +1719,7 @@ namespace Calmebex.PosUI
                         };
                         KeysConverter converter2 = new KeysConverter();
                         KeyDownField field2 = new KeyDownField {
-                            KeyCode = (Keys) converter2.ConvertFromString(control2.Tag.ToString()),
+                            KeyCode = (control2.Tag == null) ? Keys.None : (Keys) converter2.ConvertFromString(control2.Tag.ToString()),
                             Modifier = 0,
                             DisplayKey = control2.Text
                         };
