@@ -222,20 +222,21 @@ namespace Calmebex.PosUI
 
          
            // Each check box is stored as 1 or 0, except showyuandan and IsOpenBox, which are saved
-           // as bool. AllowModifyQty is always saved as 1, whatever is on this page. The text
-           // conversions throw if a box holds non-numeric text.
+           // as bool. AllowModifyQty is always saved as 1, whatever is on this page. The money
+           // conversion throws if its box holds non-numeric text; a count box that holds
+           // non-numeric text is saved as its default.
            return PosComSysdataManager.SaveNormalConfigInfo
                 (
                     new PosComSysSataMD()
                     {
                         PromptMoney = Convert.ToDecimal(txtPromptMoney.Text),//收银达到金额
-                        MAXHangBillCount = Convert.ToInt32(txtHandBill.Text),//最大允许挂单数
+                        MAXHangBillCount = ParseCount(txtHandBill.Text, 20),//最大允许挂单数
                         ForceInOutMoney = cbForceInOutMoney.Checked ? 1 : 0,
                         AllowModifyQty = 1,
                         IfLogBill = cbLogBill.Checked ? 1 : 0,
                         IfLogCash = cbLogCash.Checked ? 1 : 0,
-                        PromptDelayDays = Convert.ToInt32(txtDelayDay.Text), //提示
-                        PtypeCount = Convert.ToInt32(txtPtypeCount.Text),
+                        PromptDelayDays = ParseCount(txtDelayDay.Text, 15), //提示
+                        PtypeCount = ParseCount(txtPtypeCount.Text, 50),
                         AllowTransferGoods = cbTransferGoods.Checked ? 1 : 0,
                         showyuandan = checkBoxPos1.Checked,
                         IsOpenBox = checkBoxPos2.Checked,
@@ -248,6 +249,12 @@ namespace Calmebex.PosUI
                         DefaultPrint = DefaultPrint.Checked ? 1 : 0
                     }
                 );
+        }
+
+        private static int ParseCount(string text, int defaultValue)
+        {
+            int value;
+            return int.TryParse(text, out value) ? value : defaultValue;
         }
 
         #endregion
