@@ -57,7 +57,7 @@ namespace Calmebex.PosUI.PicManager
             progressbar.Invoke(new Action<int>((int setvalue) =>
             {
                 // Each picture that is saved or cleared adds one step to the bar.
-                progressbar.Value += setvalue;
+                progressbar.Value = Math.Min(progressbar.Value + setvalue, progressbar.Maximum);
             }), value);
         }
         /// <summary>
@@ -89,7 +89,6 @@ namespace Calmebex.PosUI.PicManager
         /// <param name="visible"></param>
         private void SetProgressBarVisible(bool visible)
         {
-            visible = false;
             lblcompleted.Invoke(new Action<bool>((bool setvalue) =>
            {
                lblcompleted.Visible = setvalue;
@@ -226,7 +225,7 @@ namespace Calmebex.PosUI.PicManager
                                 // Local names combine the product id and picture name. For
                                 // example, pid 12 with "a.jpg" gives "12_a.jpg".
                                 issucess = PicUtils.SavePic(pic.imgdata, pic.pid + "_" + pic.picname);
-                                PtypeManager.UpdatePicFilename(pic.pid, pic.pid + "_" + pic.picname);
+                                if (issucess) PtypeManager.UpdatePicFilename(pic.pid, pic.pid + "_" + pic.picname);
                             }
                             else
                             {
