@@ -119,6 +119,7 @@ namespace Calmebex.PosUI
                     
 
                     RunStyle();
+                    GC.KeepAlive(mutexPos);
                 }
             }
             catch (Exception ex)
