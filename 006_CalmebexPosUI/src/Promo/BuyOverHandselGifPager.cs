@@ -30,6 +30,10 @@ namespace Calmebex.PosUI.Promo
         {
             var retailData = GetRule();
             doRetailData(retailData);
+            if (retailData.Count == 0)
+            {
+                return;
+            }
             // The rule data must contain promotionmsg, otherwise the indexer throws.
             promoDesc = retailData["promotionmsg"].ToString();
         }
