@@ -43,7 +43,8 @@ namespace Calmebex.PosUI.Promo
         {
             Dictionary<string, object> dicRuleData = GetRule();
             doRetailData(dicRuleData);
-            this.promoDesc = dicRuleData["promotionmsg"].ToString();
+            if (dicRuleData.Count > 0)
+                this.promoDesc = dicRuleData["promotionmsg"].ToString();
         }
 
         private void doRetailData(Dictionary<string, object> selectedData)
@@ -114,7 +115,7 @@ namespace Calmebex.PosUI.Promo
                 else
                 {
                     int idx = retailForm.dgvMain.Rows.Add();
-                    retailForm.dgvMain.Rows[idx - 1].Cells["promotype"].Value = 2;
+                    retailForm.dgvMain.Rows[idx].Cells["promotype"].Value = 2;
                     DataGridViewRow dgvrow = retailForm.dgvMain.Rows[idx];
                     dgvrow.Cells["pid"].Value = goods["pid"];
                     dgvrow.Cells["tax"].Value = goods["tax"];
