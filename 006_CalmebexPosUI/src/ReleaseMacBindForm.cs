@@ -177,7 +177,18 @@ namespace Calmebex.PosUI
                             #region 解绑
                             if (AutoBackUpData() == true)//备份数据
                             {
-                                RestoreNewDataBase();//重命名新数据文件
+                                try
+                                {
+                                    RestoreNewDataBase();//重命名新数据文件
+                                }
+                                catch (Exception error)
+                                {
+                                    Log.Error("错误日志：替换数据文件错误发生在ReleaseMacBindForm.cs", error);
+                                    this.Invoke(new MethodInvoker(HiddenProgressAndTip));
+                                    ReleaseMacBindForm.MessageBoxInvoker mbi2 = new ReleaseMacBindForm.MessageBoxInvoker(MessageBoxShow);
+                                    this.Invoke(mbi2, new object[] { "解绑失败：替换数据文件时失败！", "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error });
+                                    return;
+                                }
 
                                 this.Invoke(new MethodInvoker(HiddenProgressAndTip));
                                 ReleaseMacBindForm.MessageBoxInvoker mbi1 = new ReleaseMacBindForm.MessageBoxInvoker(MessageBoxShow);
@@ -215,7 +226,18 @@ namespace Calmebex.PosUI
                 {
                     if (AutoBackUpData() == true)//备份数据
                     {
-                        RestoreNewDataBase();//重命名新数据文件
+                        try
+                        {
+                            RestoreNewDataBase();//重命名新数据文件
+                        }
+                        catch (Exception error)
+                        {
+                            Log.Error("错误日志：替换数据文件错误发生在ReleaseMacBindForm.cs", error);
+                            this.Invoke(new MethodInvoker(HiddenProgressAndTip));
+                            ReleaseMacBindForm.MessageBoxInvoker mbi2 = new ReleaseMacBindForm.MessageBoxInvoker(MessageBoxShow);
+                            this.Invoke(mbi2, new object[] { "解绑失败：替换数据文件时失败！", "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error });
+                            return;
+                        }
                         this.Invoke(new MethodInvoker(HiddenProgressAndTip));
                         ReleaseMacBindForm.MessageBoxInvoker mbi1 = new ReleaseMacBindForm.MessageBoxInvoker(MessageBoxShow);
                         this.Invoke(mbi1, new object[] { "解绑成功：系统将会重新启动！", "系统消息", MessageBoxButtons.OK, MessageBoxIcon.Information });
