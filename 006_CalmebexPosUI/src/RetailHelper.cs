@@ -290,9 +290,9 @@ namespace Calmebex.PosUI
 
         private void CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            // Only changes to the "saleefullname" column save the sale; row 0 and column 0 are
-            // excluded by the strict comparisons.
-            if (e.RowIndex > 0 && e.ColumnIndex > 0)
+            // Only changes to the "saleefullname" column save the sale; header cells and column 0
+            // are excluded by the comparisons.
+            if (e.RowIndex >= 0 && e.ColumnIndex > 0)
                 if (this._form.dgvMain.Columns[e.ColumnIndex].Name == "saleefullname")
                     DataToFile.SaveFileData(this._form);
         }
