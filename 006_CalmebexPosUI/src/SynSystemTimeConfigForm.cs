@@ -50,9 +50,11 @@ namespace Calmebex.PosUI
             }
             else
             {
-                SetVisible(true);
                 // RunWorkerAsync throws if the worker is still busy, so pressing F3 or the button
-                // again before a sync ends raises an exception.
+                // again before a sync ends is ignored.
+                if (backgroundWorker1.IsBusy)
+                    return;
+                SetVisible(true);
                 backgroundWorker1.RunWorkerAsync();
             }
         }
