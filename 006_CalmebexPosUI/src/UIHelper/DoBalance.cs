@@ -902,7 +902,7 @@ namespace Calmebex.PosUI.UIHelper
                     Retail.txbInput.Text = "";
                     return;
                 }
-                if (cash > 0)
+                if (cash > totalInMoney - Convert.ToDecimal(Retail.CashMoney.Text))
                 {
                     Retail.lblTip.Text = "会员支付不能大于单据待收金额，请重新输入付款金额！";
                     Retail.txbInput.AppendBoolean = true;
