@@ -402,7 +402,8 @@ namespace Calmebex.PosUI.UIHelper
             try
             {
                 string baseDir = Path.GetFullPath(_dir);
-                ZipInputStream s = new ZipInputStream(File.OpenRead(filepath));
+                using (ZipInputStream s = new ZipInputStream(File.OpenRead(filepath)))
+                {
                 s.Password = "123";
                 ZipEntry theEntry;
                 while ((theEntry = s.GetNextEntry()) != null)
@@ -437,6 +438,7 @@ namespace Calmebex.PosUI.UIHelper
                         size = s.Read(data, 0, data.Length);
                     }
                     streamWriter.Close();
+                }
                 }
             }
             catch (Exception)
