@@ -104,6 +104,12 @@ namespace Calmebex.PosUI
                     return;
                 }
 
+                if (cmbCom.SelectedIndex < 0)
+                {
+                    ExtMessageBox.Show("请选择端口号！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+
                 // The port is stored as the list index, so 0 stands for COM1 and 3 for COM4.
                 newConfig.VipCardPort = cmbCom.SelectedIndex;
                 newConfig.VipCardBet = Convert.ToInt32(cmbBet.Text);
