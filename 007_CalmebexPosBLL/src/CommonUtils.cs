@@ -53,7 +53,8 @@ namespace Calmebex.PosBLL
             parameterData["LocalPassWord"] = AppUtils.AppUtil.GetMd5(LocalPassWord);
             string Parameter = parameterData.ToJson();
             string result = Calmebex.AppUtils.InvokeService.WebServiceRequest(MasterFormManager.ServiceUrl, "PosLoginService.ajax/CheckPassWord", Parameter);
-            return Convert.ToBoolean(result.Replace("\"", ""));
+            bool passed;
+            return bool.TryParse(result.Replace("\"", ""), out passed) && passed;
         }
         #endregion 密码重置、修改密码
 
