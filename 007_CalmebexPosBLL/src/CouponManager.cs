@@ -199,7 +199,7 @@ namespace Calmebex.PosBLL
                             break;
                         case PayStyle.CreditCard:
                         case PayStyle.VipCard:
-                            temp.BankMoney = account.Money;
+                            temp.BankMoney += account.Money;
                             break;
                         default:
                             break;
