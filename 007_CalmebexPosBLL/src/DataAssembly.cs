@@ -98,8 +98,10 @@ namespace Calmebex.PosBLL
                         if (oldba != null)
                         {
                             oldba.ATotal += item.Money;
-                            // The merged entry keeps the VIP fields of the first matching payment;
-                            // later ones contribute only their money.
+                            oldba.VipTotal += item.VipTotal;
+                            oldba.CentToMoney += item.CentToMoney;
+                            // The merged entry keeps the other VIP fields of the first matching
+                            // payment; later ones add their money, VIP amount and points-to-cash.
                             continue;
                         }
                     }
