@@ -17,6 +17,8 @@ namespace Calmebex.PosBLL
 
         private static IDayBanalces dayBanalces = AbstractDALFactory<IDayBanalces>.ChooseFactory();
 
+        private static DateTime endOfDayCacheDate = DateTime.MinValue;
+
         /// <summary>
         /// 是否可日结
         /// </summary>
@@ -74,12 +76,17 @@ namespace Calmebex.PosBLL
         {
             // The cache lookup happens first; the result is stored for 43200 seconds (12 hours),
             // so a change in day-end status may not show until the entry expires.
+            if (endOfDayCacheDate != time.Date)
+            {
+                AppUtils.CacheList.AddCache<bool>(CacheKey.日结, 43200, new DayBanalcesManager().IsEndofDay(time));
+                endOfDayCacheDate = time.Date;
+            }
             CacheValueField ret = Calmebex.AppUtils.CacheList.GetCache(CacheKey.日结, System.DateTime.Now, () =>
             {
 
                 CacheValueField ret1 = default(CacheValueField);
-                // The time of the first call is captured; later calls within 12 hours get that
-                // answer whatever time they pass.
+                // The answer is computed for the date of the passed time; a call with another
+                // date recomputes it.
                 ret1.Value = new DayBanalcesManager().IsEndofDay(time);
                 AppUtils.CacheList.AddCache<bool>(CacheKey.日结, 43200, (bool)ret1.Value);
                 return ret1;//12小时失效
