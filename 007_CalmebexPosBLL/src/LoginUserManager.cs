@@ -178,7 +178,11 @@ namespace Calmebex.PosBLL
             // 如果联网状态， 访问服务器断判断授权人是否正确
             if (NetWork.IsNetWorking)
             {
-                string param = "{\"UserCode\":\"" + UserCode + "\",\"PassWord\":\"" + AppUtil.GetMd5(PassWord) + "\",\"database\":\"" + database + "\"}";
+                JsonData limitParams = new JsonData();
+                limitParams["UserCode"] = UserCode;
+                limitParams["PassWord"] = AppUtil.GetMd5(PassWord);
+                limitParams["database"] = database;
+                string param = limitParams.ToJson();
                 string limitRes = InvokeService.WebServiceRequest(MasterFormManager.ServiceUrl, @"PosLoginService.ajax/GetLimit", param);
                 try
                 {
