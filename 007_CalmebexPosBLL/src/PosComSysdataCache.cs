@@ -22,8 +22,8 @@ namespace Calmebex.PosBLL
             = new CacheUtils<PosLocalConfigItemsMD>(GetData, "PosComSysdata");
 
         /// <summary>
-        /// Never returns null: on any error it logs and returns an object whose parts may be null,
-        /// so the getters below would then throw NullReferenceException.
+        /// Never returns null: on any error it logs and returns an object whose missing parts are
+        /// filled with default models.
         /// </summary>
         private static PosLocalConfigItemsMD GetData()
         {
@@ -44,6 +44,14 @@ namespace Calmebex.PosBLL
             catch (Exception exp)
             {
                 Log.ErrorFormat("读取{0}缓存失败。原因如下：{1}", key, exp);
+                if (posLocalConfig.PosComSysSataMD == null)
+                {
+                    posLocalConfig.PosComSysSataMD = new PosComSysSataMD();
+                }
+                if (posLocalConfig.DataUpLoadConfig == null)
+                {
+                    posLocalConfig.DataUpLoadConfig = new DataUpLoadConfigModel();
+                }
             }
 
             return posLocalConfig;
