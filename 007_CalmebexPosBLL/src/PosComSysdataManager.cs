@@ -33,15 +33,14 @@ namespace Calmebex.PosBLL
             return posComSysdataService.SaveNormalConfigInfo(config);
         }
         /// <summary>
-        /// When the query returns null, all fields keep their defaults; an empty table makes
-        /// Rows[0] throw.
+        /// When the query returns null or an empty table, all fields keep their defaults.
         /// </summary>
         public static PosComSysSataMD GetNormalConfigInfo()
         {
             PosComSysSataMD posComSysSata = new PosComSysSataMD();
             DataTable dt = posComSysdataService.GetNormalConfigInfo();
 
-            if (dt != null)
+            if (dt != null && dt.Rows.Count > 0)
             {
                 DataRow dr = dt.Rows[0];
                 posComSysSata.PromptMoney = DigitUtils.ToTotal(dr["PromptMoney"]);
