@@ -498,11 +498,13 @@ namespace Calmebex.PosBLL
         /// </summary>
         public static int CustomPay1
         {
-            // Throws when PayStyle is still null, when no pay type has usercode 998, or when
+            // Loads the pay types on demand; throws when no pay type has usercode 998, or when
             // AtypeProject is not an integer; the name properties below do not have those
             // failures.
             get
             {
+                if (PayStyle == null)
+                    PayStyle = loginService.GetPosPayType();
                 DataRow[] dr = PayStyle.Select(" usercode=998");
                 return int.Parse(dr[0]["AtypeProject"].ToString());
             }
@@ -512,6 +514,8 @@ namespace Calmebex.PosBLL
         {
             get
             {
+                if (PayStyle == null)
+                    PayStyle = loginService.GetPosPayType();
                 DataRow[] dr = PayStyle.Select(" usercode=999");
                 return int.Parse(dr[0]["AtypeProject"].ToString());
             }
