@@ -41,6 +41,7 @@ namespace Calmebex.PosBLL
             if (config == null) {
                 //无配置信息
                 //取当前时间为业务日期
+                isNoneConfig = true;
                 return DateTime.Now;
             }             
             // Once this month's closing time has passed, bills go to the first of the next month
