@@ -20,9 +20,9 @@ namespace Calmebex.PosBLL
             if (statisticsMulAccount == null) return null;
             foreach (DataRow row in statisticsMulAccount.Rows)
             {
-                // The sum is rounded and then made non-negative, so a -12.50 total for returns is
-                // shown as 12.50 and the sign is lost.
-                row["sumtotal"] = Math.Abs(DigitUtils.ToTotal(row["sumtotal"]));
+                // The sum is rounded and keeps its sign, so a -12.50 total for returns is
+                // shown as -12.50.
+                row["sumtotal"] = DigitUtils.ToTotal(row["sumtotal"]);
             }
 
             return statisticsMulAccount;
