@@ -107,7 +107,7 @@ namespace Calmebex.PosBLL
                 });
             if (result.Status == false)
             {
-                return "更新成功";
+                return "连接服务器失败！";
             }
             else if (!Convert.ToBoolean(result.Value))
             {
@@ -571,11 +571,14 @@ namespace Calmebex.PosBLL
         }
 
         public static bool AllowUpLoad { get; set; }
+        private static readonly object UploadLock = new object();
         /// <summary>
         /// 上传本地数据库中没有上传的数据到ERP
         /// </summary>
         private static void UploadData()
         {
+            lock (UploadLock)
+            {
             // Upload can be switched off through AllowUpLoad, and it runs only when
             // SystemNetWorkStatus is 0. Otherwise unsent bills stay local for a later run.
             if (!AllowUpLoad)
@@ -606,6 +609,7 @@ namespace Calmebex.PosBLL
                         string BillCodes = "";
                         string BillGuids = "";
                         string posid = "";
+                        List<BillIndex> newBills = new List<BillIndex>();
                         foreach (BillIndex bill in bills)
                         {
                             string posbillnumberid = "";
@@ -633,17 +637,20 @@ namespace Calmebex.PosBLL
                                 BillGuids = BillGuids + "'" + bill.Guid + "',";
 
                                 posid = bill.POSID.ToString();
+                                newBills.Add(bill);
                             }
 
                         }
 
+                        if (newBills.Count == 0)
+                            continue;
                         PosBillNumberIDs = PosBillNumberIDs.Remove(PosBillNumberIDs.Length - 1);
                         BillCodes = BillCodes.Remove(BillCodes.Length - 1);
                         BillGuids = BillGuids.Remove(BillGuids.Length - 1);
                         Log.Debug("准备上传单据billcodes：" + BillCodes);
 
                         //在此时转换新的结构,上传jsonstring
-                        string billstring = LitJson.JsonMapper.ToJson(bills);
+                        string billstring = LitJson.JsonMapper.ToJson(newBills);
 
                         LitJson.JsonData param = new LitJson.JsonData();
                         param["billstring"] = (LitJson.JsonData)billstring;
@@ -693,7 +700,9 @@ namespace Calmebex.PosBLL
                 {
                     Log.Debug(ex.Message);
                     Log.Error("上传单据错误");
+                    break;
                 }
+            }
             }
         }
 
