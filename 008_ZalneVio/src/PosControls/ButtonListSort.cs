@@ -118,9 +118,12 @@ namespace PosControls
                 // The second page starts at row 8 (index 7), and "返回" takes the slot after the
                 // last row. Here odd j goes right, so row 8 lands at (0,0). With 10 rows, rows 8,
                 // 9 and 10 go to (0,0), (120,0) and (0,60), and "返回" goes to (120,60).
-                for (int j = 8; j <= paystype.Rows.Count + 1; j++)
+                // A full page keeps its last two slots for "返回" and a further "更多", whose Tag
+                // holds the row that starts the following page.
+                int start = btnChild.Tag is int ? (int)btnChild.Tag : 8;
+                for (int j = start; j <= paystype.Rows.Count + 1; j++)
                 {
-                    if (j % 2 == 1)
+                    if ((j - start) % 2 == 1)
                     {
                         x = 120;
                     }
@@ -128,7 +131,7 @@ namespace PosControls
                     {
                         x = 0;
                     }
-                    if (j > paystype.Rows.Count)
+                    if (j > paystype.Rows.Count || (j - start == 6 && paystype.Rows.Count - start > 6))
                     {
                         // Row 0 only supplies the styling. Name, Text and the images are
                         // overwritten next.
@@ -140,13 +143,26 @@ namespace PosControls
                         btnBack.Image = ZalneVio.Controls.Images.back;
                         btnBack.Click += new EventHandler(btnMore_Click);
                         this.Controls.Add(btnBack);
+                        if (j <= paystype.Rows.Count)
+                        {
+                            btnMore = CreateButton(paystype.Rows[0]);
+                            btnMore.Name = "btnMore";
+                            btnMore.Text = "更多";
+                            btnMore.Tag = j;
+                            btnMore.Location = new Point(120, y);
+                            btnMore.BackgroundImage = ZalneVio.Controls.Images.button_b3b3b3;
+                            btnMore.Image = ZalneVio.Controls.Images.case_icon_casrd;
+                            btnMore.Click += new EventHandler(btnMore_Click);
+                            this.Controls.Add(btnMore);
+                            break;
+                        }
                     }
                     else
                     {
                         btnMore = CreateButton(paystype.Rows[j - 1]);
                         btnMore.Location = new Point(x, y);
                         this.Controls.Add(btnMore);
-                        if (j % 2 == 1)
+                        if ((j - start) % 2 == 1)
                         {
                             y += 60;
                         }
