@@ -159,7 +159,7 @@ namespace ZalneVio.Controls
 
                     case TextImageRelation.TextAboveImage:
                         imageRect = new Rectangle((this.Width - imageWH) / 2, this.Height - imageWH - 2, imageWH, imageWH);
-                        textRect = new Rectangle(0, 2, this.Width, this.Height - imageRect.Y - 2);
+                        textRect = new Rectangle(0, 2, this.Width, imageRect.Y - 2);
                         break;
 
                     case TextImageRelation.TextBeforeImage:
