@@ -266,6 +266,7 @@ namespace ZalneVio.Controls
             // The order matters. _start is reset and CategorySource is cleared before loading, so
             // that CreateChildrenPType queries the newly chosen category instead of reusing the
             // cached rows of the previous one.
+            DisposeBodyControls();
             _start = 0;
             CategorySource = null;
             CreateChildrenPType(((Button)sender).Text, _start, _growth);
@@ -314,11 +315,6 @@ namespace ZalneVio.Controls
                     b.Click += (object sender, EventArgs e) =>
                     {
 
-                        foreach (Control c in this.Body.Controls.Cast<Control>().ToArray())
-                        {
-                            c.Dispose();
-                        }
-                        this.Body.Controls.Clear();
                         Category_Clicked(sender, e);
                         ClearMemory();
 
@@ -520,7 +516,7 @@ namespace ZalneVio.Controls
             {
                 _start = 0;
             }
-            Body.Controls.Clear();
+            DisposeBodyControls();
             CreateChildrenPType(String.Empty, _start, _growth);
             SetProgressBarLocation();
             _start = _start + _growth;
@@ -532,7 +528,7 @@ namespace ZalneVio.Controls
             // nothing.
             if (_start >= showcount)
                 return;
-            Body.Controls.Clear();
+            DisposeBodyControls();
             CreateChildrenPType(String.Empty, _start, _growth);
             _start = _start + _growth;
             if (_start >= showcount)
@@ -649,7 +645,7 @@ namespace ZalneVio.Controls
                 _start = (int)(location * 1f / (Progress.Height - ProgressBar.Height) * showcount)-1;
                 if (_start < 0) _start = 0;
                 SetProgressBarLocation();
-                Body.Controls.Clear();
+                DisposeBodyControls();
                 CreateChildrenPType(String.Empty, _start, _growth);
                 _start = _start + _growth;
                 if (_start >= showcount)
@@ -822,7 +818,17 @@ namespace ZalneVio.Controls
                     // _growth keeps every page exactly one screenful.
                     _growth = RowCount * Comn;
                 };
+            OnSizeChanged(EventArgs.Empty);
             sw = new Stopwatch();
+        }
+
+        private void DisposeBodyControls()
+        {
+            foreach (Control c in this.Body.Controls.Cast<Control>().ToArray())
+            {
+                c.Dispose();
+            }
+            this.Body.Controls.Clear();
         }
 
         public static void ClearMemory()
