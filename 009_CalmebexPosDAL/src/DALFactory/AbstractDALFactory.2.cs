@@ -44,8 +44,8 @@ namespace Calmebex.PosDAL.DALFactory
                 // calling assembly and mscorlib, so the implementation must live there.
                 Type calssType = Type.GetType(fullClassName);
                 // Types not found give a null type and the call throws, which is logged and turns
-                // into a null result; _params is never passed to the constructor.
-                return (T)Activator.CreateInstance(calssType);
+                // into a null result; _params is passed to the constructor.
+                return (T)Activator.CreateInstance(calssType, _params);
             }
             catch (Exception ex)
             {
