@@ -20,9 +20,9 @@ namespace Calmebex.PosDAL.Sqllit
         {
             using (DBHelper helper = new DBHelper(Settings.DbConnectionString))
             {
-                // date() with no argument is the current date, so a zero-total row from an earlier
+                // date('now','localtime') is the current local date, so a zero-total row from an earlier
                 // day does not count.
-                string sql = " SELECT 1 FROM PosCashFlow WHERE CashTotal=0 AND date(FlowDate)=date() ORDER BY FlowDate DESC LIMIT 1";
+                string sql = " SELECT 1 FROM PosCashFlow WHERE CashTotal=0 AND date(FlowDate)=date('now','localtime') ORDER BY FlowDate DESC LIMIT 1";
                 DataTable tb = helper.ExecuteDataTable(sql);
                 // With no row for today this returns false.
                 return tb != null && tb.Rows.Count > 0 && tb.Rows[0][0].ToString() == "1";
@@ -41,14 +41,13 @@ namespace Calmebex.PosDAL.Sqllit
                     string sql = @"SELECT a.eid,a.shift,a.starttime,a.endtime,a.inmoney,a.totalmoney,a.preferencemoney,a.totalinmoney,a.creditmoney
                                 ,a.outmoney,a.differencemoney,a.isclear,b.FullName,b.usercode
                                 ,a.CustomPay1Money,a.CustomPay2Money 
-                             FROM PosClearBill a LEFT JOIN PosloginUser b ON a.EID=b.EID WHERE a.EID=@EID ";
+                             FROM PosClearBill a LEFT JOIN PosloginUser b ON a.EID=b.EID WHERE a.EID=@EID ORDER BY a.ID DESC ";
                 helper.AddParameter("@EID", EID);
                 DataTable dataTable = helper.ExecuteDataTable(sql);
                 if (dataTable == null || dataTable.Rows.Count == 0)
                     return null;
 
-                // If an employee has several handover rows, this takes whichever row the query
-                // returns first.
+                // If an employee has several handover rows, this takes the latest one (highest ID).
                 DataRow row = dataTable.Rows[0];
                 ClearPosEntity data = new ClearPosEntity();
                 data.EID = Convert.ToInt32(row["eid"]);
@@ -148,8 +147,9 @@ namespace Calmebex.PosDAL.Sqllit
                     data.ChangeMoney = Convert.ToDecimal(row["changemoney"]);
                     data.DealBTypeMoney = Convert.ToDecimal(row["dealbtypemoney"]);
                     data.WxpayMoney = Convert.ToDecimal(row["wxpaymoney"]);
-                    // jfpaymoney has no IfNull and no DBNull check, so a NULL value throws here.
-                    data.JFPayMoney = Convert.ToDecimal(row["jfpaymoney"]);
+                    // jfpaymoney has no IfNull, so a NULL value leaves the default.
+                    if (!(row["jfpaymoney"] is DBNull))
+                        data.JFPayMoney = Convert.ToDecimal(row["jfpaymoney"]);
                     data.AlipayMoney = Convert.ToDecimal(row["alipaymoney"]);
                     data.AllInpayMoney = Convert.ToDecimal(row["allinpaymoney"]);
                     data.CashMoney = Convert.ToDecimal(row["cashmoney"]);
