@@ -128,8 +128,8 @@ namespace Calmebex.PosDAL.Sqllit
                 string sql = "";
                 if (row == null)
                 {
-                    // This insert gives only five values, while the other inserts give twelve.
-                    sql = "INSERT INTO PayConfigInfo VALUES ('3', @pid, @appid, '3', @keyword);";
+                    // Twelve values, filled as the paytype 1 insert fills them.
+                    sql = "INSERT INTO PayConfigInfo VALUES ('3', @pid, @appid, '3', @keyword, '', '', '', '0', '', '', '');";
                 }
                 else
                 {
