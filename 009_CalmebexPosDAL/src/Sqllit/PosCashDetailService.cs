@@ -59,9 +59,10 @@ namespace Calmebex.PosDAL.Sqllit
                 }
                 catch 
                 {
-                    // Any failure undoes both statements and the exception is not rethrown, so
-                    // callers cannot tell whether the movement was saved.
+                    // Any failure undoes both statements and the exception is rethrown, so
+                    // callers can tell that the movement was not saved.
                     dbh.RollbackTransaction();
+                    throw;
                 }
 
             }
