@@ -122,10 +122,10 @@ namespace Calmebex.PosDAL.Sqllit
                 }
                 else
                 {
-                    // This INSERT has no showyuandan or IsOpenBox columns, so a first save leaves
-                    // those two at their column defaults.
-                    sql = @" INSERT INTO PosComSysdata(PromptMoney,MAXHangBillCount,ForceInOutMoney,AllowModifyQty,IfLogBill,IfLogCash,PromptDelayDays,AllowTransferGoods,PtypeCount,IfAutoClear,ForceScanCode,UseScoreNotScore,InputCardPassword,HideDayBalanceTotal,NotShowClearposMoney,DefaultPrint)
-                             VALUES(@PromptMoney,@MAXHangBillCount,@ForceInOutMoney,@AllowModifyQty,@IfLogBill,@IfLogCash,@PromptDelayDays,@AllowTransferGoods,@PtypeCount,@IfAutoClear,@ForceScanCode,@UseScoreNotScore,@InputCardPassword,@HideDayBalanceTotal,@NotShowClearposMoney,@DefaultPrint)";
+                    // This INSERT writes the same columns as the UPDATE above, including
+                    // showyuandan and IsOpenBox.
+                    sql = @" INSERT INTO PosComSysdata(PromptMoney,MAXHangBillCount,ForceInOutMoney,AllowModifyQty,IfLogBill,IfLogCash,PromptDelayDays,AllowTransferGoods,PtypeCount,showyuandan,IsOpenBox,IfAutoClear,ForceScanCode,UseScoreNotScore,InputCardPassword,HideDayBalanceTotal,NotShowClearposMoney,DefaultPrint)
+                             VALUES(@PromptMoney,@MAXHangBillCount,@ForceInOutMoney,@AllowModifyQty,@IfLogBill,@IfLogCash,@PromptDelayDays,@AllowTransferGoods,@PtypeCount,@showyuandan,@IsOpenBox,@IfAutoClear,@ForceScanCode,@UseScoreNotScore,@InputCardPassword,@HideDayBalanceTotal,@NotShowClearposMoney,@DefaultPrint)";
                     dBHelper.AddParameter("@PromptMoney", config.PromptMoney);
                     dBHelper.AddParameter("@MAXHangBillCount", config.MAXHangBillCount);
                     dBHelper.AddParameter("@ForceInOutMoney", config.ForceInOutMoney);
@@ -135,6 +135,8 @@ namespace Calmebex.PosDAL.Sqllit
                     dBHelper.AddParameter("@PromptDelayDays", config.PromptDelayDays);
                     dBHelper.AddParameter("@AllowTransferGoods", config.AllowTransferGoods);
                     dBHelper.AddParameter("@PtypeCount", config.PtypeCount);
+                    dBHelper.AddParameter("@showyuandan", config.showyuandan);
+                    dBHelper.AddParameter("@IsOpenBox", config.IsOpenBox);
                     dBHelper.AddParameter("@IfAutoClear", config.IfAutoClear);
                     dBHelper.AddParameter("@ForceScanCode", config.ForceScanCode);
                     dBHelper.AddParameter("@UseScoreNotScore", config.UseScoreNotScore);
