@@ -90,6 +90,11 @@ namespace Calmebex.PosDAL.Sqllit
         }
         public void SysncPosData(SyncModel syncMode)
         {
+            SysncPosData(syncMode, false);
+        }
+
+        private void SysncPosData(SyncModel syncMode, bool clearTable)
+        {
             using (DBHelper dbHelper = new DBHelper(Settings.DbConnectionString))
             {
                 // Delete and inserts share one transaction; any failure rolls back the whole table
@@ -98,6 +103,11 @@ namespace Calmebex.PosDAL.Sqllit
                 try
                 {
                     DelTableBeforeAllSync(dbHelper, syncMode);
+                    // Only the first part of a split pack empties the table; later parts (named
+                    // like LoginUser_2) add to it. The part number decides, as a pack's name may
+                    // differ from the local table's (LoginUser fills PosLoginUser).
+                    if (clearTable && !System.Text.RegularExpressions.Regex.IsMatch(syncMode.PackName ?? "", @"_(?!1$)[0-9]+$"))
+                        dbHelper.ExecuteNonQuerySQL(" DELETE FROM " + syncMode.TableName + " ");
                     StringBuilder sqlInsert = new StringBuilder();
                     string sqlInsertValue = string.Empty;
                     // Any table name containing "PriceRulePriority" (for example a "_P" variant)
@@ -189,16 +199,8 @@ namespace Calmebex.PosDAL.Sqllit
             // The name must match exactly, including case, to take the full-replace path.
             if (Array.IndexOf(allTable, syncMode.TableName) >= 0)
             {
-                //删除本地数据
-                using (DBHelper dbHelper = new DBHelper(Settings.DbConnectionString))
-                {
-                    StringBuilder sqlDel = new StringBuilder();
-                    sqlDel.Append(" DELETE FROM " + syncMode.TableName + " ");
-                    dbHelper.ExecuteNonQuerySQL(sqlDel.ToString());
-                }
-                
-                //写入新数据
-                SysncPosData(syncMode);
+                //删除本地数据(首个分包)并写入新数据，同一事务内完成
+                SysncPosData(syncMode, true);
             }
             else
             {
