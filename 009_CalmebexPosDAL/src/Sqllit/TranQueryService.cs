@@ -260,9 +260,9 @@ namespace Calmebex.PosDAL.Sqllit
             {
                 dbHelper.AddParameter("@PosBillnumberID", billNumberID);
 
-                // ptype_units_ext is joined on PID alone. If it holds several rows for one
-                // product, the line item is repeated once per row.
-                string strSql = @"SELECT a.PID,a.Qty,a.retailprice,a.Tax,a.discount,a.price,a.total,a.unitid,a.unitrate,b.fullname,c.unitsname,a.saleeid,a.producedate,a.validdate,a.serial,a.goodsnumber,goodscostprice,billcomment FROM PosSaleBill a  LEFT JOIN ptype b ON a.PID=b.PID  LEFT JOIN ptype_units_ext c ON a.PID=c.PID  WHERE a.BillnumberID=@PosBillnumberID";
+                // ptype_units_ext is joined on PID and the line's unit, so each line item matches
+                // the unit row it was sold in.
+                string strSql = @"SELECT a.PID,a.Qty,a.retailprice,a.Tax,a.discount,a.price,a.total,a.unitid,a.unitrate,b.fullname,c.unitsname,a.saleeid,a.producedate,a.validdate,a.serial,a.goodsnumber,goodscostprice,billcomment FROM PosSaleBill a  LEFT JOIN ptype b ON a.PID=b.PID  LEFT JOIN ptype_units_ext c ON a.PID=c.PID AND a.unitid=c.unitsid  WHERE a.BillnumberID=@PosBillnumberID";
 
                 DataTable dt = dbHelper.ExecuteDataTable(strSql);
 
