@@ -54,6 +54,11 @@ namespace Calmebex.PosLiveUpdate {
                 }
 
                 if (startPos >= 0 && startPos < length) {
+                    if (startPos > 0) {
+                        fs.SetLength(0);
+                        fs.Seek(0, SeekOrigin.Begin);
+                        startPos = 0;
+                    }
                     bk.ReportProgress((int)(startPos * 100 / length), "正在下载更新文件");
                     System.Threading.Thread.Sleep(10);
 
