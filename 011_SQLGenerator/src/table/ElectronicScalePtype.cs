@@ -23,7 +23,8 @@ namespace SQLGenerator.table
                 stringBuilder.Append(" price  numeric(24,10), ");
                 stringBuilder.Append(" PriceType  varchar(50), ");
                 stringBuilder.Append(" Comment   varchar(256), ");
-                stringBuilder.Append(" plucode   int ");
+                stringBuilder.Append(" plucode   int, ");
+                stringBuilder.Append(" UnitsName   VARCHAR (50) NULL ");
                 stringBuilder.Append(" ); ");
             }
             else
@@ -31,8 +32,7 @@ namespace SQLGenerator.table
                 // The select is used only for its column list; Columns is filled even when the
                 // table holds no rows.
                 var d = db.ExecuteDataTable("select * from ElectronicScalePtype");
-                // UnitsName is added only here, never in the create branch, so a new table lacks
-                // it until the next run.
+                // UnitsName is added here for tables created before the column existed.
                 if (!d.Columns.Contains("UnitsName"))
                 {
                     stringBuilder.Append(" ALTER TABLE ElectronicScalePtype ADD UnitsName VARCHAR (50) NULL; ");
