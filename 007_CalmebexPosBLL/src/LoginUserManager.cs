@@ -100,7 +100,10 @@ namespace Calmebex.PosBLL
         {
             try
             {
-                string param = "{\"UserCode\":\"" + UserCode + "\",\"database\":\"" + database + "\"}";
+                JsonData loginParams = new JsonData();
+                loginParams["UserCode"] = UserCode;
+                loginParams["database"] = database;
+                string param = loginParams.ToJson();
                 string loginRes = InvokeService.WebServiceRequest(MasterFormManager.ServiceUrl, @"PosLoginService.ajax/PosLoginSwitch", param);
                 return Convert.ToBoolean(loginRes.Replace("\"", ""));
             }
@@ -228,7 +231,10 @@ namespace Calmebex.PosBLL
         {
             try
             {
-                string param = "{\"UserCode\":\"" + UserCode + "\",\"database\":\"" + database + "\"}";
+                JsonData loginParams = new JsonData();
+                loginParams["UserCode"] = UserCode;
+                loginParams["database"] = database;
+                string param = loginParams.ToJson();
                 string loginRes = InvokeService.WebServiceRequest(MasterFormManager.ServiceUrl, @"PosLoginService.ajax/ExitLogin", param);
                 return Convert.ToBoolean(loginRes.Replace("\"", ""));
             }
