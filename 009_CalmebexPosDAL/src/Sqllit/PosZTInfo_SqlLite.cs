@@ -195,9 +195,9 @@ namespace Calmebex.PosDAL.Sqllit
         {
             using (DBHelper _dbHelper = new DBHelper(Settings.MasterConnectionString))
             {
-                // Stores the date without time, so several clears on one day add rows with the
+                // Stores the local date without time, so several clears on one day add rows with the
                 // same value.
-                _dbHelper.ExecuteNonQuerySQL("insert into posdataclear values(date())");
+                _dbHelper.ExecuteNonQuerySQL("insert into posdataclear values(date('now','localtime'))");
             }
         }
     }
