@@ -242,6 +242,25 @@ namespace Bll.Tests
         }
 
         [Fact]
+        public void UpdateSentInTwoPartsReplacesTheTableWithBothParts()
+        {
+            // The cashiers come as LoginUser_1 and LoginUser_2 and fill PosLoginUser: the first part empties it.
+            Exec("INSERT INTO PosLoginUser(eid,UserCode,fullname,password,etypeid,lim) VALUES(9,'009','离职的','','00001','')");
+            var helper = new DownLoadDataHelper();
+            foreach (string code in new[] { "001", "002" })
+            {
+                var users = new DataTable("LoginUser");
+                foreach (object column in helper.GetSyncFields("PosLoginUser").Values)
+                    users.Columns.Add(column.ToString());
+                users.Rows.Add("收银员" + code, code, "", "", "00001", code, 0, 0);
+                string part = "LoginUser_" + code.TrimStart('0');
+                SyncModelManager.AddSyncPosData(new SyncModel { Dt = AcsyPosData.DecompressData(WritePack(part, users)), TableName = "PosLoginUser", PackName = part,
+                    SyncFields = helper.GetSyncFields("PosLoginUser"), SyncWhereFields = helper.GetSyncWhereFields("PosLoginUser") });
+            }
+            Assert.Equal("001,002", Scalar("SELECT group_concat(UserCode) FROM (SELECT UserCode FROM PosLoginUser ORDER BY UserCode)"));
+        }
+
+        [Fact]
         public void TableDownloadFromTheServerOverwritesTheTillsChangedRows()
         {
             Assert.True(CommonUtils.SavePosZTInfo(new PosZTInfoModel { WebServiceUrl = erp.ServiceUrl, ServerDbName = "demo", PosId = 1 }));
