@@ -182,6 +182,32 @@ namespace Bll.Tests
         }
 
         [Fact]
+        public void OnlineLoginThatTheServerAnswersWithAnErrorSaysTheConnectionFailed()
+        {
+            // A server that answers every request with 500.
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var server = new System.Net.HttpListener();
+            server.Prefixes.Add("http://localhost:" + port + "/");
+            server.Start();
+            server.BeginGetContext(ar => { var context = server.EndGetContext(ar); context.Response.StatusCode = 500; context.Response.Close(); }, null);
+            Assert.True(CommonUtils.SavePosZTInfo(new PosZTInfoModel { WebServiceUrl = "http://localhost:" + port + "/", ServerDbName = "demo", PosId = 1 }));
+            MasterFormManager.GetcurrentLedger();
+            var msgs = new List<string>();
+            using (var form = new System.Windows.Forms.Form())
+            {
+                IntPtr handle = form.Handle;
+                LoginUserManager.Login(form, "001", "123", "demo", true, user => msgs.Add(user["LoginMsg"]));
+                for (var until = DateTime.Now.AddSeconds(30); msgs.Count == 0 && DateTime.Now < until; )
+                    System.Windows.Forms.Application.DoEvents();
+            }
+            server.Close();
+            Assert.Equal(new[] { "连接服务器失败！" }, msgs);
+        }
+
+        [Fact]
         public void OfflineLoginChecksTheDownloadedCashier()
         {
             Exec("INSERT INTO PosLoginUser(eid,UserCode,fullname,password,etypeid,lim) VALUES(7,'001','张三',@p0,'00001','')", AppUtil.GetMd5("123"));
