@@ -16,7 +16,7 @@ using Timer = System.Windows.Forms.Timer;
 namespace Members.Tests
 {
     /// <summary>
-    /// Member cards and coupons on the sale screen (issue 12) against the ERP stand-in: card 8001 金卡 (九折, 储值,
+    /// Member cards and coupons on the sale screen against the ERP stand-in: card 8001 金卡 (九折, 储值,
     /// 积分 1200, 100 分换 5 元), 8002 with password 8888, 8003 停用, 8004 挂失 and 8005 sharing one phone number;
     /// coupons Q90-0001 九折券, Q10-0002 10元代金券. 康师傅 6920152400012 4.50 (会员价 4.00),
     /// 农夫山泉 6921168509256 2.00, 水杯 6970000000070 15.00.

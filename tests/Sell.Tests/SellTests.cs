@@ -14,7 +14,7 @@ using ZalneVio.Controls;
 namespace Sell.Tests
 {
     /// <summary>
-    /// Selling on the sale screen (issue 9): each job through its key or button as the cashier gives it, the dialogs
+    /// Selling on the sale screen: each job through its key or button as the cashier gives it, the dialogs
     /// answered as the cashier would, the grid, totals, database and the stand-in read back.
     /// Goods of the stand-in: 可口可乐 6928804011173 3.50 (code P0001, also a 箱 of 78.00), 农夫山泉 6921168509256 2.00
     /// (lowest 1.50), 康师傅 6920152400012 4.50, 蓝牙耳机X1 6970000000018 199.00 with serials, 水杯 6970000000070 15.00

@@ -14,7 +14,7 @@ using Xunit;
 namespace Stock.Tests
 {
     /// <summary>
-    /// Stock, store and delivery functions of the sale screen (issue 13), as the cashier runs them against the ERP
+    /// Stock, store and delivery functions of the sale screen, as the cashier runs them against the ERP
     /// stand-in. Seed: P0004 has 3 in 总店前仓 (the till's warehouse) and none in 总店后仓; P0003 has 60 and 120.
     /// </summary>
     public class StockTests : IClassFixture<Till>
