@@ -59,12 +59,12 @@ namespace Calmebex.PosDataDown
 
             dstream.Position = 0;
 
-            BinaryFormatter xx = new BinaryFormatter();
-            xx.Binder = new DataTableBinder();
+            BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new DataTableBinder();
             DataTable table = new DataTable();
             try
             {
-                table = (DataTable)xx.Deserialize(dstream);
+                table = (DataTable)formatter.Deserialize(dstream);
             }
             catch (Exception ex)
             {
@@ -141,13 +141,13 @@ namespace Calmebex.PosDataDown
             Decompress.Close();
             Decompress.Dispose();
 
-            BinaryFormatter xx = new BinaryFormatter();
-            xx.Binder = new DataTableBinder();
+            BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new DataTableBinder();
             mstream.Position = 0;
             DataTable table = new DataTable();
             try
             {
-                table = (DataTable)xx.Deserialize(mstream);
+                table = (DataTable)formatter.Deserialize(mstream);
             }
             catch (Exception ex)
             {

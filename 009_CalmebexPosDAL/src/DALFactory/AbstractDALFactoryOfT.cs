@@ -42,10 +42,10 @@ namespace Calmebex.PosDAL.DALFactory
             {
                 // Type.GetType with a name that is not assembly-qualified only searches the
                 // calling assembly and mscorlib, so the implementation must live there.
-                Type calssType = Type.GetType(fullClassName);
+                Type classType = Type.GetType(fullClassName);
                 // Types not found give a null type and the call throws, which is logged and turns
                 // into a null result; _params is passed to the constructor.
-                return (T)Activator.CreateInstance(calssType, _params);
+                return (T)Activator.CreateInstance(classType, _params);
             }
             catch (Exception ex)
             {
