@@ -95,9 +95,9 @@ namespace Calmebex.PosBLL
         public static string UpdateVipTotal(string vip, string money)
         {
             LitJson.JsonData param = new LitJson.JsonData();
-            param["database"] = (LitJson.JsonData)MasterFormManager.DataBase;
-            param["vipcardcode"] = (LitJson.JsonData)vip;
-            param["vipmoneytotal"] = (LitJson.JsonData)money;
+            param["database"] = MasterFormManager.DataBase;
+            param["vipcardcode"] = vip;
+            param["vipmoneytotal"] = money;
             HttpRequestResult<string, string> result = Calmebex.AppUtils.InvokeService.ServiceRequest<string>(
                 new ServiceRequestParams
                 {
@@ -122,17 +122,17 @@ namespace Calmebex.PosBLL
             LitJson.JsonData param = new LitJson.JsonData();
             // "0.##" drops trailing zeros, for example 12.50 becomes "12.5" and 12.00 becomes
             // "12".
-            param["SaveInCzMoney"] = (LitJson.JsonData)bill.SaveInCzMoney.ToString("0.##");
-            param["BeforeCent"] = (LitJson.JsonData)bill.BeforeCent;
-            param["CurrentCent"] = (LitJson.JsonData)bill.CurrentCent;
-            param["VipBeforeMoney"] = (LitJson.JsonData)bill.VipBeforeMoney.ToString();
-            param["VipCurrentMoney"] = (LitJson.JsonData)bill.VipCurrentMoney.ToString();
-            param["TotalInMoney"] = (LitJson.JsonData)bill.TotalInMoney.ToString("0.##");
-            param["database"] = (LitJson.JsonData)MasterFormManager.DataBase;
-            param["vipcardid"] = (LitJson.JsonData)bill.VipCardID;
-            param["sFullName"] = (LitJson.JsonData)PosConfigInfo.SFullName;
-            param["kFullName"] = (LitJson.JsonData)PosConfigInfo.KFullName;
-            param["posFullName"] = (LitJson.JsonData)PosConfigInfo.FullName;
+            param["SaveInCzMoney"] = bill.SaveInCzMoney.ToString("0.##");
+            param["BeforeCent"] = bill.BeforeCent;
+            param["CurrentCent"] = bill.CurrentCent;
+            param["VipBeforeMoney"] = bill.VipBeforeMoney.ToString();
+            param["VipCurrentMoney"] = bill.VipCurrentMoney.ToString();
+            param["TotalInMoney"] = bill.TotalInMoney.ToString("0.##");
+            param["database"] = MasterFormManager.DataBase;
+            param["vipcardid"] = bill.VipCardID;
+            param["sFullName"] = PosConfigInfo.SFullName;
+            param["kFullName"] = PosConfigInfo.KFullName;
+            param["posFullName"] = PosConfigInfo.FullName;
             HttpRequestResult<string, string> result = Calmebex.AppUtils.InvokeService.ServiceRequest<string>(
                 new ServiceRequestParams
                 {
@@ -233,14 +233,14 @@ namespace Calmebex.PosBLL
             }
 
             LitJson.JsonData param = new LitJson.JsonData();
-            param["database"] = (LitJson.JsonData)MasterFormManager.DataBase;
+            param["database"] = MasterFormManager.DataBase;
 
             Dictionary<string, string> GoodsInfo = new Dictionary<string, string>();
             GoodsInfo.Add("pkeyword", detail.FullName);
             GoodsInfo.Add("ktypeid", PosConfigInfo.KID.ToString());
             GoodsInfo.Add("posid", PosConfigInfo.ID.ToString());
 
-            param["parms"] = (LitJson.JsonData)LitJson.JsonMapper.ToJson(GoodsInfo);
+            param["parms"] = LitJson.JsonMapper.ToJson(GoodsInfo);
 
             HttpRequestResult<string, string> result = Calmebex.AppUtils.InvokeService.ServiceRequest<string>(
                 new ServiceRequestParams
@@ -273,13 +273,13 @@ namespace Calmebex.PosBLL
                             int itemid = Convert.ToInt32(detail.itemid);
 
                             LitJson.JsonData param1 = new LitJson.JsonData();
-                            param1["database"] = (LitJson.JsonData)MasterFormManager.DataBase;
+                            param1["database"] = MasterFormManager.DataBase;
 
-                            param1["ptypeid"] = (LitJson.JsonData)info.ptypeid;
-                            param1["ktypeid"] = (LitJson.JsonData)PosConfigInfo.KID;
-                            param1["itemid"] = (LitJson.JsonData)itemid;
-                            param1["iscombined"] = (LitJson.JsonData)detail.iscombined;
-                            param1["etypeid"] = (LitJson.JsonData)UserInfo.EtypeID;
+                            param1["ptypeid"] = info.ptypeid;
+                            param1["ktypeid"] = PosConfigInfo.KID;
+                            param1["itemid"] = itemid;
+                            param1["iscombined"] = detail.iscombined;
+                            param1["etypeid"] = UserInfo.EtypeID;
                             param1["stockqueryrang"] = ((int)PosConfigInfo.stockqueryrange).ToString();
                             HttpRequestResult<string, string> result1 = Calmebex.AppUtils.InvokeService.ServiceRequest<string>(
                                 new ServiceRequestParams
@@ -328,14 +328,14 @@ namespace Calmebex.PosBLL
             }
 
             LitJson.JsonData param = new LitJson.JsonData();
-            param["database"] = (LitJson.JsonData)MasterFormManager.DataBase;
+            param["database"] = MasterFormManager.DataBase;
 
             Dictionary<string, string> GoodsInfo = new Dictionary<string, string>();
             GoodsInfo.Add("usercodes", detail.UserCode);
             GoodsInfo.Add("kid", PosConfigInfo.KID.ToString());
             GoodsInfo.Add("etypeid", UserInfo.EtypeID);
             GoodsInfo.Add("stockqueryrang", ((int)PosConfigInfo.stockqueryrange).ToString());
-            param["parms"] = (LitJson.JsonData)LitJson.JsonMapper.ToJson(GoodsInfo);
+            param["parms"] = LitJson.JsonMapper.ToJson(GoodsInfo);
 
             HttpRequestResult<string, string> result = Calmebex.AppUtils.InvokeService.ServiceRequest<string>(
                 new ServiceRequestParams
@@ -366,16 +366,16 @@ namespace Calmebex.PosBLL
                         int itemid = Convert.ToInt32(detail.itemid);
 
                         LitJson.JsonData param1 = new LitJson.JsonData();
-                        param1["database"] = (LitJson.JsonData)MasterFormManager.DataBase;
+                        param1["database"] = MasterFormManager.DataBase;
 
-                        param1["ptypeid"] = (LitJson.JsonData)info.ptypeid;
-                        param1["ktypeid"] = (LitJson.JsonData)PosConfigInfo.KID;
-                        param1["itemid"] = (LitJson.JsonData)itemid;
-                        param1["iscombined"] = (LitJson.JsonData)detail.iscombined;
-                        param1["producedate"] = (LitJson.JsonData)detail.producedate;
-                        param1["validdate"] = (LitJson.JsonData)detail.validdate;
-                        param1["goodsnumber"] = (LitJson.JsonData)detail.goodsnumber;
-                        param1["etypeid"] = (LitJson.JsonData)UserInfo.EtypeID;
+                        param1["ptypeid"] = info.ptypeid;
+                        param1["ktypeid"] = PosConfigInfo.KID;
+                        param1["itemid"] = itemid;
+                        param1["iscombined"] = detail.iscombined;
+                        param1["producedate"] = detail.producedate;
+                        param1["validdate"] = detail.validdate;
+                        param1["goodsnumber"] = detail.goodsnumber;
+                        param1["etypeid"] = UserInfo.EtypeID;
 
                         param1["stockqueryrang"] = ((int)PosConfigInfo.stockqueryrange).ToString();
 
@@ -653,8 +653,8 @@ namespace Calmebex.PosBLL
                         string billstring = LitJson.JsonMapper.ToJson(newBills);
 
                         LitJson.JsonData param = new LitJson.JsonData();
-                        param["billstring"] = (LitJson.JsonData)billstring;
-                        param["database"] = (LitJson.JsonData)MasterFormManager.DataBase;
+                        param["billstring"] = billstring;
+                        param["database"] = MasterFormManager.DataBase;
                         HttpRequestResult<string, string> result = Calmebex.AppUtils.InvokeService.ServiceRequest<string>(
                             new ServiceRequestParams
                             {
@@ -713,9 +713,9 @@ namespace Calmebex.PosBLL
         private static string ValidateUploadBill(string posid, string guids)
         {
             LitJson.JsonData param = new LitJson.JsonData();
-            param["posid"] = (LitJson.JsonData)posid;
-            param["guids"] = (LitJson.JsonData)guids;
-            param["database"] = (LitJson.JsonData)MasterFormManager.DataBase;
+            param["posid"] = posid;
+            param["guids"] = guids;
+            param["database"] = MasterFormManager.DataBase;
 
             HttpRequestResult<string, string> result = Calmebex.AppUtils.InvokeService.ServiceRequest<string>(
                 new ServiceRequestParams
@@ -781,8 +781,8 @@ namespace Calmebex.PosBLL
                         string billstring = LitJson.JsonMapper.ToJson(bills);
 
                         LitJson.JsonData param = new LitJson.JsonData();
-                        param["billstring"] = (LitJson.JsonData)billstring;
-                        param["database"] = (LitJson.JsonData)MasterFormManager.DataBase;
+                        param["billstring"] = billstring;
+                        param["database"] = MasterFormManager.DataBase;
                         HttpRequestResult<string, string> result = Calmebex.AppUtils.InvokeService.ServiceRequest<string>(
                             new ServiceRequestParams
                             {
@@ -828,7 +828,7 @@ namespace Calmebex.PosBLL
         public static void CombineBill()
         {
             LitJson.JsonData param = new LitJson.JsonData();
-            param["database"] = (LitJson.JsonData)MasterFormManager.DataBase;
+            param["database"] = MasterFormManager.DataBase;
             HttpRequestResult<string, string> result = InvokeService.ServiceRequest<string>(
                     new ServiceRequestParams
                     {
@@ -854,24 +854,24 @@ namespace Calmebex.PosBLL
             }
             //更新服务器上的数据
             LitJson.JsonData param = new LitJson.JsonData();
-            param["VipCardCode"] = (LitJson.JsonData)VipCardCode;
+            param["VipCardCode"] = VipCardCode;
             // Retail sends the paid amount and a return sends it negated. Other bill types send no
             // vipmoney or totalmoney at all.
             if (bill.BillType == (int)BillType.Retail)
             {
 
-                param["vipmoney"] = (LitJson.JsonData)(account == null ? "0" : account.ATotal + "");
-                param["totalmoney"] = (LitJson.JsonData)bill.TotalInMoney.ToString();
+                param["vipmoney"] = (account == null ? "0" : account.ATotal + "");
+                param["totalmoney"] = bill.TotalInMoney.ToString();
             }
             if (bill.BillType == (int)BillType.Backoff)
             {
-                param["vipmoney"] = (LitJson.JsonData)(account == null ? "0" : -account.ATotal + "");
-                param["totalmoney"] = (LitJson.JsonData)bill.TotalInMoney.ToString();
+                param["vipmoney"] = (account == null ? "0" : -account.ATotal + "");
+                param["totalmoney"] = bill.TotalInMoney.ToString();
             }
-            param["database"] = (LitJson.JsonData)MasterFormManager.DataBase;
-            param["posname"] = (LitJson.JsonData)PosConfigInfo.FullName;
-            param["danjuId"] = (LitJson.JsonData)bill.BillCode.ToString();
-            param["posid"] = (LitJson.JsonData)PosConfigInfo.ID; //pos机编号
+            param["database"] = MasterFormManager.DataBase;
+            param["posname"] = PosConfigInfo.FullName;
+            param["danjuId"] = bill.BillCode.ToString();
+            param["posid"] = PosConfigInfo.ID; //pos机编号
             HttpRequestResult<string, string> result = Calmebex.AppUtils.InvokeService.ServiceRequest<string>(
                 new ServiceRequestParams
                 {
@@ -957,9 +957,9 @@ namespace Calmebex.PosBLL
             {
                 string input = LitJson.JsonMapper.ToJson(list);
 
-                param["vipcardaccountjson"] = (LitJson.JsonData)input;
-                param["posid"] = (LitJson.JsonData)PosConfigInfo.ID;
-                param["database"] = (LitJson.JsonData)MasterFormManager.DataBase;
+                param["vipcardaccountjson"] = input;
+                param["posid"] = PosConfigInfo.ID;
+                param["database"] = MasterFormManager.DataBase;
 
                 HttpRequestResult<string, string> result = Calmebex.AppUtils.InvokeService.ServiceRequest<string>(
                                 new ServiceRequestParams
@@ -1018,9 +1018,9 @@ namespace Calmebex.PosBLL
                 return "";
 
             LitJson.JsonData param = new LitJson.JsonData();
-            param["CouponCodes"] = (LitJson.JsonData)bill.CouponCode;
-            param["isBackBill"] = (LitJson.JsonData)isBackBill;
-            param["database"] = (LitJson.JsonData)MasterFormManager.DataBase;
+            param["CouponCodes"] = bill.CouponCode;
+            param["isBackBill"] = isBackBill;
+            param["database"] = MasterFormManager.DataBase;
             HttpRequestResult<string, string> result = Calmebex.AppUtils.InvokeService.ServiceRequest<string>(
                 new ServiceRequestParams
                 {
@@ -1051,13 +1051,13 @@ namespace Calmebex.PosBLL
             try
             {
                 LitJson.JsonData param = new LitJson.JsonData();
-                param["VipCardCode"] = (LitJson.JsonData)item.VipCardCode;
-                param["vipmoney"] = (LitJson.JsonData)item.vipmoney;
-                param["database"] = (LitJson.JsonData)MasterFormManager.DataBase;
-                param["PosName"] = (LitJson.JsonData)item.PosName;
-                param["DanjuId"] = (LitJson.JsonData)item.DanjuId;
-                param["BillData"] = (LitJson.JsonData)item.BillData;
-                param["TotalMoney"] = (LitJson.JsonData)item.TotalMoney;
+                param["VipCardCode"] = item.VipCardCode;
+                param["vipmoney"] = item.vipmoney;
+                param["database"] = MasterFormManager.DataBase;
+                param["PosName"] = item.PosName;
+                param["DanjuId"] = item.DanjuId;
+                param["BillData"] = item.BillData;
+                param["TotalMoney"] = item.TotalMoney;
                 HttpRequestResult<string, string> result = Calmebex.AppUtils.InvokeService.ServiceRequest<string>(
                     new ServiceRequestParams
                     {
