@@ -7,7 +7,7 @@
  * else "mwrf32_card.bin" in the current folder. No file = no card on the reader; an empty file =
  * a blank card from the factory (all keys FFFFFFFFFFFF), laid out on first use.
  * Only the functions that 005 and Calmebex.Peripheral call are here. Built by
- * 005_GarveToClass/GarveTo.Class.csproj as libmwrf32.so; GarveTo.Class.dll.config maps both DLL
+ * GarveTo.Class/GarveTo.Class.csproj as libmwrf32.so; GarveTo.Class.dll.config maps both DLL
  * names to it for Mono.
  */
 #include <stdio.h>
