@@ -63,7 +63,7 @@ namespace Calmebex.AppUtils
                     stream.Write(bytesToPost, 0, bytesToPost.Length);
                 }
                 using (var response = (HttpWebResponse)request.GetResponse())
-                using (var respReader = new StreamReader(response.GetResponseStream(), Encoding.Default))
+                using (var respReader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                 {
                 string respContent = respReader.ReadToEnd();
                 return respContent;
@@ -89,7 +89,7 @@ namespace Calmebex.AppUtils
                 HttpWebRequest request = CreateWebRequest(reParams);
                 using (var response = request.GetResponse() as HttpWebResponse)
                 {
-                    using (var respReader = new StreamReader(response.GetResponseStream(), Encoding.Default))
+                    using (var respReader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                     {
                         // The raw body goes through DateReplace and is wrapped as Value with
                         // Status true. It is then serialized and mapped back into the result
@@ -131,7 +131,7 @@ namespace Calmebex.AppUtils
                     // An HTTP error status: the server's error body becomes ErrMsg and Value is
                     // empty.
                     using (Stream errorStream = response.GetResponseStream())
-                    using (StreamReader respReader = new StreamReader(errorStream, Encoding.Default))
+                    using (StreamReader respReader = new StreamReader(errorStream, Encoding.UTF8))
                     {
                         return JsonMapper.ToObject<HttpRequestResult<Tv, String>>(RetrunString(false, respReader.ReadToEnd(), "").ToJson());
                     }
@@ -196,6 +196,7 @@ namespace Calmebex.AppUtils
         {
             HttpWebRequest request = WebRequest.Create(reParams.Address) as HttpWebRequest;
             request.Headers.Add(HttpRequestHeader.AcceptEncoding, "gzip,deflate");
+            request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
             request.Method = reParams.HttpMethodType.ToString();
             request.ContentType = reParams.ContentType;
             request.KeepAlive = reParams.KeepAlive;

@@ -164,9 +164,8 @@ namespace Calmebex.AppUtils
 
                     if (OnReadDataComplected != null)
                     {
-                        // Decodes with the system's default ANSI code page, not with a charset
-                        // from the response.
-                        string result = System.Text.Encoding.Default.GetString(state.ms.ToArray());
+                        // Decodes as UTF-8, the encoding the server answers in.
+                        string result = System.Text.Encoding.UTF8.GetString(state.ms.ToArray());
 
                         // The raw body is wrapped as a successful result and serialised back to
                         // JSON so that one mapper call yields a typed HttpRequestResult.

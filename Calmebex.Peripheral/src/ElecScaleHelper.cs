@@ -56,6 +56,14 @@ namespace Calmebex.Peripheral
             }
         }
 
+        /// <summary>
+        /// 关闭串口
+        /// </summary>
+        public void Close()
+        {
+            if (port != null) port.Close();
+        }
+
         private void Open(string portName, int baud)
         {
             try

@@ -18,6 +18,7 @@ namespace Calmebex.PosBLL
         private static IDayBanalces dayBanalces = AbstractDALFactory<IDayBanalces>.ChooseFactory();
 
         private static DateTime endOfDayCacheDate = DateTime.MinValue;
+        private static DateTime maxBillCacheDate = DateTime.MinValue;
 
         /// <summary>
         /// 是否可日结
@@ -103,6 +104,13 @@ namespace Calmebex.PosBLL
         /// <returns></returns>
         public static bool MaxBillIsOfDay(DateTime time)
         {
+            // The cached answer holds for the date it was worked out for; another date recomputes it.
+            if (maxBillCacheDate != time.Date)
+            {
+                object maxDate = null;
+                AppUtils.CacheList.AddCache<bool>(CacheKey.麦稍询每日刷新, 43200, new DayBanalcesManager().GetLastDateIsOfDay(time, ref maxDate) != 0);
+                maxBillCacheDate = time.Date;
+            }
             CacheValueField ret = Calmebex.AppUtils.CacheList.GetCache(CacheKey.麦稍询每日刷新, System.DateTime.Now, () =>
             {
                 CacheValueField ret1 = default(CacheValueField);

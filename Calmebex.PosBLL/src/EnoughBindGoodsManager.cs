@@ -42,11 +42,11 @@ namespace Calmebex.PosBLL
                     dr["qty"] = DigitUtils.ToQty(dr["qty"]);
                     string pid = dr["pid"].ToString();
                     decimal brand_num = Convert.ToDecimal(dr["buyqty"]);
-                    // Integer quotient of times the threshold is met, e.g. 7 bought at 3 per step
-                    // gives 2. A buyqty of 0 throws DivideByZeroException before the pid check.
-                    int multiple = (int)(qty / brand_num);
                     if (vpid == pid && qty >= brand_num)
                     {
+                        // Integer quotient of times the threshold is met, e.g. 7 bought at 3 per
+                        // step gives 2; worked out only for the product's own row.
+                        int multiple = (int)(qty / brand_num);
                         Dictionary<string, object> newobj = Calmebex.AppUtils.StringHelper.ConvertDataRow2Dic(dr);
                         // IDs number the matched lines from 1 across all sale lines.
                         newobj["id"] = n;

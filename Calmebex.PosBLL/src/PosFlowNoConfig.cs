@@ -110,8 +110,8 @@ namespace Calmebex.PosBLL
             string oldFlow = commonUtils.GetOtherBillCodeSeed(BillType).ToString();
             // Left-pads with the format characters and keeps the last format.Length characters,
             // e.g. seed 42 with "00000" gives "0000042", which yields "00042". A seed longer than
-            // the format makes Substring throw.
-            return ((format + oldFlow).Substring(oldFlow.Length, format.Length));
+            // the format is kept whole.
+            return ((format + oldFlow).Substring(Math.Min(oldFlow.Length, format.Length)));
         }
         
         /// <summary>

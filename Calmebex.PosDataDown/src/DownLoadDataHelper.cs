@@ -248,8 +248,7 @@ namespace Calmebex.PosDataDown
         }
 
         /// <summary>
-        /// Flow-number prefixes are matched on FlowNoConfigID rather than ID. This allows one
-        /// prefix row per config; a second prefix with the same FlowNoConfigID matches the first.
+        /// Flow-number prefixes are matched on their own ID, so a config keeps all of its prefix rows.
         /// </summary>
         internal Dictionary<Object, Object> PosFlowNoPrefixSyncFields()
         {
@@ -268,7 +267,7 @@ namespace Calmebex.PosDataDown
         internal Dictionary<Object, Object> PosFlowNoPrefixSyncWhereFields()
         {
             Dictionary<Object, Object> result = new Dictionary<object, object>();
-            result["FlowNoConfigID"] = "FlowNoConfigID";
+            result["ID"] = "ID";
             return result;
         }
 

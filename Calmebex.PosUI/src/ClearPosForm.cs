@@ -141,6 +141,10 @@ namespace Calmebex.PosUI
             // null checks.
             if (clearData == null) clearData = new ClearPosEntity();
             var posConfig = PosComSysdataManager.GetNormalConfigInfo();
+            // This adds saveinczmoney into the entity itself, in both modes, so the slip printed or
+            // submitted later carries the combined total. Each call adds it again, so this must run
+            // once per form.
+            clearData.TotalInMoney = clearData.TotalInMoney + clearData.saveinczmoney;
 
             // 是否启用交班单隐藏金额开关
             if (posConfig.NotShowClearposMoney == 1)
@@ -168,10 +172,6 @@ namespace Calmebex.PosUI
                 CashInMoney.Text = clearData.InMoney.ToString("0.00");
                 TotalMoney.Text = clearData.TotalMoney.ToString("0.00");
                 PreferenceMoney.Text = clearData.PreferenceMoney.ToString("0.00");
-                // This adds saveinczmoney into the entity itself, not only the label, so the slip
-                // printed or submitted later carries the combined total. Each call adds it again,
-                // so this must run once per form.
-                clearData.TotalInMoney = clearData.TotalInMoney + clearData.saveinczmoney;
                 TotalInMoney.Text = clearData.TotalInMoney.ToString("0.00");
                 CashOutMoney.Text = clearData.OutMoney.ToString("0.00");
                 CashDiffMoney.Text = clearData.DifferenceMoney.ToString("0.00");

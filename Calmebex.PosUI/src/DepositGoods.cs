@@ -231,6 +231,11 @@ namespace Calmebex.PosUI
                 }));
 
             }
+            else
+            {
+                MessageBoxForm.ExtMessageBox.Show("寄存保存失败！");
+                return;
+            }
             this.DialogResult = DialogResult.OK;
 
             this.Close();

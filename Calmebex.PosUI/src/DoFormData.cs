@@ -174,10 +174,11 @@ namespace Calmebex.PosUI
                 else
                 {
                     // Only drafts (draft == 1) are checked for expiry, disabled or lost status;
-                    // these returns leave RetailVar and the card fields with their previous
-                    // values.
+                    // these returns leave the sale without a member card.
                     if (draft == 1)   // 判断草稿单的会员卡有效期
                     {
+                        RetailVar.VipCardId = -1;
+                        mainForm.lblVipCardInfo.Text = mainForm.VipCardCode.Text = string.Empty;
 
                         // Dates are compared by day against the server's date, so a card ending
                         // today is still valid; Convert.ToDateTime throws on an unparsable string,

@@ -235,6 +235,7 @@ namespace Calmebex.PosUI
                 {
                     MessageBoxForm.ExtMessageBox.Show("检测失败，请检测电子秤设置！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
+                elecScaleHelper.Close();
             }
         }
 

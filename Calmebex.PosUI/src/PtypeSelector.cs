@@ -254,9 +254,13 @@ namespace Calmebex.PosUI
                     DoRelectronWeighEntryCode(Filter);
                 }
             }
-            for (int i = 0; i < this.dataGridViewPos1.Rows.Count; i++)
+            else
             {
-                this.cellCollection.Add(this.dataGridViewPos1.Rows[i].Cells);
+                // The fallback adds its own row, so the grid rows are appended only otherwise.
+                for (int i = 0; i < this.dataGridViewPos1.Rows.Count; i++)
+                {
+                    this.cellCollection.Add(this.dataGridViewPos1.Rows[i].Cells);
+                }
             }
         }
         internal void BingGridByShortCut(string ShortCut)
@@ -400,10 +404,11 @@ namespace Calmebex.PosUI
                             if (ivalue.Count > 2)
                             {
                                 // Unit price here divides by the raw weight digits with no /1000
-                                // scaling and no zero check, so a zero weight field throws.
-                                // ProcessBarCodeBit above has already set the fields from the same
-                                // digits; these assignments overwrite them only when the matched
-                                // row has ScaleWeightType 1.
+                                // scaling. A zero weight field keeps the fields as ProcessBarCodeBit
+                                // left them after its tip; otherwise these assignments overwrite the
+                                // fields it set from the same digits, only when the matched row has
+                                // ScaleWeightType 1.
+                                if (decimal.Parse(ivalue[2]) == 0) return;
                                 elecPrice = DigitUtils.ToPrice(decimal.Parse(ivalue[1]) / 100 / decimal.Parse(ivalue[2]));
                                 elecQty = decimal.Parse(ivalue[2]);
                                 elecTotal = DigitUtils.ToTotal(decimal.Parse(ivalue[1]) / 100);

@@ -166,16 +166,16 @@ namespace Calmebex.PosUI
                     #region 提交数据
                     this.Invoke(new MethodInvoker(ShowProgressAndTip));
                     System.Threading.Thread.Sleep(10000);
-                    // The steps are strictly ordered: upload, then release on the server, then
-                    // back up, then replace the data files. Each one runs only if the one before
+                    // The steps are strictly ordered: upload, then back up, then release on the
+                    // server, then replace the data files. Each one runs only if the one before
                     // it succeeded.
                     if (UpdatePosBill(releaseMaxcount))//上传成功
                     #endregion
                     {
-                        if (ReleaseMacBind() == true)
+                        if (AutoBackUpData() == true)//备份数据
                         {
                             #region 解绑
-                            if (AutoBackUpData() == true)//备份数据
+                            if (ReleaseMacBind() == true)
                             {
                                 try
                                 {
@@ -199,7 +199,7 @@ namespace Calmebex.PosUI
                             {
                                 this.Invoke(new MethodInvoker(HiddenProgressAndTip));
                                 ReleaseMacBindForm.MessageBoxInvoker mbi1 = new ReleaseMacBindForm.MessageBoxInvoker(MessageBoxShow);
-                                this.Invoke(mbi1, new object[] { "解绑失败：备份数据时失败！", "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error });
+                                this.Invoke(mbi1, new object[] { "解绑失败：请检查网络是否通畅！", "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error });
                             }
                             #endregion
                         }
@@ -207,7 +207,7 @@ namespace Calmebex.PosUI
                         {
                             this.Invoke(new MethodInvoker(HiddenProgressAndTip));
                             ReleaseMacBindForm.MessageBoxInvoker mbi1 = new ReleaseMacBindForm.MessageBoxInvoker(MessageBoxShow);
-                            this.Invoke(mbi1, new object[] { "解绑失败：请检查网络是否通畅！", "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error });
+                            this.Invoke(mbi1, new object[] { "解绑失败：备份数据时失败！", "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error });
                         }
                     }
                     else
@@ -222,9 +222,9 @@ namespace Calmebex.PosUI
             {
                 #region 解绑
                 this.Invoke(new MethodInvoker(ShowProgressAndTip));
-                if (ReleaseMacBind() == true)
+                if (AutoBackUpData() == true)//备份数据
                 {
-                    if (AutoBackUpData() == true)//备份数据
+                    if (ReleaseMacBind() == true)
                     {
                         try
                         {
@@ -247,14 +247,14 @@ namespace Calmebex.PosUI
                     {
                         this.Invoke(new MethodInvoker(HiddenProgressAndTip));
                         ReleaseMacBindForm.MessageBoxInvoker mbi1 = new ReleaseMacBindForm.MessageBoxInvoker(MessageBoxShow);
-                        this.Invoke(mbi1, new object[] { "解绑失败：备份数据时失败！", "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error });
+                        this.Invoke(mbi1, new object[] { "解绑失败：请检查网络是否通畅！", "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error });
                     }
                 }
                 else
                 {
                     this.Invoke(new MethodInvoker(HiddenProgressAndTip));
                     ReleaseMacBindForm.MessageBoxInvoker mbi1 = new ReleaseMacBindForm.MessageBoxInvoker(MessageBoxShow);
-                    this.Invoke(mbi1, new object[] { "解绑失败：请检查网络是否通畅！", "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error });
+                    this.Invoke(mbi1, new object[] { "解绑失败：备份数据时失败！", "系统错误", MessageBoxButtons.OK, MessageBoxIcon.Error });
                 }
                 #endregion
             }

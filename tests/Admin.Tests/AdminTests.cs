@@ -203,29 +203,17 @@ namespace Admin.Tests
         {
             string other = "00-11-22-33-44-55";
             Assert.Equal("false", till.Ask("PosLoginService.ajax/PosDogValidate", "posid", "1", "database", "demo", "macaddress", other));
-            string exe = Path.Combine(till.Dir, "Pos_Touch.exe"), mark = exe + ".restarted";
+            string mark = Path.Combine(till.Dir, "Pos_Touch.exe.restarted");
             try
             {
-                // the release ends the till's process once it has started the new till: the administrator works in a
-                // till process of its own, this program run as mono Admin.Tests.exe release (Main below)
                 till.Reset();
-                var start = new System.Diagnostics.ProcessStartInfo("mono", "Admin.Tests.exe release") { WorkingDirectory = till.Dir, UseShellExecute = false, RedirectStandardOutput = true };
-                using (System.Diagnostics.Process admin = System.Diagnostics.Process.Start(start))
-                {
-                    string said = admin.StandardOutput.ReadToEnd().Trim();
-                    Assert.True(admin.WaitForExit(60000), "the till's process ended");
-                    Assert.Equal("解绑成功：系统将会重新启动！", said);
-                    Assert.Equal(0, admin.ExitCode);
-                }
+                int exitCode;
+                Assert.Equal("解绑成功：系统将会重新启动！", Release(out exitCode));
+                Assert.Equal(0, exitCode);
                 TillStart.WaitFor(() => File.Exists(mark), 10, "restart");
             }
             finally
             {
-                if (File.Exists(exe + ".real"))
-                {
-                    File.Delete(exe);
-                    File.Move(exe + ".real", exe);
-                }
                 File.Delete(mark);
             }
             Assert.Equal("true", till.Ask("PosLoginService.ajax/PosDogValidate", "posid", "1", "database", "demo", "macaddress", other));
@@ -234,7 +222,53 @@ namespace Admin.Tests
         }
 
         /// <summary>
-        /// The administrator's release of the binding in a till process of its own (started by the test above in the
+        /// A release whose backup fails (the download-time file it backs up is gone) stops before the server: the POS
+        /// stays bound to this computer.
+        /// </summary>
+        [Fact]
+        public void ReleaseWhoseBackupFails_LeavesThePosBoundOnTheServer()
+        {
+            string other = "00-11-22-33-44-55";
+            till.Reset();
+            // an online login binds the POS to this computer again
+            Assert.Contains("登录成功！", till.Ask("PosLoginService.ajax/PosLogin", "UserCode", "001", "PassWord", AppUtil.GetMd5("123"), "database", "demo",
+                "kid", "1", "posid", "1", "macaddress", ComputerInfo.GetMacAddress()));
+            File.Delete(Path.Combine(till.Dir, "data", "DownData.ini"));
+            int exitCode;
+            Assert.Equal("解绑失败：备份数据时失败！", Release(out exitCode));
+            Assert.Equal("false", till.Ask("PosLoginService.ajax/PosDogValidate", "posid", "1", "database", "demo", "macaddress", other));
+        }
+
+        /// <summary>
+        /// The administrator's release, in a till process of its own: the release ends the till's process once it has
+        /// started the new till, so this program runs as mono Admin.Tests.exe release (Main below). What the till said.
+        /// </summary>
+        private string Release(out int exitCode)
+        {
+            string exe = Path.Combine(till.Dir, "Pos_Touch.exe");
+            try
+            {
+                var start = new System.Diagnostics.ProcessStartInfo("mono", "Admin.Tests.exe release") { WorkingDirectory = till.Dir, UseShellExecute = false, RedirectStandardOutput = true };
+                using (System.Diagnostics.Process admin = System.Diagnostics.Process.Start(start))
+                {
+                    string said = admin.StandardOutput.ReadToEnd().Trim();
+                    Assert.True(admin.WaitForExit(60000), "the till's process ended");
+                    exitCode = admin.ExitCode;
+                    return said;
+                }
+            }
+            finally
+            {
+                if (File.Exists(exe + ".real"))
+                {
+                    File.Delete(exe);
+                    File.Move(exe + ".real", exe);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The administrator's release of the binding in a till process of its own (started by the tests above in the
         /// till's folder): prints what the till said; the release ends the process with 0 once it has started the new till.
         /// </summary>
         [STAThread]
@@ -260,7 +294,14 @@ namespace Admin.Tests
                 })
                 // 是否解除绑定？ is Windows Forms' own message box (under Mono its MessageBoxForm): 是
                 .On(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = DialogResult.Yes)
-                .On<MessageBoxForm.MessageForm>(f => { System.Console.WriteLine(f.label1.Text); System.Console.Out.Flush(); f.DialogResult = DialogResult.OK; });
+                .On<MessageBoxForm.MessageForm>(f =>
+                {
+                    System.Console.WriteLine(f.label1.Text);
+                    System.Console.Out.Flush();
+                    f.DialogResult = DialogResult.OK;
+                    // a failed release ends nothing: the process ends here
+                    if (f.label1.Text.StartsWith("解绑失败")) Environment.Exit(2);
+                });
                 Till.Key(main, Keys.F1);
                 Till.Pump(60);
             }

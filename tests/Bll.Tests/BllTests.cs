@@ -84,6 +84,13 @@ namespace Bll.Tests
         }
 
         [Fact]
+        public void OtherBillNumberPastItsFormatsLengthIsKeptWhole()
+        {
+            Exec("INSERT INTO OtherBillCode_Seed(BillDate,Seed,BillType) VALUES(@p0,12345,'427')", DateTime.Now.ToString("yyyy-MM-dd"));
+            Assert.Equal("12345", PosFlowNoConfig.GetOtherBillFlowNo("427", "0000"));
+        }
+
+        [Fact]
         public void SaleAfterTheMonthEndClosingIsBookedOnTheNextMonth()
         {
             DateTime now = DateTime.Now;
@@ -155,6 +162,15 @@ namespace Bll.Tests
             Assert.True(DayBanalcesManager.MaxBillIsOfDay(DateTime.Now));
             // The day end closes today as well: cash-in refuses "已经日结" until tomorrow.
             Assert.True(DayBanalcesManager.GetMaxDayBanalcesDate() > DateTime.Now.Date);
+        }
+
+        [Fact]
+        public void DayEndCheckIsMadeAgainOnTheNextDay()
+        {
+            Assert.Equal("保存成功！", PosSaleBillManager.SaveBill(Sale("MD0001")));
+            Assert.True(DayBanalcesManager.MaxBillIsOfDay(DateTime.Now));
+            // After midnight today's sale is an earlier day's, and it has no day end.
+            Assert.False(DayBanalcesManager.MaxBillIsOfDay(DateTime.Now.AddDays(1)));
         }
 
         [Fact]

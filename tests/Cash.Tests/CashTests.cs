@@ -369,6 +369,29 @@ namespace Cash.Tests
             Assert.Equal(0, UserInfo.EID);
         }
 
+        /// <summary>
+        /// With 交班单隐藏金额 on, the amounts show as *** and the handover submits the same income as with them shown:
+        /// the sale's 110 and the 5 its change put on the member card.
+        /// </summary>
+        [Fact]
+        public void Handover_WithTheAmountsHidden_SubmitsTheSameIncome()
+        {
+            LogIn();
+            Sale();
+            Scalar("UPDATE PosSaleBillIndex SET SaveInCzMoney=5");
+            Scalar("UPDATE PosComSysdata SET NotShowClearposMoney=1");
+            Then<ClearPosForm>(form =>
+            {
+                Assert.Equal("***", Text(form, "TotalInMoney"));
+                TillStart.Field<Button>(form, "btnPrint").PerformClick();
+            });
+            Reply("是");
+            Reply("确定");
+            Click("ToolShift");
+
+            Assert.Equal(115m, Convert.ToDecimal(Scalar("SELECT TotalInMoney FROM PosClearBill WHERE IsClear=1")));
+        }
+
         [Fact]
         public void HandoverQuery_ListsTheClosedShiftAndReprintsItsSlip()
         {

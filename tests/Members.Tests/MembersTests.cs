@@ -118,6 +118,35 @@ namespace Members.Tests
             Assert.Equal("8005", retail.VipCardCode.Text);
         }
 
+        /// <summary>A held bill whose card has been stopped since is recalled without a card, not under the card entered before.</summary>
+        [Fact]
+        public void VipCard_HeldBillOfAStoppedCardIsRecalledWithoutTheCardEnteredBefore()
+        {
+            AnswerCard("8001");
+            Run("InputVipCard");
+            Enter(Water);
+            Key(Keys.F6);           // 挂单
+            BillIndex held = Calmebex.PosBLL.PosSaleBillManager.GetBills(1).OrderBy(b => b.PosBillNumberID).Last();
+            using (var db = new Calmebex.DBUtility.DBHelper(Calmebex.AppUtils.Settings.DbConnectionString))
+            {
+                db.AddParameter("@id", held.PosBillNumberID);
+                db.ExecuteNonQuerySQL("UPDATE PosSaleBillIndex SET VipCardID=3, VipCardCode='8003' WHERE PosBillNumberID=@id");   // 8003, stopped since
+            }
+
+            AnswerCard("8001");
+            Run("InputVipCard");
+            Answer<HangBillForm>(form =>
+            {
+                DataGridView grid = Field<DataGridViewPos>(form, "dgvBills");
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["billcode"].Value == held.BillCode).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                Field<ButtonPos>(form, "btnOk").PerformClick();
+            });
+            Key(Keys.F6);           // 取单
+            Assert.Equal(1, Rows);
+            Assert.Equal(-1, RetailVar.VipCardId);
+            Assert.Equal("", retail.VipCardCode.Text);
+        }
+
         [Fact]
         public void VipCard_WrongPasswordIsRefused()
         {

@@ -158,6 +158,20 @@ namespace Promo.Tests
             }
         }
 
+        /// <summary>捆绑 with a row for other goods that sets no buy quantity: the row is passed over, and 2 cans still get the cup.</summary>
+        [Fact]
+        public void Bundle_RowOfOtherGoodsWithoutABuyQuantity_IsPassedOver()
+        {
+            Sql("INSERT INTO PromoRule_Detail_PromotConfig (ID,PromoRuleID,PromoStylePtype,PromoStyleDiscount,BuyTotal,BuyQty,DisCount,Pid,Qty,OtherTotal,BindPid) "
+                + "SELECT 20,PromoRuleID,PromoStylePtype,PromoStyleDiscount,BuyTotal,0,DisCount,3,Qty,OtherTotal,BindPid FROM PromoRule_Detail_PromotConfig WHERE ID=8");
+            using (RetailForm retail = till.NewSale())
+            {
+                Sell(retail, ColaCan + "*2");
+                Assert.True(Run(retail, "CX007"));
+                Assert.Equal("8.00", retail.TotalInMoney.Text);
+            }
+        }
+
         /// <summary>DoubleDiscount 0: a line already discounted (here by CX003) takes no part in CX001; 1: it is discounted again.</summary>
         [Theory]
         [InlineData(0, "112.70")] // 可乐 78 alone reaches 50 → 70.20; 方便面 stays 42.50

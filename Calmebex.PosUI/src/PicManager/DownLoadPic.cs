@@ -303,6 +303,8 @@ namespace Calmebex.PosUI.PicManager
                 while (total >= 1 || total == -1)
                 {
                     total = DownLoadPtypePic(isAll);
+                    // A failed batch is asked for again after the request's own timeout.
+                    if (total == -1) System.Threading.Thread.Sleep(30000);
                 }
             }
             else SetProgressBarVisible(false);

@@ -1353,8 +1353,9 @@ namespace Calmebex.PosUI.UIHelper
         /// <summary>
         /// 银行卡结算。
         /// </summary>
-        internal static void DoBankBalance()
+        internal static void DoBankBalance(BankBalaceForm bank)
         {
+            Bank = bank;
             // Bank payments use the same tender total rule as DealData. The bank form closes with
             // OK on full payment and closes plainly on a part payment.
             decimal cash = DigitUtils.ToTotal(Convert.ToDecimal(Bank.BankMoney.Text));
