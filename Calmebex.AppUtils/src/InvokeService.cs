@@ -167,10 +167,9 @@ namespace Calmebex.AppUtils
         /// <returns></returns>
         internal static string DateReplace(string result)
         {
-            // Only a literal followed by a comma is matched. For example "new
-            // Date(1500000000000)," becomes "\/Date(1500000000000)\/", with quotes, while one just
-            // before } or ] is left as is.
-            Regex regex = new Regex(@"new Date\((?<value>[0-9]\d*)\),");
+            // Every literal is matched, wherever it stands. For example "new Date(1500000000000)"
+            // becomes "\/Date(1500000000000)\/", with quotes; what follows it is left as is.
+            Regex regex = new Regex(@"new Date\((?<value>[0-9]\d*)\)");
             return regex.Replace(result, new MatchEvaluator(ReplacetimeValue));
         }
         /// <summary>
@@ -183,7 +182,7 @@ namespace Calmebex.AppUtils
             string noteValue = "";
             // Group 1 is the named value group, since the pattern has no unnamed groups. The whole
             // match is replaced, so the result equals the formatted string.
-            noteValue = match.Value.Replace(match.Value.ToString(), string.Format("\"\\/Date({0})\\/\",", match.Groups[1].Value.ToString().Trim()));
+            noteValue = match.Value.Replace(match.Value.ToString(), string.Format("\"\\/Date({0})\\/\"", match.Groups[1].Value.ToString().Trim()));
             return noteValue;
         }
 

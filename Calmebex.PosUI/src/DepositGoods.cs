@@ -254,6 +254,8 @@ namespace Calmebex.PosUI
             for (int i = 0; i < DetailGrid.RowCount; i++)
             {
                 DataGridViewRow row = DetailGrid.Rows[i];
+                if (row.Cells["depositqty"].Value is DBNull)
+                    continue;
                 row.Cells["depositprice"].Value = Convert.ToDecimal(row.Cells["price"].Value) * Convert.ToDecimal(row.Cells["depositqty"].Value);
             }
         }

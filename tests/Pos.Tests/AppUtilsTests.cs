@@ -74,11 +74,11 @@ namespace Pos.Tests
         public void ServiceRequest_posts_json_and_turns_javascript_dates_into_json_dates()
         {
             string posted;
-            var result = CallServer(200, "{\"d\":new Date(1765620000000),\"n\":1}", out posted);
+            var result = CallServer(200, "{\"d\":new Date(1765620000000),\"n\":1,\"e\":new Date(1765620000000)}", out posted);
 
             Assert.True(result.Status);
             Assert.Equal("{\"UserCode\":\"001\"}", posted);
-            Assert.Equal("{\"d\":\"\\/Date(1765620000000)\\/\",\"n\":1}", result.Value);
+            Assert.Equal("{\"d\":\"\\/Date(1765620000000)\\/\",\"n\":1,\"e\":\"\\/Date(1765620000000)\\/\"}", result.Value);
         }
 
         [Fact]
